@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[AddComponentMenu("GameUI/InfoSys/UIItemGainSrcPos")]
+public class UIItemGainSrcPos : MonoBehaviour 
+{
+	public int mItemIndex;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MineNewsMsg
+{
+    public int Admin_num = 0;//未处理消息
+}

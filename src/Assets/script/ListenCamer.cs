@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ListenCamer : MonoBehaviour {
+    void OnPostRender()
+    {
+        Singleton<RoomMgr>.Instance.OnRenderEnd();
+    }
+}

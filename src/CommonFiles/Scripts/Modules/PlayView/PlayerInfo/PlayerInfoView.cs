@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NewsInfo : UIForm
+{
+    public NewsInfo() { }
+}
+
+public class PlayerAddRaise : BasePlayerControl
+{
+    public PlayerAddRaise() { }
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+
+public class ResCodeConf : Singleton<ResCodeConf>
+{
+    public string GetMsg(int code)
+    {
+        return String.Empty;
+    }
+};

@@ -1,0 +1,262 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class ZKUnityLibary
+{
+
+
+    string url = "http://platform.example/";
+
+    private static readonly ZKUnityLibary instance = new ZKUnityLibary();
+
+    private ZKUnityLibary()
+    {
+    }
+
+    public static ZKUnityLibary Obj()
+    {
+        return instance;
+    }
+
+    public string ZSDKPlatformRequest(Dictionary<string, object> data)
+    {
+        //根据 uri 调用不同的接口
+
+        string uri = data["uri"] as string;
+        Debug.Log("uri:" + uri);
+
+        if (uri == "sInit")
+        {
+            SInit(data);
+        }
+        else if (uri == "sLogin")
+        {
+            SLogin(data);
+        }
+        else if (uri == "sLogout")
+        {
+            SLogout(data);
+        }
+        else if (uri == "sGetVaildNum")
+        {
+            SGetVaildNum(data);
+        }
+        else if (uri == "sVaildNum")
+        {
+            SVaildNum(data);
+        }
+        else if (uri == "sUpdateMima")
+        {
+            SUpdateMima(data);
+        }
+        else if (uri == "sRregisterByMobileNums")
+        {
+            SRregisterByMobileNums(data);
+        }
+        return string.Empty;
+    }
+
+    private void SRregisterByMobileNums(Dictionary<string, object> data)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "registerByMobileNums";
+        test["mobileNum"] = data["mobileNum"];
+        test["vnum"] = data["vnum"];
+        test["password"] = data["password"];
+        test["email"] = data["email"];
+
+        ZSDKHttp postV = new ZSDKHttp();
+        data = postV.Post(url + "plat", test);
+
+        test["uri"] = "sRregisterByMobileNumsCall";
+
+        if (data != null)
+        {
+
+            if (data.ContainsKey("rs") && (data["rs"].ToString() == "20001"))
+            {
+                test.Clear();
+                test["uri"] = "sLoginCall";
+                test["r"] = "200";
+                test["uid"] = data["uid"];
+                test["token"] = data["token"];
+                test["msg"] = "succ";
+                test["sid"] = data["sid"];
+                test["ip"] = data["ip"];
+                test["port"] = data["port"];
+                test["type"] = "register";
+            }
+        }
+        else
+        {
+            test["rs"] = -3;
+        }
+
+
+        InvokeCall(test);
+    }
+
+    private void SUpdateMima(Dictionary<string, object> data)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "sUpdateMima";
+        test["mobileNum"] = data["mobileNum"];
+        test["vnum"] = data["vnum"];
+        test["password"] = data["password"];
+
+        ZSDKHttp postV = new ZSDKHttp();
+        data = postV.Post(url + "plat", test);
+
+        if (data == null)
+        {
+            data = new Dictionary<string, object>();
+            data["rs"] = -3;
+        }
+
+        data["uri"] = "sUpdateMimaCall";
+
+        InvokeCall(data);
+    }
+
+    private void SVaildNum(Dictionary<string, object> data)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "vaildNums";
+        test["mobileNum"] = data["mobileNum"];
+        test["vnum"] = data["vnum"];
+
+        ZSDKHttp postV = new ZSDKHttp();
+        data = postV.Post(url + "plat", test);
+
+        if (data == null)
+        {
+            data = new Dictionary<string, object>();
+            data["rs"] = -3;
+
+        }
+
+        data["uri"] = "sVaildNumCall";
+
+        InvokeCall(data);
+    }
+
+    private void SGetVaildNum(Dictionary<string, object> data)
+    {
+
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "sendVaildNum";
+        test["mobileNum"] = data["mobileNum"];
+        test["itype"] = data["type"];
+        test["time"] = System.DateTime.Now.Ticks;
+
+        ZSDKHttp postV = new ZSDKHttp();
+        data = postV.Post(url + "plat", test);
+
+        if (data == null)
+        {
+            data = new Dictionary<string, object>();
+            data["rs"] = -3;
+        }
+
+        data["uri"] = "sGetVaildNumCall";
+
+        InvokeCall(data);
+    }
+
+    private void SLogout(Dictionary<string, object> data)
+    {
+        data.Clear();
+        data["uri"] = "sLogoutCall";
+        data["r"] = "1";
+        InvokeCall(data);
+    }
+
+    private void SInit(Dictionary<string, object> data)
+    {
+        data.Clear();
+        data["uri"] = "sInitCall";
+        data["r"] = "200";
+        data["msg"] = "pc_init";
+        InvokeCall(data);
+    }
+
+    private void SLogin(Dictionary<string, object> data)
+    {
+        string logType = data["type"] as string;
+
+        Dictionary<string, object> test = new Dictionary<string, object>();
+
+        if (logType == "2")
+        {
+            test["fnName"] = "loginByMobileNums";
+            test["mobileNum"] = data["mobileNum"];
+            test["password"] = data["mima"];
+            logType = "login";
+        }
+        else if (logType == "1")
+        {
+            test["fnName"] = "visitorLogin";
+            if (data.ContainsKey("mobileNum"))
+            {
+                test["td"] = data["mobileNum"];
+            }
+            logType = "vlogin";
+        }
+
+        ZSDKHttp loginAPi = new ZSDKHttp();
+        data = loginAPi.Post(url + "plat", test);
+
+        test.Clear();
+
+        if (data != null)
+        {
+            if (data.ContainsKey("rs") && (data["rs"].ToString() == "20001"))
+            {
+                test["uri"] = "sLoginCall";
+                test["r"] = "200";
+                test["uid"] = data["uid"];
+                test["token"] = data["token"];
+                test["msg"] = "succ";
+                test["sid"] = data["sid"];
+                test["ip"] = data["ip"];
+                test["port"] = data["port"];
+                test["type"] = logType;
+            }
+            else
+            {
+                test["uri"] = "sLoginCall";
+                test["r"] = data["rs"];
+                test["uid"] = string.Empty;
+                test["token"] = string.Empty;
+                test["msg"] = string.Empty;
+                test["sid"] = string.Empty;
+                test["ip"] = string.Empty;
+                test["port"] = string.Empty;
+                test["type"] = logType;
+            }
+        }
+        else
+        {
+            test["uri"] = "sLoginCall";
+            test["r"] = -3;
+            test["uid"] = string.Empty;
+            test["token"] = string.Empty;
+            test["msg"] = string.Empty;
+            test["sid"] = string.Empty;
+            test["ip"] = string.Empty;
+            test["port"] = string.Empty;
+            test["type"] = logType;
+        }
+
+        InvokeCall(test);
+    }
+
+    void InvokeCall(Dictionary<string, object> data)
+    {
+        if (data != null)
+        {
+          ZSDK.Instance.SendMessage("ZSDKPlatformCallBack", MiniJSON.Json.Serialize(data));
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChatDef
+{
+    public static int AUDIO_SAMPLE_FREQ = 11025;
+}
