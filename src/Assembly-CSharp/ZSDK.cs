@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MiniJSON;
-using Protocol;
-using ZyGames.Cryptography;
 using UnityEngine;
 public class ZSDK : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using GameProtocol;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using SimpleJSON;
 
 public class OpenMovie : MonoBehaviour
 {

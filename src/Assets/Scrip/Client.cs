@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Net;
 using Assets.Code.AutoUpdateRes;
 
 public interface ClientListener

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GameProtocol;
-using FastBuf;
 
 public class UIClub_Chat : MonoBehaviour
 {

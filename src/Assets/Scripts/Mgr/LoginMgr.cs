@@ -1,4 +1,3 @@
-using Deploy;
 using GameProtocol;
 using UnityEngine;
 

@@ -24,7 +24,7 @@ class NetUtility {
 
     }
     private static int iMsgHeaderBytes = 12;
-    public static bool Send<PBType>(System.Object Content, int roomid = -1, int msg_type = -1, string TypeName = "")
+    public static bool Send<PBType>(PBType Content, int roomid = -1, int msg_type = -1, string TypeName = "")
     {
 
         if (TypeName.Length == 0)
@@ -44,9 +44,16 @@ class NetUtility {
     }
 
 
-    public static bool Send<PBType>(System.Object Content, int roomid = -1, CfgDef.MsgHeadType msg_type = CfgDef.MsgHeadType.NOTIN_ROOM, string TypeName = "")
+    public static bool Send<PBType>(PBType Content, int roomid, CfgDef.MsgHeadType msg_type, string TypeName = "")
     {
         return Send<PBType>(Content,roomid,(int)msg_type,TypeName);
+    }
+    public enum EShowWaitBlockType { Default }
+    public enum EIgnoreWaitBlockErrCodeType { NoIgnoreError }
+    public static bool Send<PBType>(PBType Content, EShowWaitBlockType showWait, EIgnoreWaitBlockErrCodeType ignoreErr, string TypeName = "")
+    {
+        UIWaitBlock.ShowUI(StringUtility.Localize(20000037, "同步操作中..."), 8f, true, false, true);
+        return Send<PBType>(Content, -1, 2, TypeName);
     }
     public static Byte[] GetMsgBytes<PBType>(System.Object Content, int roomid = -1, int msg_type = -1, string TypeName = "")
     {

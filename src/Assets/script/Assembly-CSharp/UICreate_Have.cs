@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Game.UI;
 using UnityEngine;
 
 public class UICreate_Have : MonoBehaviour

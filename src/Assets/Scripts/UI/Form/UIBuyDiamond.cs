@@ -1,7 +1,5 @@
 using UnityEngine;
 using GameProtocol;
-using DataTable;
-using GF; 
 
 public class UICharge_Member : MonoBehaviour {
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using GameProtocol;
-using DataTable;
-using GF; 
 
 public class UIColorTag_Item : MonoBehaviour 
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameProtocol;
-using DataTable;
-using GF; 
-using LitJson;
 
 public class UIHelp: UIForm
 {

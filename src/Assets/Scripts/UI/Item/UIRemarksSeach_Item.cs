@@ -1,4 +1,3 @@
-using Britenia;
 using UnityEngine;
 
 public class UIRemarksSeach_Item : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameProtocol;
-using Games.GlobalDefine;
 
 public class UIPresent : UIForm
 {

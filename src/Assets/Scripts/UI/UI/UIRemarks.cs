@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Britenia;
 using UnityEngine;
 
 public class UIRemarks : UIForm {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommClient;
 using GameProtocol;
 using CfgDef;
-using GameShareStruct;
 
 public class OtherRoleInfo : MonoBehaviour
 {

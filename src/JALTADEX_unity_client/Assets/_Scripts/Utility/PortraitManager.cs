@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using DataBake;
 using GameProtocol;
-using Game;
 
 #region 数据类型
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Holdem.Utils;
 
 public class UIClub_ChatContent : MonoBehaviour, IComparable<UIClub_ChatContent>
 {

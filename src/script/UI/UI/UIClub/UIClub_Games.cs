@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Protocol;
 using System;
 using System.Collections.Generic;
 using GameProtocol;

@@ -1,11 +1,5 @@
-using Engine;
-using Games.LogicObj;
-using GameFramework;
 using UnityEngine;
-using Games.SkillService;
 using GameProtocol;
-using Games.GlobeDefine;
-using NetWork;
 
 // 内部封装驱动状态机
 public class FSM<T>

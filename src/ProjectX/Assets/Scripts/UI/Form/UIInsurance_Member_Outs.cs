@@ -1,4 +1,3 @@
-using Deploy;
 using UnityEngine;
 
 // 保险牌的单张牌

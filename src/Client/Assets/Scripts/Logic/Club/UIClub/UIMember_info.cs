@@ -1,7 +1,5 @@
 using System;
-using NetWork;
 using GameProtocol;
-using Games.GlobeDefine;
 using UnityEngine;
 
 public class UIMember_info : UIForm, FriendMgr.Listener

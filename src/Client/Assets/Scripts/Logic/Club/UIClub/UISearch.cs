@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GameProtocol;
 using UnityEngine;
-using Games.GlobeDefine;
 
 
 public class UISearch : NGUIDynamicScrollBase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameProtocol;
-using CustomLitJson;
 
 
 public class UIMe_System : MonoBehaviour

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Utility;
-using Games;
-using Games.GlobeDefine;
-using Games.LogicObj;
 using GameProtocol;
 
 public class UIMe_JoinClub : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Games;
 using GameProtocol;
 
 public class UIMe_NewsItem : MonoBehaviour
