@@ -720,11 +720,11 @@ public class UIClub_Chat : MonoBehaviour
 
         if(ClubManager.Instance.GetClubList().Count == 0)          //没有加过俱乐部
         {
-            ClubManager.Instance.curLobbyClubType = ClubManager.Lobby_ClubType.NONE;
+            ClubManager.Instance.curLobbyClubType = ClubManager.Lobby_ClubType.Club_None;
         }
         else
         {
-            ClubManager.Instance.curLobbyClubType = ClubManager.Lobby_ClubType.JOIN_CLUB;
+            ClubManager.Instance.curLobbyClubType = ClubManager.Lobby_ClubType.Club_Have;
         }
         UILobby lobby = FindObjectOfType<UILobby>();
         if (lobby)

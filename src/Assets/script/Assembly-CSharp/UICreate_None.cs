@@ -74,7 +74,7 @@ public class UICreate_None : MonoBehaviour
 		if (!UIFormManager.IsActive<UIMessageBox>() && !UIWaitBlock.IsShowed())
 		{
 			UIFormManager.OpenForm<UILobby>(UILayerType.LATER_DOWN, UIForm.ShowHideDirection.none, UIForm.ShowHideDirection.right_out);
-			ClubManager.Instance.curLobbyClubType = ((ClubManager.Instance.GetClubList().Count != 0) ? ClubManager.Lobby_ClubType.HAVE : ClubManager.Lobby_ClubType.NONE);
+			ClubManager.Instance.curLobbyClubType = ((ClubManager.Instance.GetClubList().Count != 0) ? ClubManager.Lobby_ClubType.Club_Have : ClubManager.Lobby_ClubType.Club_None);
 			UILobby uILobby = UnityEngine.Object.FindObjectOfType<UILobby>();
 			uILobby._ReShowLobbyUI(UILobby.ChooseType.CLUB);
 		}

@@ -66,7 +66,7 @@ public class NearGameItem : MonoBehaviour
 
         if (Portrait1)
         {
-            Portrait1.Type = PortraitType.Player;
+            Portrait1.Type = PortraitType.User;
             if(info.m_iCIcon==0)
             {
                 Portrait1.setDefault();
@@ -103,7 +103,7 @@ public class NearGameItem : MonoBehaviour
         {
             if (Portrait)
             {
-                Portrait.Type = PortraitType.Player;
+                Portrait.Type = PortraitType.User;
                 if (info.m_iCIcon == 0)
                 {
                     Portrait.setDefault();
@@ -183,7 +183,7 @@ public class NearRoleItem : MonoBehaviour
 
         if (Portrait)
         {
-            Portrait.Type = PortraitType.Player;
+            Portrait.Type = PortraitType.User;
             if (info.m_iIcon==0)
             {
                 Portrait.setDefault();
@@ -771,7 +771,7 @@ public class UIFind_Member : MonoBehaviour
         {
             if (Portrait)
             {
-                Portrait.Type = PortraitType.Player;
+                Portrait.Type = PortraitType.User;
                 Portrait.setDefault();
                 if (Portrait)
                 {
@@ -781,7 +781,7 @@ public class UIFind_Member : MonoBehaviour
         }
 
 
-        Portrait1.Type = PortraitType.Player;
+        Portrait1.Type = PortraitType.User;
         if (Portrait1)
         {
             Portrait1.SetPortrait(data.builder_icon);

@@ -120,7 +120,7 @@ public class UIPortraitComponent : MonoBehaviour, PortraitManager.Listener
 
     void RefreshPortrait()
     {
-        if (ttPortrait == null || ResourceId <= 0 || Type == PortraitType.NULL)
+        if (ttPortrait == null || ResourceId <= 0 || Type == PortraitType.None)
         {
             return;
         }

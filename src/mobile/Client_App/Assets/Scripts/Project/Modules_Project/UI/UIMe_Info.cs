@@ -76,7 +76,7 @@ public class UIMe_Info : MonoBehaviour
         }
 
         //保存一份图片
-        string pp = Singleton<PortraitManager>.Instance.GetPortraitFullPath( PortraitType.Player, 1 );
+        string pp = Singleton<PortraitManager>.Instance.GetPortraitFullPath( PortraitType.User, 1 );
         
         {
             //图片缓存到本地
@@ -371,7 +371,7 @@ public class UIMe_Info : MonoBehaviour
                 byte[] data = Portrait.Bytes;
                 if (data != null)
                 {
-                    Singleton<PortraitManager>.Instance.UploadPortrait(PortraitType.Player, AvatarUtility.GetPlayerID(), data, PortraitMsg);
+                    Singleton<PortraitManager>.Instance.UploadPortrait(PortraitType.User, AvatarUtility.GetPlayerID(), data, PortraitMsg);
                 }
 
         }
@@ -399,7 +399,7 @@ public class UIMe_Info : MonoBehaviour
 
     public void PortraitMsg(PortraitType mUploadType, int mUploadOwnerId, int ResourceId)
     {
-        if (mUploadType == PortraitType.Player)
+        if (mUploadType == PortraitType.User)
         {
             if (AvatarUtility.GetPlayBaseInfo() != null)
                 AvatarUtility.GetPlayBaseInfo().icon = ResourceId;

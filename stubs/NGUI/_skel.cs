@@ -1,0 +1,22 @@
+public class UILabel : UnityEngine.MonoBehaviour { }
+public class UISprite : UnityEngine.MonoBehaviour { }
+public class UITexture : UnityEngine.MonoBehaviour { }
+public class UIWidget : UnityEngine.MonoBehaviour { }
+public class UIButton : UnityEngine.MonoBehaviour { }
+public class UIEventListener : UnityEngine.MonoBehaviour { }
+public class UIToggle : UnityEngine.MonoBehaviour { }
+public class UIInput : UnityEngine.MonoBehaviour { }
+public class UISlider : UnityEngine.MonoBehaviour { }
+public class UIScrollBar : UnityEngine.MonoBehaviour { }
+public class UIPopupList : UnityEngine.MonoBehaviour { }
+public class UIGrid : UnityEngine.MonoBehaviour { }
+public class UITable : UnityEngine.MonoBehaviour { }
+public class UIScrollView : UnityEngine.MonoBehaviour { }
+public class UIPanel : UnityEngine.MonoBehaviour { }
+public class UIRoot : UnityEngine.MonoBehaviour { }
+public class UICamera : UnityEngine.MonoBehaviour { }
+public class UIAtlas : UnityEngine.MonoBehaviour { }
+public class UIFont : UnityEngine.MonoBehaviour { }
+public class UIDrawCall : UnityEngine.MonoBehaviour { }
+public class UISpriteAnimation : UnityEngine.MonoBehaviour { }
+public static class NGUITools {} public static class NGUIMath {}
