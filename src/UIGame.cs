@@ -504,7 +504,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener, PlayerMain.Listener, Ro
         {
             for (int i = 0; i < arrPlayerItem.Length; i++)//所有人下注
             {
-                if (arrPlayerItem[i].mSeatState == SeatState.EMPTY || arrPlayerItem[i].mPlayerInfo.mPos.status == PosStatus.OUT || arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy == false)
+                if (arrPlayerItem[i].mSeatState == CfgDef.SeatInRoomState.nopeople || arrPlayerItem[i].mPlayerInfo.mPos.status == PosStatus.OUT || arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy == false)
                 {
                     continue;//如果位置上无人，则继续
                 }
@@ -535,7 +535,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener, PlayerMain.Listener, Ro
         for (int i = 0; i < arrPlayerItem.Length; i++)//所有人下注
         {
             arrPlayerItem[i].CleanTempDate();
-            if (arrPlayerItem[i].mSeatState == SeatState.EMPTY || arrPlayerItem[i].mPlayerInfo.mPos.status == PosStatus.OUT || arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy == false)
+            if (arrPlayerItem[i].mSeatState == CfgDef.SeatInRoomState.nopeople || arrPlayerItem[i].mPlayerInfo.mPos.status == PosStatus.OUT || arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy == false)
             {
                 continue;//如果位置上无人，则继续
             }
@@ -581,7 +581,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener, PlayerMain.Listener, Ro
         }
         for (int i = 0; i < arrPlayerItem.Length; i++)
         {
-            if ((arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy == false) || arrPlayerItem[i].mSeatState == SeatState.EMPTY)
+            if ((arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy == false) || arrPlayerItem[i].mSeatState == CfgDef.SeatInRoomState.nopeople)
             {
                 continue;
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameProtocol;
 
 public class UIAnalysisStyle : UIForm
 {

@@ -6,7 +6,7 @@ public class ZKUnityLibary
 {
 
 
-    string url = "http://platform.example/";
+    string url { get { return TagDef.PlatformURL; } }
 
     private static readonly ZKUnityLibary instance = new ZKUnityLibary();
 

@@ -844,7 +844,7 @@ public partial class UIGame : UIForm
         {
             foreach (GameProtocol.PosInfo mItem in mPosInfo)
             {
-                int mClientIndex = Singleton<RoomMgr>.Instance.GetClientPosIdxByServerPosIdx(roomid:-1,serverPosIdx:mItem.posid);
+                int mClientIndex = Singleton<RoomMgr>.Instance.GetClientPosIdxByServerPosIdx(playermainidx:-1,posid:mItem.posid);
                 if (mClientIndex >= 0 && mClientIndex < arrPlayerItem.Length)
                 {
                     if (mItem.roleid_cur != AvatarUtility.GetPlayerID())
@@ -855,7 +855,7 @@ public partial class UIGame : UIForm
                         if (mItem.roleid_cur == 0)
                         {
                             //没有人坐下来
-                            arrPlayerItem[mClientIndex].InitCommpentState(mItem.posid, mItem);
+                            arrPlayerItem[mClientIndex].InitCommpentState(mItem.posid, mItem, IsRusState);
                         }
                         else
                         {

@@ -690,7 +690,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener,PlayerMain.Listener,Room
             {
                 for(int i=0;i<arrPlayerItem.Length;i++)
                 {
-                    if(arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy && arrPlayerItem[i].mSeatState != GameProtocol.SeatState.empty && arrPlayerItem[i].mPlayerInfo.mPlayer != null)
+                    if(arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy && arrPlayerItem[i].mSeatState != CfgDef.SeatInRoomState.nopeople && arrPlayerItem[i].mPlayerInfo.mPlayer != null)
                     {
                         if(arrPlayerItem[i].mPlayerInfo.mPlayer.id == dsInfo.winer_id)
                         {
@@ -708,7 +708,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener,PlayerMain.Listener,Room
 
             for(int i=0;i<arrPlayerItem.Length;i++)
             {
-                if(arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy && arrPlayerItem[i].mSeatState != GameProtocol.SeatState.empty && arrPlayerItem[i].mPlayerInfo.mPlayer != null)
+                if(arrPlayerItem[i].mPlayerInfo.gameObject.activeInHierarchy && arrPlayerItem[i].mSeatState != CfgDef.SeatInRoomState.nopeople && arrPlayerItem[i].mPlayerInfo.mPlayer != null)
                 {
                     int iTempPos=-1;
                     foreach(int iPlayer in dsInfo.lst_player_id)

@@ -30,7 +30,7 @@ public class UIColorTag_Item : MonoBehaviour
         UIType = type;
         us_Color.color = new Color(tag.m_R / 255.0f, tag.m_G / 255.0f, tag.m_B / 255.0f);
         Input_TagName.value = tag.m_TagName;
-        if (tag.m_Type == (byte)GameProtocol.CFG_RemarkTag.RemarkType.RemarkTypeNone)
+        if (tag.m_Type == CfgDef.RemarkTagType.NONE)
         {
             us_Color.gameObject.SetActive(false);
             Input_TagName.value = StringUtility.Localize(20000290, "无");
@@ -68,7 +68,7 @@ public class UIColorTag_Item : MonoBehaviour
 
         UIWaitBlock.ShowUI(StringUtility.Localize(50090005, "修改标签名称..."), 8.0f, true, false, true);
         SetRemarksTag_Req req = new SetRemarksTag_Req();
-        req.tag_id = mTag.m_Type;
+        req.tag_id = (int)mTag.m_Type;
         req.tag_name = Input_TagName.value;
 
         NetUtility.Send(req, -1, (int)Net.NetConst.EnumPacketType.Net_Game, string.Empty);
@@ -77,7 +77,7 @@ public class UIColorTag_Item : MonoBehaviour
 
     public void OnRevise(int id)
     {
-        if (mTag.m_Type == id)
+        if ((int)mTag.m_Type == id)
         {
             mTag.m_TagName = Input_TagName.value;
             Debug.Log("----------:" + mTag.m_TagName);

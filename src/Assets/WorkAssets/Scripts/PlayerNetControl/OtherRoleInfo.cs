@@ -741,7 +741,7 @@ public class OtherRoleInfo : MonoBehaviour
         bool VIP = ClientSwitchUtility.GetSwitch(ClientSwitchType.SWITCH_VIP);
         if (VIP)
         {
-            uint VIPPlayerData = AvatarUtility.GetPlayerVip_Data();
+            int VIPPlayerData = AvatarUtility.GetPlayerVip_Data();
             System.DateTime tTime = Singleton< ServerTime>.Instance.GetDateTimeByTime32(VIPPlayerData);
             
             string day1 = string.Format("　{0:yyyy/MM/dd}", tTime);

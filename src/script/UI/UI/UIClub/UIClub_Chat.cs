@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameProtocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,7 +49,7 @@ public class UIClub_ChatContent : MonoBehaviour, IComparable<UIClub_ChatContent>
             }
         }
 
-        if (mChatMsg.type == (int)ChatMsg.eType.AUDIO)
+        if (mChatMsg.type == (int)ChatType.AUDIO)
         {
             goTextPanel.SetActive(false);
             goAudioPanel.SetActive(true);
@@ -127,7 +128,7 @@ public class UIClub_ChatContent : MonoBehaviour, IComparable<UIClub_ChatContent>
                 mGameObjectCollider.center = ptCollider;
             }
         }
-        else if (mChatMsg.type == (int)ChatMsg.eType.TEXT)
+        else if (mChatMsg.type == (int)ChatType.TEXT)
         {
             goTextPanel.SetActive(true);
             goAudioPanel.SetActive(false);
@@ -186,7 +187,7 @@ public class UIClub_ChatContent : MonoBehaviour, IComparable<UIClub_ChatContent>
             }
         }
         //时间
-        else if (mChatMsg.type == (int)ChatMsg.eType.TIME)
+        else if (mChatMsg.type == (int)ChatType.TIME)
         {
             DateTime dtServerTime = Singleton<ServerTime>.Instance.GetDateTimeByTime32(mChatMsg.time);
             DateTime dtNow = Singleton<ServerTime>.Instance.GetDateTimeByTime32(Singleton<ServerTime>.Instance.CurServerTime);
@@ -251,7 +252,7 @@ public class UIClub_ChatContent : MonoBehaviour, IComparable<UIClub_ChatContent>
                 }
             }
         }
-        else if (mChatMsg.type == (int)ChatMsg.eType.WHOLE_DAY)
+        else if (mChatMsg.type == (int)ChatType.WHOLE_DAY)
         {
             if (ul_Time && us_TimeBG)
             {
@@ -448,7 +449,7 @@ public class UIClub_ChatContent : MonoBehaviour, IComparable<UIClub_ChatContent>
     public void btnCopyOn()
     {
         //复制文本
-        if (mChatMsg.type == (int)ChatMsg.eType.TEXT)
+        if (mChatMsg.type == (int)ChatType.TEXT)
         {
             isStartCopy = true;
             StartCoroutine(TimeDown());

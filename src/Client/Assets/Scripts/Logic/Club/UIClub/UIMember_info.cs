@@ -283,7 +283,7 @@ public class UIMember_info : UIForm, FriendMgr.Listener
                 if (enumData.Current.Value.character == MemberCharacter.MEMBER_CHARACTER_CLUB_ADMIN) iadminCount++;
             }
 
-            ClubLevelItem item = Singleton<ConfStore>.Instance.GetClubLevelItem(ClubManager.Instance.GetCurClubInfo(ClubUtility.SelectClubID).club_lvl);
+            CfgDef.CFG_Shop item = Singleton<ConfStore>.Instance.GetClubLevelItem(ClubManager.Instance.GetCurClubInfo(ClubUtility.SelectClubID).club_lvl);
             int idMax = item.m_C2_A;
             if(iadminCount >= idMax)
             {

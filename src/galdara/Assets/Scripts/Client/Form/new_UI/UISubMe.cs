@@ -315,7 +315,7 @@ public class UISubMe : MonoBehaviour
                                                                 , null);
         if (tmpForm)
         {
-            tmpForm.initData(0);
+            tmpForm.initData(0, null);
         }
     }
 

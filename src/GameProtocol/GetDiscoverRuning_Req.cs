@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace GameProtocol
+{
+    [ProtoContract]
+    public class GetDiscoverRuning_Req
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using ProtoBuf;
+
+namespace GameProtocol
+{
+    [ProtoContract]
+    public class KickCLub_Req
+    {
+        [ProtoMember(1)]
+        public int club_id { get; set; }
+
+        [ProtoMember(2)]
+        public int role_id { get; set; }
+    }
+
+    [ProtoContract]
+    public class KickCLub_Res
+    {
+        [ProtoMember(1)]
+        public int code { get; set; }
+
+        [ProtoMember(2)]
+        public int club_id { get; set; }
+
+        [ProtoMember(3)]
+        public int role_id { get; set; }
+    }
+}

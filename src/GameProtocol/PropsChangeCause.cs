@@ -1,0 +1,7 @@
+namespace GameProtocol
+{
+    public enum PropsChangeCause
+    {
+        RMB_RECHARGE = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace GameProtocol
+{
+    public enum PropsType
+    {
+        GOLD = 1,
+        DIAMOND = 2
+    }
+}

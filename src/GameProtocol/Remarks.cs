@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace GameProtocol
+{
+    [ProtoContract]
+    public class Remarks
+    {
+        [ProtoMember(1)]
+        public string remarks { get; set; } = "";
+
+        [ProtoMember(2)]
+        public int role_id { get; set; }
+
+        [ProtoMember(3)]
+        public int tag_id { get; set; }
+    }
+}

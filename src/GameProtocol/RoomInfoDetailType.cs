@@ -1,0 +1,7 @@
+namespace GameProtocol
+{
+    public enum RoomInfoDetailType
+    {
+        BaseInfo = 1
+    }
+}

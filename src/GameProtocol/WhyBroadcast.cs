@@ -1,0 +1,7 @@
+namespace GameProtocol
+{
+    public enum WhyBroadcast
+    {
+        NOT_IN_FLOW = 1
+    }
+}

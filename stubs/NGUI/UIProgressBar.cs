@@ -1,0 +1,42 @@
+// Stands in for NGUI's UIProgressBar and its UISlider and UIScrollBar: a value from 0 to 1,
+// snapped to numberOfSteps when set, that runs onChange when it changes.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIProgressBar : MonoBehaviour
+{
+    public int numberOfSteps;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    protected float mValue = 1f;
+
+    public float value
+    {
+        get
+        {
+            if (numberOfSteps > 1)
+            {
+                return (float)Math.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
+            }
+            return mValue;
+        }
+        set
+        {
+            float before = this.value;
+            mValue = Math.Clamp(value, 0f, 1f);
+            if (before != this.value)
+            {
+                EventDelegate.Execute(onChange);
+            }
+        }
+    }
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIScrollBar : UIProgressBar
+{
+}

@@ -1,0 +1,54 @@
+// Stands in for UnityEngine.AndroidJavaObject and AndroidJavaClass, the bridge to Java on
+// Android (the platform SDK, the IME plugin, display metrics). There is no Java VM here: every
+// call does nothing and returns the type's default.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            Debug.Log("AndroidJavaObject " + className + ": no Java VM here, calls do nothing");
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public T Call<T>(string methodName, params object[] args)
+        {
+            return default(T);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            return default(T);
+        }
+
+        public T Get<T>(string fieldName)
+        {
+            return default(T);
+        }
+
+        public T GetStatic<T>(string fieldName)
+        {
+            return default(T);
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+}

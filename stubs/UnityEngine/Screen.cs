@@ -1,0 +1,41 @@
+// Stands in for UnityEngine.Screen: a fixed portrait phone screen; the orientation and sleep
+// settings the game makes are held and change nothing.
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width
+        {
+            get { return 640; }
+        }
+
+        public static int height
+        {
+            get { return 1136; }
+        }
+
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+
+        public static bool autorotateToPortrait { get; set; }
+
+        public static bool autorotateToPortraitUpsideDown { get; set; }
+
+        public static bool autorotateToLandscapeLeft { get; set; }
+
+        public static bool autorotateToLandscapeRight { get; set; }
+
+        public static int sleepTimeout { get; set; }
+    }
+
+    public enum ScreenOrientation
+    {
+        Portrait = 1,
+        LandscapeLeft = 3,
+        AutoRotation = 5
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+}
