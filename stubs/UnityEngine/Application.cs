@@ -27,9 +27,22 @@ namespace UnityEngine
             get { return Folder("Persistent"); }
         }
 
+        private static string s_StreamingAssetsPath;
+
+        // The shipped files beside the Resources folder (src/Assets/StreamingAssets), as a build
+        // carries them; settable.
         public static string streamingAssetsPath
         {
-            get { return Folder("StreamingAssets"); }
+            get
+            {
+                if (s_StreamingAssetsPath == null && Resources.RootFolder != null)
+                {
+                    string p = Path.Combine(Path.GetDirectoryName(Resources.RootFolder), "StreamingAssets");
+                    s_StreamingAssetsPath = Directory.Exists(p) ? p.Replace('\\', '/') : null;
+                }
+                return s_StreamingAssetsPath ?? Folder("StreamingAssets");
+            }
+            set { s_StreamingAssetsPath = value; }
         }
 
         public static string temporaryCachePath

@@ -1,0 +1,157 @@
+// The host example: does Unity's part and no more. It makes the first scene's objects that the
+// code finds by name, runs frames, and reads typed commands as the player's finger and eyes:
+//   show | click PATH | type PATH TEXT | wait SECONDS | quit
+using System;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Host
+{
+    public const float FrameTime = 0.02f;
+
+    public static GameObject UIRootObject;
+
+    // The first scene: "GameFramework" with the engine entry, and the UI root with its anchors.
+    public static void StartScene(string rootFolder)
+    {
+        PlayerLoop.Reset();
+        Application.RootFolder = rootFolder;
+        UIRootObject = new GameObject("UI Root (2D)");
+        UIRootObject.AddComponent<UIRoot>();
+        GameObject camera = new GameObject("Camera");
+        camera.transform.parent = UIRootObject.transform;
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+        foreach (string anchor in new[] { "Anchor_Center", "Anchor_Center_Up", "Anchor_Center_Out" })
+        {
+            GameObject go = new GameObject(anchor);
+            go.transform.parent = camera.transform;
+        }
+        GameObject framework = new GameObject("GameFramework");
+        framework.AddComponent<EngineFramework>();
+        framework.AddComponent<Assets.Code.AutoUpdateRes.AssetUpdate>();
+        framework.AddComponent<UIAnim>();
+        framework.AddComponent<ZSDK>();
+    }
+
+    // Runs frames for the given seconds of game time, in step with the clock so that
+    // downloads and the game server's answers arrive as they would.
+    public static void Wait(float seconds)
+    {
+        for (float t = 0f; t < seconds; t += FrameTime)
+        {
+            PlayerLoop.Step(FrameTime);
+            Thread.Sleep((int)(FrameTime * 1000));
+        }
+    }
+
+    public static GameObject Find(string path)
+    {
+        Transform t = UIRootObject.transform.Find(path);
+        return t != null ? t.gameObject : GameObject.Find(path);
+    }
+
+    public static bool Click(string path)
+    {
+        GameObject go = Find(path);
+        if (go == null || !go.activeInHierarchy)
+        {
+            return false;
+        }
+        UICamera.Notify(go, "OnClick", null);
+        return true;
+    }
+
+    public static bool Type(string path, string text)
+    {
+        GameObject go = Find(path);
+        UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+        if (input == null)
+        {
+            return false;
+        }
+        input.value = text;
+        return true;
+    }
+
+    // Each active label's path and text, sprite names, input values and toggle states.
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        Show(UIRootObject.transform, "", sb);
+        return sb.ToString();
+    }
+
+    private static void Show(Transform t, string path, StringBuilder sb)
+    {
+        if (!t.gameObject.activeSelf)
+        {
+            return;
+        }
+        UIInput input = t.GetComponent<UIInput>();
+        UILabel label = t.GetComponent<UILabel>();
+        UISprite sprite = t.GetComponent<UISprite>();
+        UIToggle toggle = t.GetComponent<UIToggle>();
+        if (input != null)
+        {
+            sb.AppendLine(path + "  input \"" + input.value + "\"");
+        }
+        else if (label != null && !string.IsNullOrEmpty(label.text))
+        {
+            sb.AppendLine(path + "  \"" + label.text.Replace("\n", "\\n") + "\"");
+        }
+        if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+        {
+            sb.AppendLine(path + "  sprite " + sprite.spriteName);
+        }
+        if (toggle != null)
+        {
+            sb.AppendLine(path + "  toggle " + (toggle.value ? "on" : "off"));
+        }
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            Show(child, path.Length == 0 ? child.name : path + "/" + child.name, sb);
+        }
+    }
+
+    public static void Main(string[] args)
+    {
+        StartScene(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "PokerClient"));
+        Wait(1f);
+        Console.WriteLine("commands: show | click PATH | type PATH TEXT | wait SECONDS | quit");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                continue;
+            }
+            switch (words[0])
+            {
+                case "show":
+                    Console.Write(Show());
+                    break;
+                case "click":
+                    Console.WriteLine(words.Length > 1 && Click(words[1]) ? "clicked" : "no such active object");
+                    Wait(0.1f);
+                    break;
+                case "type":
+                    Console.WriteLine(words.Length > 2 && Type(words[1], words[2]) ? "typed" : "no input there");
+                    Wait(0.1f);
+                    break;
+                case "wait":
+                    Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+                    break;
+                case "quit":
+                    return;
+                default:
+                    Console.WriteLine("unknown command");
+                    break;
+            }
+        }
+    }
+}
