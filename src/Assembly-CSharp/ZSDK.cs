@@ -13,6 +13,10 @@ public class ZSDK : MonoBehaviour
 
     private string ZSDKPlatformRequest(string strJson) 
     {
+        if (Application.platform != RuntimePlatform.Android)
+        {
+            return ZKUnityLibary.Obj().ZSDKPlatformRequest(GetJsonObject(strJson));
+        }
         if (jc == null)
         {
             jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
