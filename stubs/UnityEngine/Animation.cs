@@ -78,60 +78,52 @@ namespace UnityEngine
         public float time { get; set; }
     }
 
+    // A key made with Keyframe(time, value) has flat tangents.
     public struct Keyframe
     {
+        internal readonly float m_Time;
+        internal readonly float m_Value;
+
         public Keyframe(float time, float value)
         {
-            this.time = time;
-            this.value = value;
-            inTangent = 0f;
-            outTangent = 0f;
+            m_Time = time;
+            m_Value = value;
         }
-
-        public float time { get; set; }
-
-        public float value { get; set; }
-
-        public float inTangent { get; set; }
-
-        public float outTangent { get; set; }
     }
 
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        private readonly Keyframe[] m_Keys;
 
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
+            m_Keys = keys;
         }
 
-        // Hermite interpolation between the keys around time, clamped at the ends.
+        // Between two flat keys the curve eases in and out (Hermite with zero tangents); it is
+        // clamped at the ends.
         public float Evaluate(float time)
         {
-            if (keys == null || keys.Length == 0)
+            if (m_Keys.Length == 0)
             {
                 return 0f;
             }
-            if (time <= keys[0].time)
+            if (time <= m_Keys[0].m_Time)
             {
-                return keys[0].value;
+                return m_Keys[0].m_Value;
             }
-            for (int i = 1; i < keys.Length; i++)
+            for (int i = 1; i < m_Keys.Length; i++)
             {
-                Keyframe a = keys[i - 1];
-                Keyframe b = keys[i];
-                if (time <= b.time)
+                Keyframe a = m_Keys[i - 1];
+                Keyframe b = m_Keys[i];
+                if (time <= b.m_Time)
                 {
-                    float dt = b.time - a.time;
-                    float s = dt <= 0f ? 1f : (time - a.time) / dt;
-                    float s2 = s * s;
-                    float s3 = s2 * s;
-                    return (2f * s3 - 3f * s2 + 1f) * a.value + (s3 - 2f * s2 + s) * dt * a.outTangent
-                        + (-2f * s3 + 3f * s2) * b.value + (s3 - s2) * dt * b.inTangent;
+                    float dt = b.m_Time - a.m_Time;
+                    float s = dt <= 0f ? 1f : (time - a.m_Time) / dt;
+                    return a.m_Value + (b.m_Value - a.m_Value) * s * s * (3f - 2f * s);
                 }
             }
-            return keys[keys.Length - 1].value;
+            return m_Keys[m_Keys.Length - 1].m_Value;
         }
     }
 }

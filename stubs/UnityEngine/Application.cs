@@ -1,7 +1,6 @@
 // Stands in for UnityEngine.Application: the platform the program really runs on, the data
 // folders (all under RootFolder, which the host may set), and the app-level switches the game
 // sets; OpenURL and CaptureScreenshot only report, as there is no browser or renderer.
-using System;
 using System.IO;
 using System.Runtime.InteropServices;
 
@@ -45,11 +44,6 @@ namespace UnityEngine
             set { s_StreamingAssetsPath = value; }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return Folder("Cache"); }
-        }
-
         private static string Folder(string name)
         {
             string path = Path.Combine(s_RootFolder, name).Replace('\\', '/');
@@ -78,15 +72,9 @@ namespace UnityEngine
 
         public static bool runInBackground { get; set; }
 
-        public static event Action quitting;
-
         public static void Quit()
         {
-            Debug.Log("Application.Quit");
-            if (quitting != null)
-            {
-                quitting();
-            }
+            Debug.Log("Application.Quit (the host decides when to stop)");
         }
 
         public static void OpenURL(string url)
@@ -113,7 +101,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
 }

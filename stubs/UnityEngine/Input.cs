@@ -55,7 +55,6 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began = 0,
         Moved = 1
     }
 

@@ -60,16 +60,6 @@ namespace UnityEngine
             PlayerLoop.StopCoroutines(this, co => co.m_Name == methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            PlayerLoop.StopCoroutines(this, co => co.m_Routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            PlayerLoop.StopCoroutines(this, co => co == routine);
-        }
-
         public void StopAllCoroutines()
         {
             PlayerLoop.StopCoroutines(this, co => true);

@@ -20,11 +20,6 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID()
-        {
-            return m_InstanceId;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
@@ -74,10 +69,10 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Instantiate((Object)original);
+            return (T)Clone(original);
         }
 
-        public static Object Instantiate(Object original)
+        private static Object Clone(Object original)
         {
             if (IsNull(original))
             {
@@ -168,7 +163,6 @@ namespace UnityEngine
 
     public enum HideFlags
     {
-        None = 0,
         DontSave = 52
     }
 }

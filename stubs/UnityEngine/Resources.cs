@@ -7,14 +7,12 @@
 //   A/B.png, A/B.jpg        a Texture2D (placeholder art: a small or empty image file)
 //   A/B.wav, .ogg, .mp3     a silent AudioClip (placeholder sound)
 //   any other extension     a TextAsset (.txt, .bytes, .csv, .json, ...)
-// Load<T> picks the file whose kind fits T; Load<SomeComponent> gives that component on the
-// root of the prefab A/B.
 //
 // View format (UTF-8 text, one item a line; nesting by indentation, 4 spaces a level):
 //   # comment
 //   object NAME               an object; the first one is the root, an indented object line
 //                             is a child of the object line above it
-//       active = false        a setting of the object above: active, tag or layer
+//       active = false        a setting of the object above: active or tag
 //       + TYPE                adds a component (type name with its namespace, if any);
 //                             "+ Transform" names the object's own transform
 //           FIELD = VALUE     sets a field or property of that component (public or not)
@@ -94,20 +92,15 @@ namespace UnityEngine
             return Load(path, typeof(Object));
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
         internal static void Clear()
         {
             s_Cache.Clear();
         }
 
+        // The asset at path whose kind fits type (GameObject, Texture2D, AudioClip, TextAsset).
         private static Object Load(string path, Type type)
         {
-            bool component = typeof(Component).IsAssignableFrom(type);
-            string file = FindFile(path, component ? typeof(GameObject) : type);
+            string file = FindFile(path, type);
             if (file == null)
             {
                 return null;
@@ -128,11 +121,7 @@ namespace UnityEngine
                     s_Cache[file] = asset;
                 }
             }
-            if (component && asset is GameObject)
-            {
-                return ((GameObject)asset).GetComponent(type);
-            }
-            return type.IsInstanceOfType(asset) ? asset : null;
+            return asset;
         }
 
         // The asset kind of a file extension: Texture2D, AudioClip or TextAsset (.prefab: GameObject).
@@ -371,11 +360,8 @@ namespace UnityEngine
                             case "tag":
                                 go.tag = (string)ReadValue(typeof(string));
                                 break;
-                            case "layer":
-                                go.layer = (int)ReadValue(typeof(int));
-                                break;
                             default:
-                                throw Error("an object has only active, tag and layer");
+                                throw Error("an object has only the settings active and tag");
                         }
                     }
                     else
