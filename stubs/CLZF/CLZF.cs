@@ -1,3 +1,4 @@
+// Stands in for CLZF, the outside LZF compressor that the voice chat (ChatAudioRecordCompress) calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
