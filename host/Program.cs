@@ -11,6 +11,9 @@ public static class Host
 {
     public const float FrameTime = 0.02f;
 
+    // Milliseconds of real time a frame waits for (tests run the frames faster).
+    public static int FrameSleep = 20;
+
     public static GameObject UIRootObject;
 
     // The first scene: "GameFramework" with the engine entry, and the UI root with its anchors.
@@ -20,6 +23,7 @@ public static class Host
         Application.RootFolder = rootFolder;
         UIRootObject = new GameObject("UI Root (2D)");
         UIRootObject.AddComponent<UIRoot>();
+        UIRootObject.AddComponent<UIRootMsgReceiver>();
         GameObject camera = new GameObject("Camera");
         camera.transform.parent = UIRootObject.transform;
         camera.AddComponent<Camera>();
@@ -34,6 +38,7 @@ public static class Host
         framework.AddComponent<Assets.Code.AutoUpdateRes.AssetUpdate>();
         framework.AddComponent<UIAnim>();
         framework.AddComponent<ZSDK>();
+        new GameObject("PubAudio").AddComponent<PubAudioPlayer>();
     }
 
     // Runs frames for the given seconds of game time, in step with the clock so that
@@ -43,7 +48,7 @@ public static class Host
         for (float t = 0f; t < seconds; t += FrameTime)
         {
             PlayerLoop.Step(FrameTime);
-            Thread.Sleep((int)(FrameTime * 1000));
+            Thread.Sleep(FrameSleep);
         }
     }
 

@@ -134,6 +134,7 @@ public class ZSDK : MonoBehaviour
         {  
             { "mobileNum", UILogin.UserID},
             { "code","+"+ code},
+            { "type", "2"},
         };
         {
             param.Add("mima", Utilities.MD5Str(UILogin.UserPassWord).ToLower());

@@ -202,8 +202,8 @@ namespace UnityEngine
             return null;
         }
 
-        // A type by its full name (the game's scripts are in the global namespace) in any loaded
-        // assembly; engine types also by their short name.
+        // A type by its full name (the game's scripts are in the global namespace) in any assembly
+        // loaded beside the engine; engine types also by their short name.
         internal static Type FindType(string name)
         {
             Type t;
@@ -211,7 +211,7 @@ namespace UnityEngine
             {
                 return t;
             }
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
                 if (t != null)

@@ -1,11 +1,4 @@
-using System.IO;
-using UnityEngine;
 using Xunit;
-
-[CollectionDefinition("Start", DisableParallelization = true)]
-public class StartCollection
-{
-}
 
 // The program started as the host starts it: the first scene, then frames, through the client
 // states (version check, SDK init, review switch, notice, resource check, config load) to the login form.
@@ -15,18 +8,9 @@ public class StartTests
     [Fact]
     public void StartReachesTheLoginFormWithTheCountryFromTheTable()
     {
-        LoopbackFiles.Start();
-        Host.StartScene(Path.Combine(Path.GetTempPath(), "PokerClientTest-" + System.Guid.NewGuid().ToString("N")));
-        Host.Wait(3f);
-        Assert.Contains("UIBroadCast/Content  \"欢迎来到德州扑克", Host.Show());
-
-        Assert.True(Host.Click("Camera/Anchor_Center_Up/UIBroadCast/BtnClose"));
-        Host.Wait(3f);
-
-        GameObject login = GameObject.Find("UILogin");
-        Assert.True(login.activeInHierarchy);
-        Assert.True(Singleton<GameSystem>.Instance.isGameIng);
-        string shown = Host.Show();
+        GameSession game = GameSession.Start();
+        Assert.Contains("UIBroadCast/Content  \"欢迎来到德州扑克", game.Started);
+        string shown = game.Show();
         Assert.Contains("UILogin/Version  \"ver 1.0.0(1)\"", shown);
         // Country 1 of cfg_countrycode (cfg_countrycode2 in English) with its dialling code.
         Assert.Matches("UILogin/Login/BtnArea/Label  \"(中国|China) \\+86\"", shown);

@@ -164,10 +164,6 @@ public class Client : NetworkManager.Listener
                     ShowDisconnectConfirm();
                 }
             }
-            else if (Singleton<NetworkManager>.Instance.CurrentAction == NetworkAction.loginout)
-            {
-                ShowDisconnectConfirm();
-            }
         }
     }
 
@@ -341,7 +337,7 @@ public class Client : NetworkManager.Listener
         }
             
         Singleton<NetworkManager>.Instance.CurrentAction = NetworkAction.loginout;
-        Singleton<NetworkManager>.Instance.Disconnect(false);
+        Singleton<NetworkManager>.Instance.Disconnect(true);
         //隐藏所有UI
 
         Singleton<UIFormManager>.Instance.HideAllForms();

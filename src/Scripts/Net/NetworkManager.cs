@@ -257,6 +257,7 @@ public class NetworkManager : Singleton<NetworkManager> {
             if (this.mCurrentStatus == NetworkStatus.connected) {
 
                 if (!NetFine || !Connected) {
+                    this.mCurrentAction = NetworkAction.loginout;
                     this.OnThreadProcess_Disconnect();
                 }
             }

@@ -34,6 +34,15 @@ public class ZKUnityLibary
         {
             SLogin(data);
         }
+        else if (uri == "visitorLogin")
+        {
+            data["type"] = "1";
+            SLogin(data);
+        }
+        else if (uri == "getNewToken")
+        {
+            GetNewToken(data);
+        }
         else if (uri == "sLogout")
         {
             SLogout(data);
@@ -73,12 +82,12 @@ public class ZKUnityLibary
 
         if (data != null)
         {
-
+            test["rs"] = data.ContainsKey("rs") ? data["rs"] : -3;
             if (data.ContainsKey("rs") && (data["rs"].ToString() == "20001"))
             {
                 test.Clear();
                 test["uri"] = "sLoginCall";
-                test["r"] = "200";
+                test["rs"] = "20001";
                 test["uid"] = data["uid"];
                 test["token"] = data["token"];
                 test["msg"] = "succ";
@@ -147,7 +156,7 @@ public class ZKUnityLibary
         Dictionary<string, object> test = new Dictionary<string, object>();
         test["fnName"] = "sendVaildNum";
         test["mobileNum"] = data["mobileNum"];
-        test["itype"] = data["type"];
+        test["itype"] = data["itype"];
         test["time"] = System.DateTime.Now.Ticks;
 
         ZSDKHttp postV = new ZSDKHttp();
@@ -168,7 +177,7 @@ public class ZKUnityLibary
     {
         data.Clear();
         data["uri"] = "sLogoutCall";
-        data["r"] = "1";
+        data["rs"] = SDKConstValue.z_succ;
         InvokeCall(data);
     }
 
@@ -214,7 +223,7 @@ public class ZKUnityLibary
             if (data.ContainsKey("rs") && (data["rs"].ToString() == "20001"))
             {
                 test["uri"] = "sLoginCall";
-                test["r"] = "200";
+                test["rs"] = "20001";
                 test["uid"] = data["uid"];
                 test["token"] = data["token"];
                 test["msg"] = "succ";
@@ -226,7 +235,8 @@ public class ZKUnityLibary
             else
             {
                 test["uri"] = "sLoginCall";
-                test["r"] = data["rs"];
+                test["rs"] = data["rs"];
+                test["etime"] = data.ContainsKey("etime") ? data["etime"] : string.Empty;
                 test["uid"] = string.Empty;
                 test["token"] = string.Empty;
                 test["msg"] = string.Empty;
@@ -239,7 +249,7 @@ public class ZKUnityLibary
         else
         {
             test["uri"] = "sLoginCall";
-            test["r"] = -3;
+            test["rs"] = -3;
             test["uid"] = string.Empty;
             test["token"] = string.Empty;
             test["msg"] = string.Empty;
@@ -250,6 +260,26 @@ public class ZKUnityLibary
         }
 
         InvokeCall(test);
+    }
+
+    private void GetNewToken(Dictionary<string, object> data)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "getNewToken";
+        test["oldtoken"] = data["oldtoken"];
+
+        ZSDKHttp postV = new ZSDKHttp();
+        data = postV.Post(url + "plat", test);
+
+        if (data == null)
+        {
+            data = new Dictionary<string, object>();
+            data["rs"] = -3;
+        }
+
+        data["uri"] = "sGetNewTokenCall";
+
+        InvokeCall(data);
     }
 
     void InvokeCall(Dictionary<string, object> data)

@@ -1,0 +1,327 @@
+// Stands in for the game server (TCP). It speaks the client's framing: little-endian int32 roomid,
+// int32 msg_type, int32 length (body + 4), int32 MsgCode id (MsgMapping), then the protobuf-net body.
+// It decodes each request into its GameProtocol class by name, prints it, and answers from one
+// script, stubs/Servers/game.json. It keeps no poker rules, accounts or rooms.
+//
+// Script: an object whose keys are request names, each with a list of entries; the n-th arrival of
+// a request takes the n-th entry, and the last entry repeats. A key may add conditions on the
+// request's fields, "Login_Req if userID=10004" (several joined by " and "); a request that meets
+// them takes that key's entries instead of the plain key's. An entry is a list of messages, sent in
+// order:
+//   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
+//   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
+//   {"drop": true}                                      closes every connection
+// and any of them may say "wait": seconds, before it goes. In a body, a string value "$req.a.b"
+// copies the request's field a.b, and "$now", "$now+N" or "$now-N" give the stand-in's clock in
+// seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
+// empty body.
+using System;
+using System.Buffers.Binary;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
+using System.Threading;
+using System.Threading.Tasks;
+
+public sealed class GameServer
+{
+    public sealed class Message
+    {
+        public string Name;
+        public int RoomId;
+        public object Body;
+        public string Json;
+    }
+
+    public static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions
+    {
+        NumberHandling = JsonNumberHandling.AllowReadingFromString,
+        Converters = { new JsonStringEnumConverter() },
+        Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
+    };
+
+    private readonly TcpListener m_Listener;
+    private readonly string m_ScriptFile;
+    private readonly List<TcpClient> m_Clients = new List<TcpClient>();
+    private readonly Dictionary<string, int> m_Counts = new Dictionary<string, int>();
+    private readonly Dictionary<string, Type> m_Types = new Dictionary<string, Type>();
+    private JsonObject m_Script;
+
+    // Every request received, in order of arrival.
+    public readonly List<Message> Received = new List<Message>();
+
+    public GameServer(string ip, int port, string scriptFile)
+    {
+        MsgMapping.BuildMsgMapping();
+        m_ScriptFile = scriptFile;
+        m_Script = JsonNode.Parse(File.ReadAllText(scriptFile)).AsObject();
+        m_Listener = new TcpListener(IPAddress.Parse(ip), port);
+        m_Listener.Start();
+        StandIns.Print("game server on " + ip + ":" + port + ", script " + scriptFile);
+        Task.Run(Accept);
+    }
+
+    public void Reset()
+    {
+        Drop();
+        lock (Received)
+        {
+            Received.Clear();
+            m_Counts.Clear();
+            m_Script = JsonNode.Parse(File.ReadAllText(m_ScriptFile)).AsObject();
+        }
+    }
+
+    public List<Message> Requests(string name)
+    {
+        lock (Received)
+        {
+            return Received.Where(m => m.Name == name).ToList();
+        }
+    }
+
+    // Sends a push to every connection, as a script entry does.
+    public void Push(string name, int roomid, string bodyJson)
+    {
+        Send(null, name, roomid, bodyJson == null ? null : JsonNode.Parse(bodyJson));
+    }
+
+    public void Drop()
+    {
+        lock (m_Clients)
+        {
+            foreach (TcpClient c in m_Clients)
+            {
+                c.Close();
+            }
+            m_Clients.Clear();
+        }
+    }
+
+    private async Task Accept()
+    {
+        while (true)
+        {
+            TcpClient client = await m_Listener.AcceptTcpClientAsync();
+            client.NoDelay = true;
+            lock (m_Clients)
+            {
+                m_Clients.Add(client);
+            }
+            StandIns.Print("game: client connected");
+            _ = Task.Run(() => Serve(client));
+        }
+    }
+
+    private async Task Serve(TcpClient client)
+    {
+        NetworkStream stream = client.GetStream();
+        byte[] header = new byte[16];
+        try
+        {
+            while (true)
+            {
+                await stream.ReadExactlyAsync(header, 0, 16);
+                int roomid = BinaryPrimitives.ReadInt32LittleEndian(header.AsSpan(0));
+                int length = BinaryPrimitives.ReadInt32LittleEndian(header.AsSpan(8));
+                int id = BinaryPrimitives.ReadInt32LittleEndian(header.AsSpan(12));
+                byte[] body = new byte[length - 4];
+                await stream.ReadExactlyAsync(body, 0, body.Length);
+                string name = MsgMapping.GetNameByid(id);
+                if (name == null)
+                {
+                    StandIns.Print("game <- unknown message id " + id);
+                    continue;
+                }
+                Type type = TypeOf(name);
+                object message = type == null ? null : ProtoBuf.Serializer.NonGeneric.Deserialize(type, new MemoryStream(body));
+                string json = message == null ? "{}" : JsonSerializer.Serialize(message, type, JsonOptions);
+                StandIns.Print("game <- " + name + " room " + roomid + " " + Shorten(json));
+                lock (Received)
+                {
+                    Received.Add(new Message { Name = name, RoomId = roomid, Body = message, Json = json });
+                }
+                Answer(client, name, roomid, JsonNode.Parse(json));
+            }
+        }
+        catch (Exception)
+        {
+            lock (m_Clients)
+            {
+                m_Clients.Remove(client);
+            }
+            client.Close();
+            StandIns.Print("game: client gone");
+        }
+    }
+
+    private void Answer(TcpClient client, string name, int roomid, JsonNode request)
+    {
+        JsonArray entry;
+        lock (Received)
+        {
+            string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, k.Substring(name.Length + 4)));
+            key = key ?? (m_Script.ContainsKey(name) ? name : null);
+            if (key == null)
+            {
+                return;
+            }
+            JsonArray entries = m_Script[key].AsArray();
+            int n;
+            m_Counts.TryGetValue(key, out n);
+            m_Counts[key] = n + 1;
+            entry = entries[Math.Min(n, entries.Count - 1)].AsArray();
+        }
+        Task.Run(async () =>
+        {
+            foreach (JsonNode m in entry)
+            {
+                double wait = m["wait"] != null ? m["wait"].GetValue<double>() : 0;
+                if (wait > 0)
+                {
+                    await Task.Delay(TimeSpan.FromSeconds(wait));
+                }
+                if (m["drop"] != null)
+                {
+                    StandIns.Print("game: dropping the connections");
+                    Drop();
+                }
+                else if (m["reply"] != null)
+                {
+                    Send(client, m["reply"].GetValue<string>(), roomid, Fill(m["body"], request));
+                }
+                else
+                {
+                    Send(null, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request));
+                }
+            }
+        });
+    }
+
+    private static bool Meets(JsonNode request, string conditions)
+    {
+        foreach (string c in conditions.Split(" and "))
+        {
+            string[] kv = c.Split('=', 2);
+            JsonNode value = Field(request, kv[0].Trim());
+            if (value == null || value.ToString() != kv[1].Trim())
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    private static JsonNode Field(JsonNode node, string path)
+    {
+        foreach (string part in path.Split('.'))
+        {
+            if (node is JsonArray array && int.TryParse(part, out int i))
+            {
+                node = i < array.Count ? array[i] : null;
+            }
+            else
+            {
+                node = node is JsonObject obj ? obj[part] : null;
+            }
+        }
+        return node;
+    }
+
+    // A copy of the body with "$req.x" and "$now" values filled in.
+    private static JsonNode Fill(JsonNode body, JsonNode request)
+    {
+        if (body is JsonObject obj)
+        {
+            JsonObject copy = new JsonObject();
+            foreach (KeyValuePair<string, JsonNode> p in obj)
+            {
+                copy[p.Key] = Fill(p.Value, request);
+            }
+            return copy;
+        }
+        if (body is JsonArray array)
+        {
+            return new JsonArray(array.Select(v => Fill(v, request)).ToArray());
+        }
+        if (body is JsonValue value && value.TryGetValue(out string s) && s.StartsWith("$"))
+        {
+            if (s.StartsWith("$req."))
+            {
+                JsonNode field = Field(request, s.Substring(5));
+                return field != null ? field.DeepClone() : null;
+            }
+            if (s.StartsWith("$now"))
+            {
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                return JsonValue.Create(now + (s.Length > 4 ? long.Parse(s.Substring(4)) : 0));
+            }
+        }
+        return body == null ? null : body.DeepClone();
+    }
+
+    private void Send(TcpClient client, string name, int roomid, JsonNode body)
+    {
+        Type type = TypeOf(name);
+        MemoryStream content = new MemoryStream();
+        if (type != null)
+        {
+            object message = (body ?? new JsonObject()).Deserialize(type, JsonOptions);
+            ProtoBuf.Serializer.NonGeneric.Serialize(content, message);
+        }
+        byte[] bytes = new byte[16 + content.Length];
+        BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(0), roomid);
+        BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(4), 0);
+        BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(8), (int)content.Length + 4);
+        BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(12), MsgMapping.GetIdByName(name));
+        content.ToArray().CopyTo(bytes, 16);
+        List<TcpClient> to;
+        lock (m_Clients)
+        {
+            to = client != null ? new List<TcpClient> { client } : new List<TcpClient>(m_Clients);
+        }
+        StandIns.Print("game -> " + name + " room " + roomid + " " + Shorten(body == null ? "{}" : body.ToJsonString(JsonOptions)));
+        foreach (TcpClient c in to)
+        {
+            try
+            {
+                lock (c)
+                {
+                    c.GetStream().Write(bytes, 0, bytes.Length);
+                }
+            }
+            catch (Exception)
+            {
+                // the connection is gone; its reader removes it
+            }
+        }
+    }
+
+    // The GameProtocol class of a message name: the same name, or the same name without its
+    // underscores (Push_Client_Switch is Push_ClientSwitch).
+    private Type TypeOf(string name)
+    {
+        lock (m_Types)
+        {
+            Type type;
+            if (!m_Types.TryGetValue(name, out type))
+            {
+                Type[] all = typeof(GameProtocol.Login_Req).Assembly.GetTypes().Where(t => t.Namespace == "GameProtocol" && t.IsClass).ToArray();
+                type = all.FirstOrDefault(t => t.Name == name)
+                    ?? all.FirstOrDefault(t => t.Name.Replace("_", "") == name.Replace("_", ""));
+                m_Types[name] = type;
+            }
+            return type;
+        }
+    }
+
+    private static string Shorten(string json)
+    {
+        return json.Length > 600 ? json.Substring(0, 600) + "..." : json;
+    }
+}
