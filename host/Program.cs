@@ -152,6 +152,8 @@ public static class Host
                     Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                     break;
                 case "quit":
+                    // the app ends, and with it the game's network thread
+                    Environment.Exit(0);
                     return;
                 default:
                     Console.WriteLine("unknown command");

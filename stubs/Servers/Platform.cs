@@ -4,6 +4,7 @@
 // (20001 for success, the SDKConstValue codes otherwise). The accounts it holds start from
 // stubs/Servers/platform.json (phone number, password, uid, and "ban" seconds, -1 for ever).
 // SMS codes are printed here, as the phone would show them.
+// sVisAccount binds the guest whom the posted token logged in to a phone number and password.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -179,6 +180,21 @@ public sealed class Platform
                     return Rs("-40001");
                 }
                 account.Md5 = (string)q["password"];
+                Codes.Remove(phone);
+                return Rs(OK);
+            case "sVisAccount":
+                string guest;
+                Tokens.TryGetValue((string)q["token"] ?? string.Empty, out guest);
+                if (guest == null || !Guests.ContainsKey(guest) || Guests[guest] != null || !CodeIs(phone, q))
+                {
+                    return Rs("-40011");
+                }
+                if (account != null)
+                {
+                    return Rs("-40010");
+                }
+                Accounts[phone] = new Account { Phone = phone, Md5 = (string)q["password"], Uid = guest };
+                Guests[guest] = phone;
                 Codes.Remove(phone);
                 return Rs(OK);
             case "getNewToken":

@@ -4,7 +4,7 @@ public class UILabelLocalize: MonoBehaviour
 {
 	public int key;
 	
-	void Awake()
+	void OnEnable()
 	{
         if(Singleton<BaseDataMgr>.Instance == null)
             return;

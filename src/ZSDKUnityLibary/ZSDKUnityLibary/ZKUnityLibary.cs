@@ -10,6 +10,9 @@ public class ZKUnityLibary
 
     private static readonly ZKUnityLibary instance = new ZKUnityLibary();
 
+    // 当前登录的 token（绑定游客账号时带上）
+    private object m_Token;
+
     private ZKUnityLibary()
     {
     }
@@ -62,6 +65,10 @@ public class ZKUnityLibary
         else if (uri == "sRregisterByMobileNums")
         {
             SRregisterByMobileNums(data);
+        }
+        else if (uri == "sVisAccount")
+        {
+            SVisAccount(data);
         }
         return string.Empty;
     }
@@ -231,6 +238,7 @@ public class ZKUnityLibary
                 test["ip"] = data["ip"];
                 test["port"] = data["port"];
                 test["type"] = logType;
+                m_Token = data["token"];
             }
             else
             {
@@ -278,6 +286,23 @@ public class ZKUnityLibary
         }
 
         data["uri"] = "sGetNewTokenCall";
+
+        InvokeCall(data);
+    }
+
+    // 游客绑定手机号：平台按 token 找到游客账号
+    private void SVisAccount(Dictionary<string, object> data)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "sVisAccount";
+        test["token"] = m_Token;
+        test["mobileNum"] = data["mobileNum"];
+        test["vnum"] = data["vnum"];
+        test["password"] = data["password"];
+
+        ZSDKHttp postV = new ZSDKHttp();
+        data = postV.Post(url + "plat", test) ?? new Dictionary<string, object> { { "rs", -3 } };
+        data["uri"] = "sVisAccountCall";
 
         InvokeCall(data);
     }

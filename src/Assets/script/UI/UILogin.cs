@@ -725,10 +725,7 @@ public class UILogin : UIForm
 
 	public void OnClickChooseArea()
 	{
-		if (this.lstAllCityName == null || this.lstAllCityName.Count == 0)
-		{
-			this.lstAllCityName = Singleton<ConfCountrycode>.Instance.GetAllAreaName();
-		}
+		this.lstAllCityName = Singleton<ConfCountrycode>.Instance.GetAllAreaName();
 		UIPopupListUnity.ShowUI(this.lstAllCityName, this.iCurChooseCountry, base.gameObject, "OnChooseAreaBack", StringUtility.Localize(10000174, "请选择国家或地区"));
 	}
 
@@ -753,6 +750,7 @@ public class UILogin : UIForm
 		{
 			this.lstAllLanguageName = Singleton<ConfLanguage>.Instance.GetAllLanguageName();
 		}
+		this.iCurChooseLanguage = LoginMgr.LanguageID;
 		UILanguageList.ShowUI(this.lstAllLanguageName, this.iCurChooseLanguage, base.gameObject, "OnChooseLanguageBack", StringUtility.Localize(10000175, "请选择语言"));
 	}
 
