@@ -82,6 +82,7 @@ internal sealed class GameSession
         GameSession s = Start();
         s.Login(phone, "123456");
         s.WaitFor("Anchor_Center/UILobby");
+        s.Wait(0.1f);   // the lobby's Start, which opens the Find tab, runs in the next frame
         return s;
     }
 
