@@ -1,5 +1,6 @@
 // Stands in for NGUI's UIProgressBar and its UISlider and UIScrollBar: a value from 0 to 1,
-// snapped to numberOfSteps when set, that runs onChange when it changes.
+// snapped to numberOfSteps when set, that runs onChange when it changes. A click on a two-step
+// slider (a switch) moves it to its other end, as a tap there does in NGUI.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,6 +36,13 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar
 {
+    private void OnClick()
+    {
+        if (numberOfSteps == 2)
+        {
+            value = value < 0.5f ? 1f : 0f;
+        }
+    }
 }
 
 public class UIScrollBar : UIProgressBar

@@ -6,8 +6,9 @@
 // Script: an object whose keys are request names, each with a list of entries; the n-th arrival of
 // a request takes the n-th entry, and the last entry repeats. A key may add conditions on the
 // request's fields, "Login_Req if userID=10004" (several joined by " and "); a request that meets
-// them takes that key's entries instead of the plain key's. An entry is a list of messages, sent in
-// order:
+// them takes that key's entries instead of the plain key's. A condition "after NAME" or
+// "after NAME:field=value,field=value" holds once such a request has arrived ("GetClubList_Req if
+// after ExitClub_Req:club_id=1002"). An entry is a list of messages, sent in order:
 //   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
 //   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
 //   {"drop": true}                                      closes every connection
@@ -203,10 +204,19 @@ public sealed class GameServer
         });
     }
 
-    private static bool Meets(JsonNode request, string conditions)
+    private bool Meets(JsonNode request, string conditions)
     {
         foreach (string c in conditions.Split(" and "))
         {
+            if (c.StartsWith("after "))
+            {
+                string[] nf = c.Substring(6).Split(':', 2);
+                if (!Received.Any(m => m.Name == nf[0].Trim() && (nf.Length == 1 || Meets(JsonNode.Parse(m.Json), nf[1].Replace(",", " and ")))))
+                {
+                    return false;
+                }
+                continue;
+            }
             string[] kv = c.Split('=', 2);
             JsonNode value = Field(request, kv[0].Trim());
             if (value == null || value.ToString() != kv[1].Trim())

@@ -3,7 +3,8 @@
 // {"c": Encrypt(json, ek), "ek": "<ek>"}. It dispatches on the json's fnName and answers with "rs"
 // (20001 for success, the SDKConstValue codes otherwise). The accounts it holds start from
 // stubs/Servers/platform.json (phone number, password, uid, and "ban" seconds, -1 for ever).
-// SMS codes are printed here, as the phone would show them.
+// SMS codes are printed here, as the phone would show them; a club's dissolve code, once checked,
+// gives the exit_code that ExitClub_Req carries to the game server.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -189,6 +190,24 @@ public sealed class Platform
                 }
                 JsonObject renewed = Login(Tokens[old]);
                 return renewed;
+            case "sendExitClubVaildNum":
+                // 解散俱乐部：验证码发给创始人已注册的手机
+                if (account == null)
+                {
+                    return Rs("-40001");
+                }
+                Codes[phone] = m_Random.Next(100000, 1000000).ToString();
+                StandIns.Print("platform: SMS to " + phone + ": club " + q["clubid"] + " dissolve code " + Codes[phone]);
+                return Rs(OK);
+            case "exitClubVaildNums":
+                if (!CodeIs(phone, q))
+                {
+                    return Rs("-40003");
+                }
+                Codes.Remove(phone);
+                JsonObject exit = Rs(OK);
+                exit["exit_code"] = m_Random.Next(1, 1000000);
+                return exit;
             default:
                 return Rs("-1");
         }

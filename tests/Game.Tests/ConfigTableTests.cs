@@ -136,7 +136,10 @@ public class ConfigTableTests
             Assert.StartsWith("用户协议", agreement.Content);
             Assert.Equal("白银会员", store.GetShopItem(1).m_Name);
             Assert.Contains("\n", store.GetShopItem(1).m_Brief);
-            Assert.Equal(300, store.GetClubLevelItem(2).m_C1_A);
+            // 俱乐部星级：类型 3，编号 301 起，与商城（会员）的编号不重
+            Assert.Equal(300, store.GetClubLevelItem(302).m_C1_A);
+            Assert.Equal(3, store.GetClubLevelItem(302).m_Type);
+            Assert.Null(store.GetShopItem(302));
             Assert.Equal("68", charge.GetChargeItem(3).m_Price);
             Assert.Equal(680, charge.GetChargeItem(3).m_Diamond);
             Assert.Equal("中国-北京", city.GetCityName(101));

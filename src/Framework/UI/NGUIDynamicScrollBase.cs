@@ -3,7 +3,7 @@ using UnityEngine;
 
 // 虚拟滚动列表的基类：只建可见区能放下的几行（m_cellList），滚动时复用它们，
 // 由子类的 ResetItemData(行, 数据下标) 填内容。子类：
-//   列表刷新前 BaseOnEnable() 建行（m_cellList 为 null 时），设 DataListCount = 数据条数，Update 里调 BaseUpdate()。
+//   列表刷新前 BaseOnEnable()（m_cellList 为 null 时），行随数据条数建，设 DataListCount = 数据条数，Update 里调 BaseUpdate()。
 // 预制上的序列化字段：m_ScrollView (UICustomScrollView，带 UIPanel) 滚动区，
 //   m_goCell (GameObject，未激活) 行模板，它的位置就是第 0 行的位置，m_fCellHeight 行高。
 public abstract class NGUIDynamicScrollBase : MonoBehaviour
@@ -42,20 +42,35 @@ public abstract class NGUIDynamicScrollBase : MonoBehaviour
         {
             m_maxLine = Mathf.Max(1, Mathf.CeilToInt(m_ScrollView.ViewHeight / m_fCellHeight));
         }
-        if (m_goCell == null)
+        m_cellList = new GameObject[0];
+        if (m_goCell != null)
         {
-            m_cellList = new GameObject[0];
+            m_goCell.SetActive(false);
+        }
+        m_iFirstIndex = -1;
+    }
+
+    // 行对象随数据条数建：最多可见行数 + 1（多建一行，滚动时上下都不露空），每一行都有数据
+    private void FitCells()
+    {
+        int iCount = Mathf.Min(m_maxLine + 1, m_iDataCount);
+        if (m_cellList.Length == iCount)
+        {
             return;
         }
-        m_cellList = new GameObject[m_maxLine + 1];
-        m_goCell.SetActive(false);
-        // 多建一行，滚动时上下都不露空
-        for (int i = 0; i <= m_maxLine; i++)
+        GameObject[] cells = new GameObject[iCount];
+        for (int i = 0; i < Mathf.Max(iCount, m_cellList.Length); i++)
         {
-            GameObject go = NGUITools.AddChild(m_goCell.transform.parent.gameObject, m_goCell);
-            go.SetActive(false);
-            m_cellList[i] = go;
+            if (i >= iCount)
+            {
+                Object.Destroy(m_cellList[i]);
+            }
+            else
+            {
+                cells[i] = i < m_cellList.Length ? m_cellList[i] : NGUITools.AddChild(m_goCell.transform.parent.gameObject, m_goCell);
+            }
         }
+        m_cellList = cells;
         m_iFirstIndex = -1;
     }
 
@@ -70,6 +85,7 @@ public abstract class NGUIDynamicScrollBase : MonoBehaviour
         {
             return;
         }
+        FitCells();
         int iFirst = 0;
         if (m_ScrollView != null && m_fCellHeight > 0f)
         {

@@ -114,6 +114,11 @@ public class UIFormManager : Singleton<UIFormManager>
             return;
         }
         form.mDirection = hideDir;
+        // 关掉的界面不再随别的界面关闭而显示回来
+        foreach (UIForm other in m_lstForms)
+        {
+            other.m_lstHideByMe.Remove(form);
+        }
         bool bWasShow = form.IsShowed();
         HideForm(form, bDestroy);
         if (bWasShow)

@@ -63,7 +63,32 @@ public class ZKUnityLibary
         {
             SRregisterByMobileNums(data);
         }
+        else if (uri == "sGetExitClubVaildNum")
+        {
+            SExitClubVaildNum(data, "sendExitClubVaildNum", "sGetExitClubVaildNumCall");
+        }
+        else if (uri == "sExitClubVaildNums")
+        {
+            SExitClubVaildNum(data, "exitClubVaildNums", "sExitClubVaildNumsCall");
+        }
         return string.Empty;
+    }
+
+    //解散俱乐部的短信验证码：获取（sendExitClubVaildNum）与验证（exitClubVaildNums，成功时带 exit_code）
+    private void SExitClubVaildNum(Dictionary<string, object> data, string fnName, string callUri)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = fnName;
+        test["mobileNum"] = data["mobileNum"];
+        test["clubid"] = data["clubid"];
+        if (data.ContainsKey("vnum"))
+        {
+            test["vnum"] = data["vnum"];
+        }
+
+        Dictionary<string, object> answer = new ZSDKHttp().Post(url + "plat", test) ?? new Dictionary<string, object> { { "rs", -3 } };
+        answer["uri"] = callUri;
+        InvokeCall(answer);
     }
 
     private void SRregisterByMobileNums(Dictionary<string, object> data)

@@ -17,16 +17,12 @@ public class UIClub : UIForm, ChatManager.Listener, ClubManager.Listener, Friend
     public GameObject uiMember_info;
     public GameObject uiClub_Star;
 
-    void Start()
-    {
-        ClubManager.Instance.AddListener(this);
-        ChatManager.Instance().AddListener(this);
-        Singleton<FriendMgr>.Instance.AddListener(this);
-    }
-
     protected override void _OnShow()
     {
         base._OnShow();
+        ClubManager.Instance.AddListener(this);
+        ChatManager.Instance().AddListener(this);
+        Singleton<FriendMgr>.Instance.AddListener(this);
         CityMgr.Instance().AddListener(this);
 
         _ReShowClubUI(ClubManager.Instance.CurClubType);

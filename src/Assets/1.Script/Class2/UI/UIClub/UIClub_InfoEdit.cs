@@ -335,7 +335,7 @@ public class UIClub_InfoEdit : MonoBehaviour
     public void ModifyClubInfo(GameProtocol.ClubBaseInfo club_info)
     {
         uL_ClubName.text = club_info.club_name;
-        ClubArea.text = Singleton<ConfCity>.Instance.GetCityName(club_info.club_city);
+        SetCity(Singleton<ConfCity>.Instance.GetCityItem(club_info.club_city));
         ClubAbout.value = club_info.intro;
     }
     /// <summary>

@@ -423,7 +423,7 @@ public class UIClub_Admin : MonoBehaviour
     public void OnCheckSwitch()
     {
         ClubBaseInfo c = ClubManager.Instance.GetCurClubInfo(ClubUtility.SelectClubID);
-        if(c != null)
+        if(c != null && c.create_switch != (tgCheckSwitch.value ? 1 : 0))
         {
             c.create_switch = tgCheckSwitch.value ? 1 : 0;
             ModifyClubInfo_Req req = new ModifyClubInfo_Req();

@@ -627,6 +627,9 @@ public class ClubManager {
 		//检测俱乐部成员是否还在线
 		OnUpdatePlayerTag();
         NewJoinClubMsg(ClubID);
+		foreach (Listener listener in lstListener) {
+			listener.BroadcastMemberChange(ClubID);
+		}
 	}
 
     public int CompareTo(GameProtocol.RoleInfoInClub go, GameProtocol.RoleInfoInClub go1){
