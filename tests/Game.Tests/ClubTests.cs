@@ -16,13 +16,14 @@ public class ClubTests
     private const string Club = "Camera/Anchor_Center/UIClub/";
     private const string Ok = "Camera/Anchor_Center_Up/UIMessageBox/BtnOk";
 
-    // Logged in, on the lobby's club tab once the members of the three clubs have come.
+    // Logged in, on the lobby's club tab once the members of the three clubs and a chat line have come.
     private static GameSession ClubTab()
     {
         GameSession game = GameSession.LoggedIn();
         game.WaitForRequest("GetClubMember_Req", 3);
         game.Click(Lobby + "Tabs/Club");
-        game.WaitFor("Club_Have/Scroll/Grid");
+        // 周末牌友会的一条聊天消息随登录而来，行名随之改为这条消息的时间
+        game.WaitFor("LastTalk  \"阿杰：周六下午两点老地方\"");
         return game;
     }
 
@@ -69,12 +70,18 @@ public class ClubTests
     private static void UpDown(GameSession game, string row, bool admin)
     {
         game.Click(Club + "Member/Scroll/Grid/" + row + "/Operation/BtnUpDown");
-        string tag = "Grid/" + row + "/AdminTag  sprite administrator";
-        for (int i = 0; i < 100 && game.Show().Contains(tag) != admin; i++)
+        Until(game, s => s.Contains("Grid/" + row + "/AdminTag  sprite administrator") == admin);
+    }
+
+    // Runs frames until what `show` prints meets the test (at most 10 s of real time).
+    private static void Until(GameSession game, Func<string, bool> test)
+    {
+        System.Diagnostics.Stopwatch t = System.Diagnostics.Stopwatch.StartNew();
+        while (!test(game.Show()) && t.Elapsed.TotalSeconds < 10)
         {
             game.Wait(0.1f);
         }
-        Assert.Equal(admin, game.Show().Contains(tag));
+        Assert.True(test(game.Show()), game.Show());
     }
 
     // A page's Back goes through the screenshot, which blocks a second Back for a moment.
@@ -106,6 +113,13 @@ public class ClubTests
         shown = game.WaitFor("UIClub/Chat/Title  \"德州俱乐部\"");
         Assert.Contains("UIClub/Chat/BtnClubInfo/News/Num  \"2\"", shown);
         Assert.Contains("\"club_id\":1001", game.WaitForRequest("GetGameInClubRuning_Req"));
+
+        // 俱乐部开关（Push_Client_Switch 类型 1）关着时，俱乐部页签只给提示
+        game.Click(Club + "Chat/BtnBack");
+        StandIns.Game.Push("Push_Client_Switch", -1, "{\"info\": [{\"type\": 1, \"isenable\": 0}]}");
+        Until(game, s => !s.Contains("UISystem/"));
+        game.Click(Lobby + "Tabs/Club");
+        game.WaitFor("UIMessageBox/Content  \"俱乐部正在维护中，请稍后...\"");
     }
 
     [Fact]
@@ -158,6 +172,7 @@ public class ClubTests
     {
         GameSession game = ClubTab();
         Search(game, "扑克");
+        game.WaitFor("UIClub/Search/Scroll/Grid/0001/Name");
         game.Click(Club + "Search/Scroll/Grid/0000");
         game.Click(Club + "SearchInfo/BtnJoin");
         game.WaitFor("UIClub/Add/Input  input \"Hi,我是德州老王\"");
@@ -200,12 +215,15 @@ public class ClubTests
     [Fact]
     public void MembersArePromotedDemotedKickedAndShownOnTheirCard()
     {
-        GameSession game = ClubTab();
-        // 周末牌友会的创始人把玩家升为管理员（别人的操作，只能由推送来）
+        // 周末牌友会的创始人把玩家升为管理员（别人的操作，只能由推送来）：管理页多出“战绩”
+        GameSession game = Admin("周末牌友会");
+        Assert.DoesNotContain("UIClub/Admin/BtnHistory", game.Show());
         StandIns.Game.Push("AdvancementClubMem", -1, "{\"club_id\": 1002, \"type\": 0, \"time\": 1767225600}");
-        game.Wait(0.5f);
-        game.Click(Lobby + "Tabs/Club");
-        game.WaitFor(Row(game, "周末牌友会") + "/Tag  sprite administrator");
+        Back(game, Club + "Admin/BtnBack", "UIClub/Chat/Title");
+        game.Click(Club + "Chat/BtnClubInfo");
+        game.WaitFor("UIClub/Admin/BtnHistory/Label  \"战绩\"");
+        Back(game, Club + "Admin/BtnBack", "UIClub/Chat/Title");
+        game.Click(Club + "Chat/BtnBack");
 
         Members(game);
         Assert.Contains("UIClub/Member/Scroll/Grid/0002/Name  \"阿强\"", game.Show());
@@ -375,11 +393,7 @@ public class ClubTests
         shown = game.WaitFor("UIClub/Games/Scroll/Grid/0002/Info/RoomName  \"阿强的奥马哈\"");
         Assert.Contains("UIClub/Games/Scroll/Grid/0002/Info/GameType/Label  \"Omaha\"", shown);
         // BCCloseRoom_InClub 关掉它
-        for (int i = 0; i < 100 && game.Show().Contains("阿强的奥马哈"); i++)
-        {
-            game.Wait(0.5f);
-        }
-        Assert.DoesNotContain("阿强的奥马哈", game.Show());
+        Until(game, s => !s.Contains("阿强的奥马哈"));
 
         Back(game, Club + "Games/BtnBack", "UIClub/Chat/Title");
         game.WaitFor("UIClub/Chat/List/Lines/");
