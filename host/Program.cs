@@ -1,6 +1,6 @@
 // The host example: does Unity's part and no more. It makes the first scene's objects that the
 // code finds by name, runs frames, and reads typed commands as the player's finger and eyes:
-//   show | click PATH | type PATH TEXT | wait SECONDS | quit
+//   show | click PATH | type PATH TEXT | drag PATH DX DY | wait SECONDS | quit
 using System;
 using System.IO;
 using System.Text;
@@ -69,6 +69,20 @@ public static class Host
         return true;
     }
 
+    // A finger pressed on the object, moved DX, DY pixels and lifted, as NGUI sends it.
+    public static bool Drag(string path, float dx, float dy)
+    {
+        GameObject go = Find(path);
+        if (go == null || !go.activeInHierarchy)
+        {
+            return false;
+        }
+        UICamera.Notify(go, "OnPress", true);
+        UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
+        UICamera.Notify(go, "OnPress", false);
+        return true;
+    }
+
     public static bool Type(string path, string text)
     {
         GameObject go = Find(path);
@@ -126,7 +140,7 @@ public static class Host
     {
         StartScene(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "PokerClient"));
         Wait(1f);
-        Console.WriteLine("commands: show | click PATH | type PATH TEXT | wait SECONDS | quit");
+        Console.WriteLine("commands: show | click PATH | type PATH TEXT | drag PATH DX DY | wait SECONDS | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -146,6 +160,11 @@ public static class Host
                     break;
                 case "type":
                     Console.WriteLine(words.Length > 2 && Type(words[1], words[2]) ? "typed" : "no input there");
+                    Wait(0.1f);
+                    break;
+                case "drag":
+                    string[] d = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Console.WriteLine(d.Length > 3 && Drag(d[1], float.Parse(d[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[3], System.Globalization.CultureInfo.InvariantCulture)) ? "dragged" : "no such active object");
                     Wait(0.1f);
                     break;
                 case "wait":

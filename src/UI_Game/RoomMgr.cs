@@ -224,6 +224,11 @@ public class RoomMgr : Singleton<RoomMgr>
     public void OnCreateRoom(int RoomNum, GameProtocol.RoomInfo mRoomInfo)
     {
         if(mRoomInfo == null) { return; }
+        UIGame mUIGame = UIFormManager.GetForm<UIGame>();
+        if (mUIGame)
+        {
+            mUIGame.OnClose();
+        }
         LogMgr.Log(128u, "CreateRoom----:" + RoomNum.ToString());
         CurrentRoomid = mRoomInfo.roomid;
         CurrentShowRoomId = RoomNum;
@@ -260,11 +265,6 @@ public class RoomMgr : Singleton<RoomMgr>
             mUIFastPoker.OnClose();
         }
 
-        UIGame mUIGame = UIFormManager.GetForm<UIGame>();
-        if (mUIGame)
-        {
-            mUIGame.OnClose();
-        }
         UIFormManager.OpenForm<UIGame>(UILayerType.LATER_UP, UIForm.ShowHideDirection.none, UIForm.ShowHideDirection.none, UIAnchorType.CENTER);
         isShowAnition = true;
     }
@@ -372,12 +372,12 @@ public class RoomMgr : Singleton<RoomMgr>
                 if (istart == -1)
                 {
                     UnityEngine.Debug.Log("dot find cur action player");
-                    return;
+                    tempLstPos.Clear();
                 }
                 if (tempLstPos.Count < 2)
                 {
                     UnityEngine.Debug.Log("player is not enough");
-                    return;
+                    tempLstPos.Clear();
                 }
                 for (int j = 0; j < tempLstPos.Count; j++)
                 {

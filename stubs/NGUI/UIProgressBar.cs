@@ -1,5 +1,6 @@
 // Stands in for NGUI's UIProgressBar and its UISlider and UIScrollBar: a value from 0 to 1,
-// snapped to numberOfSteps when set, that runs onChange when it changes.
+// snapped to numberOfSteps when set, that runs onChange when it changes. A slider dragged
+// sideways (NGUI's OnDrag, in pixels) moves by the dragged share of its widget's width.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,6 +36,11 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar
 {
+    private void OnDrag(Vector2 delta)
+    {
+        UIWidget widget = GetComponent<UIWidget>();
+        value = mValue + delta.x / (widget != null ? widget.width : 100);
+    }
 }
 
 public class UIScrollBar : UIProgressBar

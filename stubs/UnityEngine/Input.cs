@@ -1,6 +1,9 @@
-// Stands in for UnityEngine.Input: there is no keyboard, mouse, touch screen or GPS here, so no
-// key is down, no touch is on the screen and the location service never runs.
+// Stands in for UnityEngine.Input: there is no keyboard, mouse or touch screen here, so no key is
+// down and no touch is on the screen. The location service answers from the device folder's
+// location file, stubs/device/location.json ({"latitude": .., "longitude": .., "altitude": ..}).
 using System;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -60,22 +63,36 @@ namespace UnityEngine
 
     public class LocationService
     {
+        private LocationInfo m_Data;
+
+        private static string DeviceFile
+        {
+            get { return Path.Combine(Resources.RootFolder, "..", "..", "..", "stubs", "device", "location.json"); }
+        }
+
         public bool isEnabledByUser
         {
-            get { return false; }
+            get { return File.Exists(DeviceFile); }
         }
 
         public LocationServiceStatus status { get; private set; }
 
         public LocationInfo lastData
         {
-            get { return default(LocationInfo); }
+            get { return m_Data; }
         }
 
-        // No GPS device: the service fails at once.
+        // Runs at once with the device file's location; without the file the service fails.
         public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters)
         {
-            status = LocationServiceStatus.Failed;
+            if (!isEnabledByUser)
+            {
+                status = LocationServiceStatus.Failed;
+                return;
+            }
+            JsonElement json = JsonDocument.Parse(File.ReadAllText(DeviceFile)).RootElement;
+            m_Data = new LocationInfo(json.GetProperty("latitude").GetSingle(), json.GetProperty("longitude").GetSingle(), json.GetProperty("altitude").GetSingle());
+            status = LocationServiceStatus.Running;
         }
 
         public void Stop()
@@ -94,6 +111,13 @@ namespace UnityEngine
 
     public struct LocationInfo
     {
+        internal LocationInfo(float latitude, float longitude, float altitude)
+        {
+            this.latitude = latitude;
+            this.longitude = longitude;
+            this.altitude = altitude;
+        }
+
         public float latitude { get; }
 
         public float longitude { get; }

@@ -113,6 +113,12 @@ internal sealed class GameSession
         Wait(0.1f);
     }
 
+    public void Drag(string path, float dx, float dy)
+    {
+        Assert.True((bool)Call("Drag", path, dx, dy), "no such active object: " + path);
+        Wait(0.1f);
+    }
+
     public void Type(string path, string text)
     {
         Assert.True((bool)Call("Type", path, text), "no input at " + path);

@@ -557,7 +557,7 @@ public class UIFind : MonoBehaviour, PlayerMain.Listener
                     uiMember.ul_Status.text = StringUtility.Localize(20000243, "已结束");
                     uiMember.ul_Status.color = Color.gray;
 
-                    DateTime dt = Singleton<ServerTime>.Instance.GetDateTimeByTime32(go.begin_t + go.end_t);
+                    DateTime dt = Singleton<ServerTime>.Instance.GetDateTimeByTime32(go.begin_t + go.end_t * 60);
 
                     uiMember.ul_ReminTime.text = dt.Hour.ToString() + ":" + dt.Minute.ToString();
                 }

@@ -185,6 +185,7 @@ public class PlayerItem : MonoBehaviour {
         if (isRush)
         {
             mPlayerPocker.gameObject.SetActive(false);
+            mPlayerInfo.mPos = mpos ?? mPlayerInfo.mPos;
             mPlayerInfo.Init(idx);
             mSeatState = CfgDef.SeatInRoomState.nopeople;
 

@@ -10,10 +10,8 @@ public partial class UIGame : UIForm, FriendMgr.Listener, PlayerMain.Listener, R
     public void OnClickMeua()
     {
         if (mMeuaItem && mMeuaItem.isShow) {
-            mMeuaItem.gameObject.SetActive(false);
-        }
-
-        if (mMeuaItem && !mMeuaItem.isShow) {
+            mMeuaItem.OnClicClsoe();
+        } else if (mMeuaItem && !mMeuaItem.isShow) {
             mMeuaItem.gameObject.SetActive(true);
             mMeuaItem.Init();
         }
