@@ -93,7 +93,7 @@ namespace UnityEngine
 
     public class AnimationCurve
     {
-        private readonly Keyframe[] m_Keys;
+        private Keyframe[] m_Keys;
 
         public AnimationCurve(params Keyframe[] keys)
         {
