@@ -12,16 +12,23 @@ public class RoomTests
     private const string Fast = "Camera/Anchor_Center/UIFastPoker/";
     private const string Table = "Camera/Anchor_Center/UIGame/";
 
-    // Logged in and at the table of room 123456 (6 seats, 5/10, GPS-limited; 阿强 sits at pos 3).
-    private static GameSession AtTable()
+    // Logged in and at the table of the room with the code.
+    private static GameSession Joined(string code)
     {
         GameSession game = GameSession.LoggedIn();
         game.WaitFor("UILobby/Find/FindItem/Near/Player");
         game.Click(Lobby + "Tabs/Fast");
-        game.Type(Lobby + "Fast/RoomID", "123456");
+        game.Type(Lobby + "Fast/RoomID", code);
         game.Click(Lobby + "Fast/BtnJoin");
-        game.WaitFor("UIGame/RoomNum  \"房间号：123456\"");
-        // The room is GPS-limited: the table starts the location service, which answers at once.
+        game.WaitFor("UIGame/RoomNum  \"房间号：" + code + "\"");
+        return game;
+    }
+
+    // At the table of room 123456 (6 seats, 5/10, GPS-limited; 阿强 sits at pos 3). The table
+    // starts the location service, which answers at once.
+    private static GameSession AtTable()
+    {
+        GameSession game = Joined("123456");
         game.Wait(1f);
         return game;
     }
@@ -203,13 +210,7 @@ public class RoomTests
     [Fact]
     public void DroppedConnectionInARoomReconnectsAndEntersTheRoomAgain()
     {
-        GameSession game = GameSession.LoggedIn();
-        game.WaitFor("UILobby/Find/FindItem/Near/Player");
-        game.Click(Lobby + "Tabs/Fast");
-        game.Type(Lobby + "Fast/RoomID", "135790");
-        game.Click(Lobby + "Fast/BtnJoin");
-        game.WaitFor("UIGame/RoomNum  \"房间号：135790\"");
-
+        GameSession game = Joined("135790");
         game.WaitForRequest("Login_Req", 2);
         Assert.Contains("\"invitation_code\":135790", game.WaitForRequest("EnterRoom_Req", 2));
         game.Wait(1f);
