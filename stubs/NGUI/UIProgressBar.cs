@@ -1,6 +1,7 @@
 // Stands in for NGUI's UIProgressBar and its UISlider and UIScrollBar: a value from 0 to 1,
 // snapped to numberOfSteps when set, that runs onChange when it changes. A click on a two-step
-// slider (a switch) moves it to its other end, as a tap there does in NGUI.
+// slider (a switch) moves it to its other end, as a tap there does in NGUI. A slider dragged
+// sideways (NGUI's OnDrag, in pixels) moves by the dragged share of its widget's width.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,6 +43,12 @@ public class UISlider : UIProgressBar
         {
             value = value < 0.5f ? 1f : 0f;
         }
+    }
+
+    private void OnDrag(Vector2 delta)
+    {
+        UIWidget widget = GetComponent<UIWidget>();
+        value = mValue + delta.x / (widget != null ? widget.width : 100);
     }
 }
 
