@@ -1,6 +1,6 @@
 // The host example: does Unity's part and no more. It makes the first scene's objects that the
 // code finds by name, runs frames, and reads typed commands as the player's finger and eyes:
-//   show | click PATH | type PATH TEXT | drag PATH DX DY | wait SECONDS | quit
+//   show | click PATH | type PATH TEXT | press PATH | release PATH | drag PATH DX DY | wait SECONDS | quit
 using System;
 using System.IO;
 using System.Text;
@@ -69,7 +69,20 @@ public static class Host
         return true;
     }
 
-    // A finger pressed on the object, moved DX, DY pixels and lifted, as NGUI sends it.
+    // A finger put on the object (OnPress true) or lifted from it (OnPress false), as NGUI sends it.
+    public static bool Press(string path, bool pressed)
+    {
+        GameObject go = Find(path);
+        if (go == null || !go.activeInHierarchy)
+        {
+            return false;
+        }
+        UICamera.Notify(go, "OnPress", pressed);
+        return true;
+    }
+
+    // A finger moved DX, DY pixels on the object, as NGUI sends it: on a pressed object only the
+    // move, otherwise pressed, moved and lifted.
     public static bool Drag(string path, float dx, float dy)
     {
         GameObject go = Find(path);
@@ -77,9 +90,16 @@ public static class Host
         {
             return false;
         }
-        UICamera.Notify(go, "OnPress", true);
+        bool held = UICamera.IsPressed(go);
+        if (!held)
+        {
+            UICamera.Notify(go, "OnPress", true);
+        }
         UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
-        UICamera.Notify(go, "OnPress", false);
+        if (!held)
+        {
+            UICamera.Notify(go, "OnPress", false);
+        }
         return true;
     }
 
@@ -140,7 +160,7 @@ public static class Host
     {
         StartScene(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "PokerClient"));
         Wait(1f);
-        Console.WriteLine("commands: show | click PATH | type PATH TEXT | drag PATH DX DY | wait SECONDS | quit");
+        Console.WriteLine("commands: show | click PATH | type PATH TEXT | press PATH | release PATH | drag PATH DX DY | wait SECONDS | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -160,6 +180,11 @@ public static class Host
                     break;
                 case "type":
                     Console.WriteLine(words.Length > 2 && Type(words[1], words[2]) ? "typed" : "no input there");
+                    Wait(0.1f);
+                    break;
+                case "press":
+                case "release":
+                    Console.WriteLine(words.Length > 1 && Press(words[1], words[0] == "press") ? words[0] + "d" : "no such active object");
                     Wait(0.1f);
                     break;
                 case "drag":

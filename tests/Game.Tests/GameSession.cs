@@ -114,6 +114,12 @@ internal sealed class GameSession
         Wait(0.1f);
     }
 
+    public void Press(string path, bool pressed)
+    {
+        Assert.True((bool)Call("Press", path, pressed), "no such active object: " + path);
+        Wait(0.1f);
+    }
+
     public void Drag(string path, float dx, float dy)
     {
         Assert.True((bool)Call("Drag", path, dx, dy), "no such active object: " + path);
