@@ -16,6 +16,15 @@
 // copies the request's field a.b, and "$now", "$now+N" or "$now-N" give the stand-in's clock in
 // seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
+//
+// Club chat, besides the script: the server keeps the clubs' chat, the script's "ClubChat" rows
+// ({club_id, role_id, text, time, voice_id, voice_len}: the chat before the session) and every
+// message it is sent. A ChatInCLub_Req gets ChatInClub_Res (its key, the clock's time, a new
+// voice_id for a voice) and goes on as the ChatInClub push, from the sender's Login_Req userID, to
+// every other logged-in connection (the club's other members). GetVoiceInCLub_Req gets a kept
+// voice. GetHistoryChatInClub_Req pages back through the club's chat from before the role first
+// logged in, 20 rows at a time, surplus while older rows remain; a role's next request (on any
+// connection) goes on where its last page stopped. Script entries for these requests follow.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -52,6 +61,12 @@ public sealed class GameServer
     private readonly Dictionary<string, int> m_Counts = new Dictionary<string, int>();
     private readonly Dictionary<string, Type> m_Types = new Dictionary<string, Type>();
     private JsonObject m_Script;
+    private readonly List<JsonObject> m_Chat = new List<JsonObject>();
+    // The role of each logged-in connection; per role, the chat's row count at its first login;
+    // per role and club, the chat rows before this index are still to page back through.
+    private readonly Dictionary<TcpClient, int> m_Roles = new Dictionary<TcpClient, int>();
+    private readonly Dictionary<int, int> m_Since = new Dictionary<int, int>();
+    private readonly Dictionary<(int, int), int> m_Paged = new Dictionary<(int, int), int>();
 
     // Every request received, in order of arrival.
     public readonly List<Message> Received = new List<Message>();
@@ -61,6 +76,7 @@ public sealed class GameServer
         MsgMapping.BuildMsgMapping();
         m_ScriptFile = scriptFile;
         m_Script = JsonNode.Parse(File.ReadAllText(scriptFile)).AsObject();
+        KeepChat();
         m_Listener = new TcpListener(IPAddress.Parse(ip), port);
         m_Listener.Start();
         StandIns.Print("game server on " + ip + ":" + port + ", script " + scriptFile);
@@ -75,6 +91,7 @@ public sealed class GameServer
             Received.Clear();
             m_Counts.Clear();
             m_Script = JsonNode.Parse(File.ReadAllText(m_ScriptFile)).AsObject();
+            KeepChat();
         }
     }
 
@@ -147,6 +164,7 @@ public sealed class GameServer
                 {
                     Received.Add(new Message { Name = name, RoomId = roomid, Body = message, Json = json });
                 }
+                Chat(client, name, roomid, JsonNode.Parse(json));
                 Answer(client, name, roomid, JsonNode.Parse(json));
             }
         }
@@ -155,6 +173,10 @@ public sealed class GameServer
             lock (m_Clients)
             {
                 m_Clients.Remove(client);
+            }
+            lock (m_Chat)
+            {
+                m_Roles.Remove(client);
             }
             client.Close();
             StandIns.Print("game: client gone");
@@ -308,6 +330,77 @@ public sealed class GameServer
             catch (Exception)
             {
                 // the connection is gone; its reader removes it
+            }
+        }
+    }
+
+    // The clubs' chat as the script has it before the session.
+    private void KeepChat()
+    {
+        lock (m_Chat)
+        {
+            m_Chat.Clear();
+            m_Roles.Clear();
+            m_Since.Clear();
+            m_Paged.Clear();
+            if (m_Script["ClubChat"] != null)
+            {
+                m_Chat.AddRange(m_Script["ClubChat"].AsArray().Select(row => Fill(row, null).AsObject()));
+            }
+        }
+    }
+
+    private void Chat(TcpClient client, string name, int roomid, JsonNode request)
+    {
+        lock (m_Chat)
+        {
+            int club = request["club_id"] != null ? request["club_id"].GetValue<int>() : 0;
+            if (name == "Login_Req")
+            {
+                int.TryParse(request["userID"].GetValue<string>(), out int role);
+                m_Roles[client] = role;
+                m_Since.TryAdd(role, m_Chat.Count);
+            }
+            else if (name == "ChatInCLub_Req")
+            {
+                bool voice = request["voice"] != null && request["voice"].GetValue<string>().Length > 0;
+                JsonObject row = new JsonObject
+                {
+                    ["club_id"] = club,
+                    ["role_id"] = m_Roles.GetValueOrDefault(client),
+                    ["text"] = request["text"]?.DeepClone(),
+                    ["time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    ["voice_id"] = voice ? m_Chat.Count + 1 : 0,
+                    ["voice_len"] = request["voice_len"]?.DeepClone(),
+                    ["voice"] = request["voice"]?.DeepClone(),
+                };
+                m_Chat.Add(row);
+                Send(client, "ChatInClub_Res", roomid, new JsonObject { ["code"] = 0, ["club_id"] = club, ["key"] = request["key"]?.DeepClone(), ["time"] = row["time"].DeepClone(), ["voice_id"] = row["voice_id"].DeepClone() });
+                JsonObject push = row.DeepClone().AsObject();
+                push.Remove("voice");
+                foreach (TcpClient other in m_Roles.Keys.Where(c => c != client).ToList())
+                {
+                    Send(other, "ChatInClub", -1, push);
+                }
+            }
+            else if (name == "GetVoiceInCLub_Req")
+            {
+                JsonObject row = m_Chat.FirstOrDefault(r => r["voice_id"] != null && r["voice_id"].GetValue<int>() == request["voice_id"].GetValue<int>() && r["voice"] != null);
+                Send(client, "GetVoiceInCLub_Res", roomid, new JsonObject { ["code"] = row != null ? 0 : 1, ["voice_id"] = request["voice_id"].DeepClone(), ["voice"] = row?["voice"].DeepClone() });
+            }
+            else if (name == "GetHistoryChatInClub_Req")
+            {
+                int role = m_Roles.GetValueOrDefault(client);
+                int before = m_Paged.TryGetValue((role, club), out int paged) ? paged : m_Since.GetValueOrDefault(role, m_Chat.Count);
+                List<int> rows = Enumerable.Range(0, before).Where(i => m_Chat[i]["club_id"].GetValue<int>() == club).ToList();
+                List<int> page = rows.Skip(Math.Max(0, rows.Count - 20)).ToList();
+                m_Paged[(role, club)] = page.Count > 0 ? page[0] : 0;
+                Send(client, "GetHistoryChatInClub_Res", roomid, new JsonObject
+                {
+                    ["club_id"] = club,
+                    ["contents"] = new JsonArray(page.Select(i => m_Chat[i].DeepClone()).ToArray()),
+                    ["surplus"] = rows.Count > page.Count,
+                });
             }
         }
     }

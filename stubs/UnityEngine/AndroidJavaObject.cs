@@ -1,14 +1,20 @@
 // Stands in for UnityEngine.AndroidJavaObject and AndroidJavaClass, the bridge to Java on
 // Android (the platform SDK, the IME plugin, display metrics). There is no Java VM here: every
-// call does nothing and returns the type's default.
+// call does nothing and returns the type's default. The native plugin's clipboard
+// (com.unity3d.player.NativeTools CopyTextToClipboard) is the device's: it keeps the text and prints it.
 using System;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
+        private readonly string m_ClassName;
+
+        public static string Clipboard { get; private set; }
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            m_ClassName = className;
             Debug.Log("AndroidJavaObject " + className + ": no Java VM here, calls do nothing");
         }
 
@@ -23,6 +29,11 @@ namespace UnityEngine
 
         public void CallStatic(string methodName, params object[] args)
         {
+            if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "CopyTextToClipboard")
+            {
+                Clipboard = (string)args[0];
+                Debug.Log("clipboard: " + Clipboard);
+            }
         }
 
         public T CallStatic<T>(string methodName, params object[] args)

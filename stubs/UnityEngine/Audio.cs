@@ -1,7 +1,11 @@
 // Stands in for Unity's audio: AudioClip (samples really kept, for voice chat), AudioSource
-// (plays nothing; it reports playing for the clip's length), AudioListener (the master volume)
-// and Microphone (no device here: a recording is silence).
+// (plays nothing; it reports playing for the clip's length, and prints and keeps each clip it is
+// told to play), AudioListener (the master volume) and Microphone (one device when the device
+// folder holds microphone.wav: a recording holds that sound, repeated, for as long as it ran).
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -70,6 +74,9 @@ namespace UnityEngine
 
         public float volume { get; set; } = 1f;
 
+        // The clips played by every audio source, in order.
+        public static readonly List<AudioClip> Played = new List<AudioClip>();
+
         public bool isPlaying
         {
             get { return m_Playing && clip != null && (loop || Time.time - m_StartTime < clip.length); }
@@ -85,6 +92,11 @@ namespace UnityEngine
         {
             m_Playing = true;
             m_StartTime = Time.time;
+            if (clip != null)
+            {
+                Played.Add(clip);
+                Debug.Log("audio: " + gameObject.name + " plays " + clip.name + " (" + clip.length.ToString("0.00") + " s)");
+            }
         }
 
         public void Stop()
@@ -103,12 +115,17 @@ namespace UnityEngine
         private static AudioClip s_Clip;
         private static float s_StartTime;
 
-        public static string[] devices
+        private static string SoundFile
         {
-            get { return new string[0]; }
+            get { return Device.File("microphone.wav"); }
         }
 
-        // Records silence: a clip of lengthSec seconds that stays all zeros.
+        public static string[] devices
+        {
+            get { return File.Exists(SoundFile) ? new[] { "Microphone" } : new string[0]; }
+        }
+
+        // A clip of lengthSec seconds; it gets the device's sound when the recording ends.
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             s_Clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false, false);
@@ -116,9 +133,36 @@ namespace UnityEngine
             return s_Clip;
         }
 
+        // The recording ends: the clip holds the device's sound up to where it got.
         public static void End(string deviceName)
         {
+            if (s_Clip != null && File.Exists(SoundFile))
+            {
+                float[] sound = Samples(File.ReadAllBytes(SoundFile));
+                float[] data = new float[GetPosition(deviceName)];
+                for (int i = 0; i < data.Length; i++)
+                {
+                    data[i] = sound[i % sound.Length];
+                }
+                s_Clip.SetData(data, 0);
+            }
             s_Clip = null;
+        }
+
+        // The samples of a 16-bit mono PCM wave file.
+        private static float[] Samples(byte[] wav)
+        {
+            int at = 12;
+            while (Encoding.ASCII.GetString(wav, at, 4) != "data")
+            {
+                at += 8 + BitConverter.ToInt32(wav, at + 4);
+            }
+            float[] samples = new float[BitConverter.ToInt32(wav, at + 4) / 2];
+            for (int i = 0; i < samples.Length; i++)
+            {
+                samples[i] = BitConverter.ToInt16(wav, at + 8 + 2 * i) / 32768f;
+            }
+            return samples;
         }
 
         public static bool IsRecording(string deviceName)

@@ -103,11 +103,11 @@ public class ClubTests
         Assert.Matches(Regex.Escape(b) + @"/LastTime  ""\d\d:\d\d""", shown);
         Assert.Contains(b + "/News/Num  \"1\"", shown);
         Assert.DoesNotContain(b + "/Tag", shown);
-        Assert.Contains(a + "/News/Num  \"2\"", shown);
+        Assert.Contains(a + "/News/Num  \"5\"", shown);
         Assert.Contains(a + "/Tag  sprite creator", shown);
         Assert.Contains(Row(game, "老王的小圈子") + "/Tag  sprite creator", shown);
         Assert.DoesNotContain("MsgTag", shown);
-        Assert.Contains("Tabs/Club/News/Num  \"3\"", shown);
+        Assert.Contains("Tabs/Club/News/Num  \"6\"", shown);
 
         game.Click(a);
         shown = game.WaitFor("UIClub/Chat/Title  \"德州俱乐部\"");

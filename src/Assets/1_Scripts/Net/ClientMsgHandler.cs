@@ -867,6 +867,12 @@ public class ClientMsgHandler
     public void OnPushClubChatHistory(Pack pack)
     {
         mPushClubChatHistory = pack.GetMessage<GameProtocol.PushClubChatHistory>();
+        //俱乐部列表已到则马上处理，否则等列表到时处理
+        if (ClubManager.Instance.isAlreadyGetClubData)
+        {
+            ClubManager.Instance.OnPushClubChatHistory(mPushClubChatHistory);
+            mPushClubChatHistory = null;
+        }
     }
     //历史聊天记录返回
     public void OnGetHistoryChatInClubRes(Pack pack)

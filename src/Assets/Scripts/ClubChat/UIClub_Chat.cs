@@ -494,7 +494,7 @@ public class UIClub_Chat : MonoBehaviour
             input = goInput.GetComponent<UIInput>();
             if (input)
             {
-                chat = input.label.text;
+                chat = input.value;
             }
         }
 
@@ -651,7 +651,7 @@ public class UIClub_Chat : MonoBehaviour
         chatMsg.role_id = AvatarUtility.GetPlayerID();
         chatMsg.Text = string.Empty;
         chatMsg.time = Singleton<ServerTime>.Instance.CurServerTime;
-        long sortV = long.Parse(string.Format(chatMsg.time + string.Empty + System.DateTime.Now.Millisecond));
+        long sortV = long.Parse(string.Format(chatMsg.time + string.Empty + string.Format("{0:D3}", System.DateTime.Now.Millisecond)));
         chatMsg.sort_time = sortV;                                                              //根据时间戳值
 
         chatMsg.voice_id = 0;

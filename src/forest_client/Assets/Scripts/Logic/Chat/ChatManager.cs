@@ -471,6 +471,7 @@ public class ChatManager
                 //首次聊天不加载
                 if (res.contents.Count > 0)
                 {
+                    Int64 oldest = Int64.MaxValue;
                     foreach (GameProtocol.ChatInClub_HIS c in res.contents)
                     {
                         ChatMsg chat = new ChatMsg();
@@ -494,11 +495,20 @@ public class ChatManager
                         chat.voice_id = c.voice_id;
                         chat.voice_len = c.voice_len;
                         chat.club_id = res.club_id;
+                        GameProtocol.RoleInfoInClub member = ClubManager.Instance.GetClubMember(res.club_id, c.role_id);
+                        if (member != null)
+                        {
+                            chat.role_name = member.role_name;
+                            chat.head = member.icon_id;
+                        }
                         chat.nIndex = msgList.nAutoIndex;
                         msgList.nAutoIndex++;
                         msgList.Add_AllList(chat);
+                        oldest = Math.Min(oldest, chat.sort_time);
                     }
                     msgList.GetChatAllList().Sort();
+                    //翻到服务器给的最早一条时，才再向服务器要更早的
+                    msgList.server_index = msgList.GetChatAllList().FindIndex(c => c.sort_time == oldest);
                     //先清空文件
                     msgList.ClearChatRec();
 

@@ -1090,7 +1090,7 @@ public class ClubManager {
 		ChatMsg Chat = new ChatMsg();
 		Chat.type = 3;
         Chat.time = tackTime;
-        long _sort_time = long.Parse(string.Format("{0}{1}", Chat.time, DateTime.Now.Millisecond));
+        long _sort_time = long.Parse(string.Format("{0}{1:D3}", Chat.time, DateTime.Now.Millisecond));
 		Chat.sort_time = _sort_time;
 		Chat.club_id = club_id;
 		Chat.msg = t_msg;
