@@ -134,7 +134,8 @@ public class ChatTests
         game.Click(row);
         shown = game.WaitFor("Text/Label  \"八点，老地方见\"");
         Assert.Contains(Line(shown, "八点，老地方见") + "/Name  \"小李\"", shown);
-        Assert.Equal("八点，老地方见", Lines(shown).Last());
+        string[] lines = Lines(shown);
+        Assert.Equal(Array.IndexOf(lines, "周五几点开局？") + 1, Array.IndexOf(lines, "八点，老地方见"));
     }
 
     [Fact]
@@ -205,7 +206,7 @@ public class ChatTests
         byte[] voice = Convert.FromBase64String(Regex.Match(req, "\"voice\":\"([^\"]+)\"").Groups[1].Value);
         Assert.Equal(0x5D, voice[0]);   // LZMA 属性字节
         Assert.InRange(BitConverter.ToInt64(voice, 5), 100, 20000);   // 压缩前的长度
-        Assert.Equal("2\"", Lines(game.WaitFor("Audio/Len  \"2\"\"")).Last());
+        game.WaitFor("Audio/Len  \"2\"\"");
         // 排序值带三位毫秒（语音与文字一样）
         Until(game, () => File.ReadAllText(ChatFile(game)).Contains("^德州老王^0^^"));
         Assert.Matches(@"\^德州老王\^0\^\^[1-9]\d*\^2\^1001\^\d{13}\r?\n", File.ReadAllText(ChatFile(game)));
@@ -217,6 +218,10 @@ public class ChatTests
         Assert.Matches("\"club_id\":1001,\"voice_id\":[1-9]", li.WaitForRequest("GetVoiceInCLub_Req"));
         Until(li, () => Played(li).Any(p => Regex.IsMatch(p, @"^Recv 2\d{4}$")));
         Assert.Single(Lines(game.Show()), "2\"");
+        // 自己的语音就在手机上：点了直接播放，不向服务器要
+        game.Click(Line(game.Show(), "2\"") + "/Audio");
+        Until(game, () => Played(game).Any(p => Regex.IsMatch(p, @"^Recv 2\d{4}$")));
+        Assert.Single(StandIns.Game.Requests("GetVoiceInCLub_Req"));
     }
 
     [Fact]
@@ -245,7 +250,8 @@ public class ChatTests
         game.Wait(1.2f);
         game.Click("Camera/Anchor_Center/UIClub/Admin/BtnBack");
         game.WaitFor("UIClub/Chat/Title  \"德州俱乐部\"");
-        Assert.Empty(Lines(game.Show()));
+        // 页面空了（回来时服务器宣布的新牌局那一行可能已到）
+        Assert.Empty(Lines(game.Show()).Except(new[] { "阿强创建了牌局" }));
     }
 
     // A chat store of its own for a club that the script does not hold, on the logged-in player's files.

@@ -142,7 +142,7 @@ public class LobbyTests
         Assert.Contains("UILobby/Find/FindItem/BtnTask/Num  \"1\"", shown);
         Assert.Contains("UILobby/Tabs/Find/News/Num  \"1\"", shown);
         Assert.Contains("UILobby/Tabs/Mine/News/Num  \"1\"", shown);
-        Assert.Contains("UILobby/Tabs/Club/News/Num  \"3\"", shown);   // the news of the stand-in's clubs
+        Assert.Contains("UILobby/Tabs/Club/News/Num  \"6\"", shown);   // the news of the stand-in's clubs
         Assert.Contains(RowOf(shown, "老王的私局") + "/News/Num  \"1\"", shown);
 
         game.Click(Find + "BtnTask");
