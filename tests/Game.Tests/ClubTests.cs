@@ -485,14 +485,14 @@ public class ClubTests
         Func<int> sure = () => (int)manager.GetType().GetMethod("SureCreateNum").Invoke(manager, null);
         // 白银会员可建 3 个，已建 2 个；普通会员 1 个；钻石会员 10 个
         Assert.Equal(1, sure());
-        treasure.GetType().GetProperty("vip").SetValue(treasure, 3);
+        treasure.GetType().GetProperty("vip").SetValue(treasure, 204);
         Assert.Equal(8, sure());
-        treasure.GetType().GetProperty("vip").SetValue(treasure, 0);
+        treasure.GetType().GetProperty("vip").SetValue(treasure, 201);
         Assert.Equal(0, sure());
         game.Click(Lobby + "Club/Club_Have/BtnAdd");
         game.Click(Lobby + "Club/Club_Have/C_J/BtnCreate");
         game.WaitFor("UIClub/Create_None/Tips");
-        treasure.GetType().GetProperty("vip").SetValue(treasure, 1);
+        treasure.GetType().GetProperty("vip").SetValue(treasure, 202);
 
         // 一星俱乐部 100 人满员
         object club = manager.GetType().GetMethod("GetCurClubInfo").Invoke(manager, new object[] { 1001 });
@@ -544,6 +544,7 @@ public class ClubTests
         object role = Activator.CreateInstance(game.Game.GetType("GameProtocol.RoleInfoInClub"));
         role.GetType().GetProperty("role_id").SetValue(role, roleId);
         role.GetType().GetProperty("role_name").SetValue(role, name);
+        role.GetType().GetProperty("vip").SetValue(role, 201);
         game.Game.GetType("ClubUtility").GetProperty("SelectClubRoleInfo").SetValue(null, role);
         MethodInfo open = game.Game.GetType("UIFormManager").GetMethod("OpenForm").MakeGenericMethod(game.Game.GetType("UIMember_info"));
         object form = open.Invoke(null, BindingFlags.OptionalParamBinding, null, Enumerable.Repeat(Type.Missing, 8).ToArray(), null);

@@ -55,7 +55,7 @@ public class ConfigTableTests
             Assert.Equal(50, cost.GetBuyCost(1000));
             Assert.Equal(3000, cost.GetBuyCost(300000));
 
-            Assert.Equal("vip_card_2", Load("cfg_vip_card", new ConfVipCardPic()).GetVipCardPic(2));
+            Assert.Equal("vip_card_2", Load("cfg_vip_card", new ConfVipCardPic()).GetVipCardPic(203));
 
             ConfDelay delay = Load("cfg_delay", new ConfDelay());
             Assert.Equal(0, delay.GetTimeCost(1).m_Cost);
@@ -134,8 +134,8 @@ public class ConfigTableTests
 
             Assert.StartsWith("关于我们", about.Content);
             Assert.StartsWith("用户协议", agreement.Content);
-            Assert.Equal("白银会员", store.GetShopItem(1).m_Name);
-            Assert.Contains("\n", store.GetShopItem(1).m_Brief);
+            Assert.Equal("白银会员", store.GetShopItem(202).m_Name);
+            Assert.Contains("\n", store.GetShopItem(202).m_Brief);
             // 俱乐部星级：类型 3，编号 301 起，与商城（会员）的编号不重
             Assert.Equal(300, store.GetClubLevelItem(302).m_C1_A);
             Assert.Equal(3, store.GetClubLevelItem(302).m_Type);
@@ -163,7 +163,7 @@ public class ConfigTableTests
 
             Assert.StartsWith("About Us", about.Content);
             Assert.StartsWith("User Agreement", agreement.Content);
-            Assert.Equal("Silver VIP", store.GetShopItem(1).m_Name);
+            Assert.Equal("Silver VIP", store.GetShopItem(202).m_Name);
             Assert.Equal("680 Diamonds", charge.GetChargeItem(3).m_Name);
             Assert.Equal("China-Beijing", city.GetCityName(101));
             Assert.Equal("Client version too old, please update", resCode.GetDisByID(401006).m_Msg);
