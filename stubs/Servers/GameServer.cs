@@ -12,7 +12,8 @@
 //   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
 //   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
 //   {"drop": true}                                      closes every connection
-// and any of them may say "wait": seconds, before it goes. In a body, a string value "$req.a.b"
+// and any of them may say "wait": seconds, before it goes (a message still waiting when the stand-ins
+// are reset, for the next test's session, is not sent). In a body, a string value "$req.a.b"
 // copies the request's field a.b, and "$now", "$now+N" or "$now-N" give the stand-in's clock in
 // seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
@@ -52,6 +53,7 @@ public sealed class GameServer
     private readonly Dictionary<string, int> m_Counts = new Dictionary<string, int>();
     private readonly Dictionary<string, Type> m_Types = new Dictionary<string, Type>();
     private JsonObject m_Script;
+    private int m_Session;
 
     // Every request received, in order of arrival.
     public readonly List<Message> Received = new List<Message>();
@@ -74,6 +76,7 @@ public sealed class GameServer
         {
             Received.Clear();
             m_Counts.Clear();
+            m_Session++;
             m_Script = JsonNode.Parse(File.ReadAllText(m_ScriptFile)).AsObject();
         }
     }
@@ -164,6 +167,7 @@ public sealed class GameServer
     private void Answer(TcpClient client, string name, int roomid, JsonNode request)
     {
         JsonArray entry;
+        int session = m_Session;
         lock (Received)
         {
             string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, k.Substring(name.Length + 4)));
@@ -186,6 +190,10 @@ public sealed class GameServer
                 if (wait > 0)
                 {
                     await Task.Delay(TimeSpan.FromSeconds(wait));
+                }
+                if (session != m_Session)
+                {
+                    return;
                 }
                 if (m["drop"] != null)
                 {

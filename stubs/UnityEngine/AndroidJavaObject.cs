@@ -1,14 +1,19 @@
 // Stands in for UnityEngine.AndroidJavaObject and AndroidJavaClass, the bridge to Java on
 // Android (the platform SDK, the IME plugin, display metrics). There is no Java VM here: every
-// call does nothing and returns the type's default.
+// call does nothing and returns the type's default, except the native plugin's picture pick
+// (com.unity3d.player.NativeTools GetPicture), which gives the device folder's stubs/device/picture.png.
 using System;
+using System.IO;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
+        private readonly string m_ClassName;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            m_ClassName = className;
             Debug.Log("AndroidJavaObject " + className + ": no Java VM here, calls do nothing");
         }
 
@@ -27,6 +32,11 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
+            if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "GetPicture")
+            {
+                string picture = Path.GetFullPath(Path.Combine(Resources.RootFolder, "..", "..", "..", "stubs", "device", "picture.png"));
+                return File.Exists(picture) ? (T)(object)picture : default(T);
+            }
             return default(T);
         }
 

@@ -207,7 +207,7 @@ public class PortraitManager : Singleton<PortraitManager>
 			Item.Type = Type;
 			Item.ResourceId = ResourceId;
 			Item.RequestTime = 0;
-			Item.Exist = false;
+			Item.Exist = File.Exists(FilePath);
 			PortraitDataSet.Add(Key, Item);
 			SaveData = true;
 		}

@@ -384,6 +384,7 @@ public class UIMe_Info : MonoBehaviour
             req.sex = sdSexCheck.value == 0?true:false;
             req.email = uiEmail.value;
             req.desc = uiIntroduce.value;
+            req.icon = AvatarUtility.GetPlayBaseInfo().icon;     // 没换头像时保留原头像
             CfgDef.CFG_City tCity = Singleton<ConfCity>.Instance.GetCityItem(uiArea.text);
             if (tCity != null)
             {
