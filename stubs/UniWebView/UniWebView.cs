@@ -1,10 +1,13 @@
 // Stands in for UniWebView, the web view component that UINotice (notice pages) and UIPokerRocordItem
 // (hand record pages) add to their object. No page can be shown here: it holds the url, insets and
 // visibility, fetches the page that Load names, and reports the result through OnLoadComplete in a
-// later Update. Nothing is drawn, and no page runs, so no message, close request or script result comes.
+// later Update. Nothing is drawn and no script runs: the "uniwebview://path?args" messages that a
+// loaded page names (those its script sends, e.g. the hand record page's pageLoad and share) are
+// passed to OnReceivedMessage in their order, after OnLoadComplete; no close request or script result comes.
 using System;
 using System.IO;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -17,8 +20,8 @@ public class UniWebView : MonoBehaviour
     public delegate void EvalJavaScriptFinishedDelegate(UniWebView webView, string result);
 
     public event LoadCompleteDelegate OnLoadComplete;
-#pragma warning disable CS0067 // a running page raises these, and no page runs here
     public event ReceivedMessageDelegate OnReceivedMessage;
+#pragma warning disable CS0067 // a running page raises these, and no page runs here
     public event WebViewShouldCloseDelegate OnWebViewShouldClose;
     public event EvalJavaScriptFinishedDelegate OnEvalJavaScriptFinished;
 #pragma warning restore CS0067
@@ -34,6 +37,7 @@ public class UniWebView : MonoBehaviour
     string mSpinnerLabelText;
     CancellationTokenSource mLoadCancel;
     Task<string> mLoading;
+    string mPage;
 
     public string url { get; private set; }
 
@@ -45,7 +49,7 @@ public class UniWebView : MonoBehaviour
         Stop();
         url = aUrl;
         mLoadCancel = new CancellationTokenSource();
-        mLoading = Fetch(aUrl, mLoadCancel.Token);
+        mLoading = Fetch(aUrl, mLoadCancel.Token, page => mPage = page);
     }
 
     public void Reload()
@@ -113,6 +117,13 @@ public class UniWebView : MonoBehaviour
         {
             OnLoadComplete(this, error == null, error);
         }
+        foreach (Match m in Regex.Matches(error == null ? mPage ?? string.Empty : string.Empty, "uniwebview://[^\"'<>\\s]+"))
+        {
+            if (OnReceivedMessage != null)
+            {
+                OnReceivedMessage(this, new UniWebViewMessage(m.Value.Replace("&amp;", "&")));
+            }
+        }
     }
 
     void OnDestroy()
@@ -120,18 +131,24 @@ public class UniWebView : MonoBehaviour
         Stop();
     }
 
-    // Gives null when the page could be had, else the error.
-    static async Task<string> Fetch(string aUrl, CancellationToken token)
+    // Gives null when the page could be had (and hands its text on), else the error.
+    static async Task<string> Fetch(string aUrl, CancellationToken token, Action<string> page)
     {
         try
         {
             Uri uri = new Uri(aUrl);
             if (uri.IsFile)
             {
-                return File.Exists(uri.LocalPath) ? null : "File not found: " + uri.LocalPath;
+                if (!File.Exists(uri.LocalPath))
+                {
+                    return "File not found: " + uri.LocalPath;
+                }
+                page(File.ReadAllText(uri.LocalPath));
+                return null;
             }
             using (HttpResponseMessage response = await sHttp.GetAsync(uri, token))
             {
+                page(await response.Content.ReadAsStringAsync(token));
                 return response.IsSuccessStatusCode ? null : "HTTP " + (int)response.StatusCode + " " + response.ReasonPhrase;
             }
         }

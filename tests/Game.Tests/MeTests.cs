@@ -202,4 +202,176 @@ public class MeTests
         Assert.Contains("{\"club_id\":1005}", game.WaitForRequest("GetClubInfo_Req"));
         game.WaitFor("UIClub/SearchInfo/Name  \"扑克之夜\"");
     }
+
+    // The records page from the Me tab, once its rows have come.
+    private static GameSession History()
+    {
+        GameSession game = MeTab();
+        game.Click(Sub + "Buttons/BtnHistory");
+        game.WaitFor("/RoomName  \"老王的私局\"");
+        return game;
+    }
+
+    // The 7-day rows' room names, the newest first (rows are named by their time, counted down).
+    private static string[] Rows(GameSession game)
+    {
+        return Regex.Matches(game.Show(), @"History/Day/Grid/(\d+)/RoomName  ""(.*)""").Cast<Match>()
+            .OrderBy(m => m.Groups[1].Value).Select(m => m.Groups[2].Value).ToArray();
+    }
+
+    // The path of the 7-day row that shows the room.
+    private static string Row(GameSession game, string room)
+    {
+        return Me + Regex.Match(game.Show(), @"UIMe/(History/Day/Grid/\d+)/RoomName  """ + room + "\"").Groups[1].Value;
+    }
+
+    [Fact]
+    public void SevenDayRecordsByDayWithTheMyGamesAndPlayedFilters()
+    {
+        GameSession game = History();
+        game.WaitForRequest("GetHistoryRecord_Req");
+        Assert.Equal(new[] { "老王的私局", "周五奥马哈", "夜场" }, Rows(game));
+        string shown = game.Show();
+        string row = Row(game, "老王的私局").Substring("Camera/Anchor_Center/".Length) + "/";
+        DateTime played = DateTime.UtcNow.AddHours(8).AddSeconds(-3600);
+        Assert.Contains(row + "Date  \"" + played.ToString("MM-dd") + "\"", shown);
+        Assert.Contains(row + "Weekday  \"" + "日一二三四五六".Substring((int)played.DayOfWeek, 1).Insert(0, "周") + "\"", shown);
+        Assert.Contains(row + "Time  \"" + played.ToString("HH:mm") + " (来自快速局)\"", shown);
+        Assert.Contains(row + "Blind  \"5/10\"", shown);
+        Assert.Contains(row + "Hours  \"1.5h\"", shown);
+        Assert.Contains(row + "Hands  \"120手\"", shown);
+        Assert.Contains(row + "Result  \"+3,500\"", shown);
+        Assert.DoesNotContain(row + "Omaha", shown);
+        row = Row(game, "周五奥马哈").Substring("Camera/Anchor_Center/".Length) + "/";
+        Assert.Contains(row + "Omaha  sprite omaha", shown);
+        Assert.Contains(row + "Result  \"-2,000\"", shown);
+        Assert.Contains(" (来自周末牌友会俱乐部)\"", shown);
+
+        game.Click(Me + "History/BtnFilter");
+        game.Click(Me + "History/Filter/MeCreate");
+        Assert.Equal(new[] { "老王的私局", "夜场" }, Rows(game));
+        game.Click(Me + "History/BtnFilter");
+        game.Click(Me + "History/Filter/MeJoin");
+        Assert.Equal(new[] { "老王的私局", "周五奥马哈" }, Rows(game));
+        game.Click(Me + "History/BtnFilter");
+        game.Click(Me + "History/Filter/All");
+        Assert.Equal(3, Rows(game).Length);
+    }
+
+    [Fact]
+    public void MonthlyRecordsShowTheHoldemAndOmahaBarsWithProfitPerHundredHands()
+    {
+        GameSession game = History();
+        game.Click(Me + "History/Switch");
+        game.WaitForRequest("GetRoleHistoryRecordGeneral_Req");
+        const string Nov = "UIMe/History/Month/Table/797389/";
+        const string Bar = Nov + "Grid/Bar(Clone)/";
+        string shown = game.WaitFor(Nov + "Month  \"11\"");
+        Assert.Contains(Nov + "Year  \"2026\"", shown);
+        Assert.Contains(Bar + "Line/Type  \"Texas\"", shown);
+        Assert.Contains(Bar + "Profit  \"+15600\"", shown);
+        Assert.Contains(Bar + "Hands  \"960手\"", shown);
+        Assert.Contains(Bar + "PerHundred  \"+1625\"", shown);
+        // 奥马哈是 PLO 与 NLO 之和
+        Assert.Contains(Bar + "Line/Type  \"Omaha\"", shown);
+        Assert.Contains(Bar + "Profit  \"-3600\"", shown);
+        Assert.Contains(Bar + "Hands  \"190手\"", shown);
+        Assert.Contains(Bar + "PerHundred  \"-1894\"", shown);
+        // 不足 100 手不算每百手
+        Assert.Contains("Table/797390/Grid/Bar(Clone)/PerHundred  \"-\"", shown);
+        Assert.Contains("Table/797390/Grid/Bar(Clone)/Profit  \"0\"", shown);
+        Assert.DoesNotContain("UIMe/History/BtnFilter", shown);
+    }
+
+    [Fact]
+    public void OneGamesDetailShowsItsPlayersAndTitles()
+    {
+        GameSession game = History();
+        game.Click(Row(game, "老王的私局"));
+        Assert.Equal("{\"game_id\":9001}", game.WaitForRequest("GetGameRecord_Req"));
+        const string Stat = "UIStatistics/";
+        string shown = game.WaitFor(Stat + "Info/RoomName  \"房间：老王的私局\"");
+        Assert.Contains(Stat + "Info/Creater  \"房主: 德州老王\"", shown);
+        Assert.Contains(Stat + "Info/Blind  \"5/10\"", shown);
+        Assert.Contains(Stat + "Info/Hands  \"120\"", shown);
+        Assert.Contains(Stat + "Info/MaxPot  \"8,600\"", shown);
+        Assert.Contains(Stat + "Info/TotalBuy  \"12,000\"", shown);
+        Assert.Contains(Stat + "Info/Club/Name  \"快速局\"", shown);
+        Assert.Contains(Stat + "Info/Type  \"德州扑克\"", shown);
+        Assert.Contains("(总时长：[-][23C9FF]1.5[-] h)\"", shown);
+        // 鲨鱼赢得最多；大鱼输得最多；土豪带入最多（同带入时输得多的）；人民公仆手数最多（同手数时输得多的）
+        Assert.Contains(Stat + "Titles/Shark/Name  \"德州老王\"", shown);
+        Assert.Contains(Stat + "Titles/BigFish/Name  \"李老师\"", shown);
+        Assert.Contains(Stat + "Titles/Tyrant/Name  \"李老师\"", shown);
+        Assert.Contains(Stat + "Titles/Worker/Name  \"美美\"", shown);
+        // 按输赢排名，备注过的玩家显示备注名
+        string[] names = Regex.Matches(shown, @"Table/4RoleItem0(\d)/Name  ""(.*)""").Cast<Match>().OrderBy(m => m.Groups[1].Value).Select(m => m.Groups[2].Value).ToArray();
+        Assert.Equal(new[] { "德州老王", "阿强", "美美", "李老师" }, names);
+        Assert.Contains("Table/4RoleItem00/Get  \"+3,500\"", shown);
+        Assert.Contains("Table/4RoleItem03/Get  \"-3,000\"", shown);
+        Assert.Contains("Table/4RoleItem03/Buy  \"4,000\"", shown);
+        Assert.Contains("Table/4RoleItem03/Tag  sprite remark_tag", shown);
+        Assert.DoesNotContain("Table/4RoleItem00/Tag", shown);
+    }
+
+    [Fact]
+    public void AnalysisShowsTheFiguresTheVipFiguresTheCareerAndTheStyle()
+    {
+        GameSession game = MeTab();
+        game.Click(Sub + "Buttons/BtnAnalysis");
+        Assert.Equal("{\"roleid\":10001}", game.WaitForRequest("GetOtherInfo_Req"));
+        const string Detail = "UIAnalysis/Detail/";
+        string shown = game.WaitFor(Detail + "WR  \"45%\"");
+        Assert.Contains(Detail + "Name  \"德州老王\"", shown);
+        Assert.Contains(Detail + "TG  \"120\"", shown);
+        Assert.Contains(Detail + "TH  \"3200\"", shown);
+        Assert.Contains(Detail + "VPIP  \"28%\"", shown);
+        Assert.Contains(Detail + "Career  \"熟手\"", shown);
+        int days = (int)(DateTime.UtcNow - new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalDays + 1;
+        Assert.Contains(Detail + "HandsPerDay/Num  \"" + 3200 / days + "\"", shown);
+        // 白银会员看得到的：赢局、百手盈利、总带入、场均带入、总盈利、场均盈利、PFR、AF
+        Assert.Contains(Detail + "Vip/WG  \"40\"", shown);
+        Assert.Contains(Detail + "Vip/R100  \"+1500\"", shown);
+        Assert.Contains(Detail + "Vip/TB  \"960000\"", shown);
+        Assert.Contains(Detail + "Vip/AB  \"8000\"", shown);
+        Assert.Contains(Detail + "Vip/TR  \"+48000\"", shown);
+        Assert.Contains(Detail + "Vip/AR  \"+400\"", shown);
+        Assert.Contains(Detail + "Vip/PFR  \"16%\"", shown);
+        Assert.Contains(Detail + "Vip/AF  \"2.4\"", shown);
+
+        game.Click("Camera/Anchor_Center/UIAnalysis/Detail/Career/BtnCheck");
+        const string Career = "UIAnalysis/Career/Scroll/Grid/";
+        shown = game.WaitFor(Career + "0003Item(Clone)/Doing/Label  \"40%\"");
+        Assert.Contains(Career + "0000Item(Clone)/Title  \"新手\"", shown);
+        Assert.Contains(Career + "0002Item(Clone)/State  \"已达成!\"", shown);
+        Assert.Contains(Career + "0003Item(Clone)/Title  \"高手\"", shown);
+        Assert.Contains(Career + "0003Item(Clone)/Gold  \"20000\"", shown);
+        Assert.DoesNotContain("0004Item(Clone)", shown);
+        Assert.Contains("UIAnalysis/Career/City  \"中国-北京\"", shown);
+
+        game.Click("Camera/Anchor_Center/UIAnalysis/BtnStyle");
+        shown = game.WaitFor("UIAnalysisStyle/VPIP/Style  \"翻牌前玩的较紧\"");
+        Assert.Contains("UIAnalysisStyle/PFR/Style  \"紧凶型\"", shown);
+        Assert.Contains("UIAnalysisStyle/PFR/VPIP_PFR  \"VPIP/PFR   28/16\"", shown);
+        Assert.Contains("UIAnalysisStyle/AF  \"2.4\"", shown);
+        Assert.Contains("UIAnalysisStyle/AF/Style  \"翻牌后玩的相对平衡\"", shown);
+        Assert.Contains("UIAnalysisStyle/Summary  \"VPIP/PFR/AF ([00ff00]28[-]/[00ff00]16[-]/[00ff00]2.4[-])\"", shown);
+    }
+
+    [Fact]
+    public void HandRecordPageLoadsThePlayersPageWithItsTitleAndShare()
+    {
+        GameSession game = MeTab();
+        game.Click(Sub + "Buttons/BtnRecord");
+        string shown = game.WaitFor("UIPokerRecord/Record/Head/Title  \"我的牌谱\"");
+        const string Share = "UIPokerRecord/Record/Share/";
+        Assert.Contains(Share + "Cards/Texas/Card1  sprite ", shown);
+        Assert.DoesNotContain(Share + "Cards/Omaha", shown);
+        Assert.DoesNotContain(Share + "Tip", shown);
+        Assert.Contains(Share + "BtnWeixin/Label  \"微信好友\"", shown);
+        game.Click("Camera/Anchor_Center/" + Share + "BtnCancel");
+        Assert.DoesNotContain("Record/Share", game.Show());
+        game.Click("Camera/Anchor_Center/UIPokerRecord/Record/Head/BtnBack");
+        Assert.DoesNotContain("UIPokerRecord", game.Show());
+    }
 }
