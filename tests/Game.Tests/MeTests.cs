@@ -374,4 +374,160 @@ public class MeTests
         game.Click("Camera/Anchor_Center/UIPokerRecord/Record/Head/BtnBack");
         Assert.DoesNotContain("UIPokerRecord", game.Show());
     }
+
+    private const string System = "Camera/Anchor_Center/UIMe/System/List/Grid/";
+
+    // The settings page from the Me tab.
+    private static GameSession Settings()
+    {
+        GameSession game = MeTab();
+        game.Click(Sub + "Buttons/BtnSystem");
+        game.WaitFor("System/List/Grid/BtnLanguage/Label");
+        return game;
+    }
+
+    [Fact]
+    public void SettingsKeepASoundSwitchClearTheAvatarCacheAndChangeTheLanguage()
+    {
+        GameSession game = Settings();
+        game.WaitForRequest("DownLoadIcon_Req");
+        string avatar = Path.Combine(game.Folder, "Persistent", "Portrait", "User_5001.png");
+        for (int i = 0; i < 50 && !File.Exists(avatar); i++)
+        {
+            game.Wait(0.1f);
+        }
+        Assert.Contains("Grid/GameSound/Slider/BG  sprite switch_on", game.Show());
+        game.Click(System + "GameSound/Slider");
+        game.WaitFor("Grid/GameSound/Slider/BG  sprite switch_off");
+
+        game.Click(System + "BtnClearBuffer");
+        game.WaitFor("UIMessageBox/Content  \"是否清理头像缓存？\"");
+        Assert.True(File.Exists(avatar));
+        game.Click(Ok);
+        game.WaitFor("\"清理成功。\"");
+        Assert.False(File.Exists(avatar));
+
+        game.Click(System + "BtnLanguage");
+        game.Click("Camera/Anchor_Center_Up/UILanguageList/Grid/01");
+        string shown = game.WaitFor("Grid/BtnLanguage/Label  \"English\"");
+        Assert.Contains("Grid/BtnChangePassword/Label  \"Change password\"", shown);
+        game.Click(Me + "System/BtnBack");
+        shown = game.WaitFor("UISubMe/Area  \"China-Beijing\"");
+        Assert.Contains("UISubMe/VIPTag  \"Silver VIP ", shown);
+
+        // 下次启动（存下的登录）仍是英文，音效仍关着
+        GameSession again = GameSession.Start(game.Folder);
+        again.WaitFor("UILobby/Tabs/Find/Select");
+        again.Wait(0.1f);
+        again.Click(Lobby + "Tabs/Mine");
+        again.Click(Sub + "Buttons/BtnSystem");
+        shown = again.WaitFor("Grid/GameSound/Slider/BG  sprite switch_off");
+        Assert.Contains("Grid/BtnLanguage/Label  \"English\"", shown);
+    }
+
+    [Fact]
+    public void FeedbackSendsTheEmailAndPostsTheTextNotThePlaceholder()
+    {
+        GameSession game = Settings();
+        game.Click(System + "BtnFeedback");
+        game.WaitFor("UIMe/Feedback/Email  input \"wang@example.com\"");
+        game.Click(Me + "Feedback/BtnSend");
+        game.WaitFor("UIMessageBox/Content  \"文字内容不能少于10个汉字，或20个英文字\"");
+        game.Click(Ok);
+        game.Type(Me + "Feedback/Email", "laowang@example.com");
+        game.Type(Me + "Feedback/Content", "牌桌上的筹码动画有点卡，希望优化一下");
+        game.Click(Me + "Feedback/BtnSend");
+        game.WaitFor("UIMessageBox/Content  \"感谢\"");
+        Assert.Contains("\"email\":\"laowang@example.com\"", game.WaitForRequest("SetRoleInfo_Req"));
+        var post = Assert.Single(StandIns.Web.Posted);
+        Assert.Equal("feedback", post.Key);
+        Assert.StartsWith("UserId=10001&NickName=" + Uri.EscapeDataString("德州老王") + "&Email=laowang%40example.com&Content="
+            + Uri.EscapeDataString("牌桌上的筹码动画有点卡，希望优化一下") + "&", post.Value);
+        Assert.Contains("UIMe/Feedback/Content  input \"\"", game.Show());
+    }
+
+    [Fact]
+    public void AboutShowsTheAboutUsText()
+    {
+        GameSession game = Settings();
+        game.Click(System + "BtnAbout");
+        game.WaitFor("UIMe/About/Content  \"关于我们\\n\\n本游戏是一款面向朋友与俱乐部的德州扑克");
+        game.Click(Me + "About/BtnBack");
+        Assert.DoesNotContain("UIMe/About", game.WaitFor("Grid/BtnAbout/Label"));
+    }
+
+    [Fact]
+    public void GiftCodeIsRedeemedFromTheActivityPage()
+    {
+        GameSession game = MeTab();
+        game.Click(Sub + "Buttons/BtnActivity");
+        game.Click(Me + "Activity/BtnExchange");
+        game.WaitFor("UIMe/Exchange/Code/Label  \"请输入礼包码\"");
+        game.Click(Me + "Exchange/BtnExchange");
+        game.WaitFor("UIMessageBox/Content  \"请输入礼包码\"");
+        game.Click(Ok);
+        Assert.Empty(StandIns.Game.Requests("GetGiftBagByCode_Req"));
+        game.Type(Me + "Exchange/Code", "VIP2026");
+        game.Click(Me + "Exchange/BtnExchange");
+        Assert.Equal("{\"gift_code\":\"VIP2026\"}", game.WaitForRequest("GetGiftBagByCode_Req"));
+        string shown = game.WaitFor("UIMessageBox/Content  \"领取成功\\n金币 +2000，钻石 +20\"");
+        Assert.Contains("UIMe/Exchange/Code  input \"\"", shown);
+    }
+
+    [Fact]
+    public void RemarkBookBucketsByPinyinSearchesFiltersByColourAndEditsRemarksAndTags()
+    {
+        GameSession game = MeTab();
+        game.Click(Sub + "Buttons/BtnRemarks");
+        const string R = "Camera/Anchor_Center/UIRemarks/";
+        const string Book = R + "Mail/Scroll/Table/";
+        string shown = game.WaitFor("UIRemarks/Num  \"5/200\"");
+        // 组内按拼音排序（阿杰 AJ 在阿强 AQ 前），数字开头的归 # 组
+        string[] rows = Regex.Matches(shown, @"Table/(\d{4})\S+?/(?:Letter|Remark)  ""(.*)""").Cast<Match>()
+            .OrderBy(m => m.Groups[1].Value).Select(m => m.Groups[2].Value).ToArray();
+        Assert.Equal(new[] { "#", "备注：8号位大刘", "A", "备注：阿杰", "备注：阿强", "L", "备注：李老师", "Y", "备注：夜猫子" }, rows);
+        Assert.Contains("UIRemarks/Mail/Index/Z/Letter  \"Z\"", shown);
+
+        game.Type(R + "SearchInput", "阿");
+        shown = game.WaitFor("Search/Scroll/Grid/A1AQ/Remark  \"备注：阿强\"");
+        Assert.Contains("Search/Scroll/Grid/A1AJ/Remark", shown);
+        Assert.DoesNotContain("L1LLS", shown);
+        game.Click(R + "BtnBack");
+
+        game.Click(R + "BtnColor");
+        shown = game.WaitFor("ColorSearch/Grid/0001Item(Clone)/Num  \"2人\"");
+        Assert.Contains("ColorSearch/Grid/0001Item(Clone)/Name  input \"紧凶\"", shown);
+        game.Type(R + "ColorSearch/Grid/0001Item(Clone)/Name", "常胜");
+        game.Click(R + "ColorSearch/Grid/0001Item(Clone)/BtnRename");
+        Assert.Equal("{\"tag_id\":1,\"tag_name\":\"常胜\"}", game.WaitForRequest("SetRemarksTag_Req"));
+        game.Click(R + "ColorSearch/Grid/0001Item(Clone)");
+        shown = game.WaitFor("Search/Scroll/Grid/L1LLS/Remark  \"备注：李老师\"");
+        Assert.Contains("Search/Scroll/Grid/A1AJ/Remark", shown);
+        Assert.DoesNotContain("A1AQ", shown);
+        game.Click(R + "BtnBack");
+
+        const string Input = "Camera/Anchor_Center_Up/UIMessageInput/";
+        game.Click(Book + "0003A1AJ/BtnEdit");
+        shown = game.WaitFor("UIMessageInput/BtnTag/Name  \"常胜\"");
+        Assert.Contains("UIMessageInput/Remark  input \"阿杰\"", shown);
+        game.Type(Input + "Remark", "阿杰很紧");
+        game.Click(Input + "BtnTag");
+        game.Click(Input + "TagManager/Grid/0005");
+        game.WaitFor("UIMessageInput/BtnTag/Name  \"No.5\"");
+        game.Click(Input + "BtnOk");
+        Assert.Equal("{\"remarks\":\"阿杰很紧\",\"role_id\":10015,\"tag_id\":5}", game.WaitForRequest("SetRemarks_Req"));
+        game.WaitFor("Table/0003A1AJ/Remark  \"备注：阿杰很紧\"");
+
+        game.Click(Book + "0004A1AQ/BtnDelete");
+        game.WaitFor("UIMessageBox/Content  \"是否删除备注？\"");
+        game.Click(Ok);
+        Assert.Equal("{\"remarks\":\"\",\"role_id\":10012,\"tag_id\":0}", game.WaitForRequest("SetRemarks_Req", 2));
+        shown = game.WaitFor("UIRemarks/Num  \"4/200\"");
+        Assert.Contains("Table/0004A1AQ/Remark  \"备注：无\"", shown);
+
+        game.Click(Book + "0006L1LLS/Head");
+        shown = game.WaitFor("UIMember_info/Name  \"小李\"");
+        Assert.Contains("UIMember_info/Nick  \"备注：李老师\"", shown);
+        Assert.Contains("UIMember_info/VipTag  \"白银会员\"", shown);
+    }
 }

@@ -9,6 +9,7 @@ public class UIMe_Exchange : MonoBehaviour
     public GameObject Target;
 
     public UILabel lb_SeriesNum;
+    public UIInput uIn_SeriesNum;
 
     private void Start()
     {
@@ -48,12 +49,12 @@ public class UIMe_Exchange : MonoBehaviour
     }
     public void OnClickSubExchange()
     {
-        if (lb_SeriesNum.text.Length <= 0)
+        if (uIn_SeriesNum.value.Length <= 0)
         {
             UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), StringUtility.Localize(20000318, "请输入礼包码"));
             return;
         }
-        int iLength = StringUtility.LengthOfByte(lb_SeriesNum.text);
+        int iLength = StringUtility.LengthOfByte(uIn_SeriesNum.value);
         if (iLength > 8)
         {
             UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), StringUtility.Localize(20000319, "礼包码不能超过8个字符或数字"));
@@ -62,9 +63,9 @@ public class UIMe_Exchange : MonoBehaviour
 
         UIWaitBlock.ShowUI(StringUtility.Localize(20000037, "同步操作中..."), 8f, true, false, true);
         GetGiftBagByCode_Req code = new GetGiftBagByCode_Req();
-        code.gift_code = lb_SeriesNum.text;
+        code.gift_code = uIn_SeriesNum.value;
         NetUtility.Send<GameProtocol.GetGiftBagByCode_Req>(code, -1, 2, string.Empty);
-        lb_SeriesNum.text = string.Empty;
+        uIn_SeriesNum.value = string.Empty;
     }
     public void OnGetGiftBagByCodeRes(GetGiftBagByCode_Res res)
     {

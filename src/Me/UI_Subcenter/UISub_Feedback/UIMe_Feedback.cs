@@ -62,7 +62,7 @@ public class UIMe_Feedback : MonoBehaviour
     }
     public void btnSendFeedback()
     {
-        if (uIn_Email.value == string.Empty || uIn_Email.value.Contains("@") == false)
+        if (uIn_Email.gameObject.activeSelf && (uIn_Email.value == string.Empty || uIn_Email.value.Contains("@") == false))
         {
             UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), StringUtility.Localize(40010057, "请输入正确的邮箱地址"));
             return;
@@ -73,7 +73,7 @@ public class UIMe_Feedback : MonoBehaviour
             HUDInfo.ShowErrorMsg(StringUtility.Localize(20000315, "邮件有非法字符,请检查后重新输入"));
             return;
         }
-        int iLength = StringUtility.LengthOfByte(lb_FeedbackContent.text);
+        int iLength = StringUtility.LengthOfByte(uIn_FeedbackContent.value);
         if (iLength > 200)// 超过100个汉字
         {
             UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), StringUtility.Localize(30030004, "超长"));
@@ -110,7 +110,7 @@ public class UIMe_Feedback : MonoBehaviour
         postData.AddField("UserId", AvatarUtility.GetPlayerID().ToString());
         postData.AddField("NickName", AvatarUtility.GetPlayerName());
         postData.AddField("Email", uIn_Email.value);
-        postData.AddField("Content", lb_FeedbackContent.text);
+        postData.AddField("Content", uIn_FeedbackContent.value);
         postData.AddField("Channel", ZSDK.Instance.ZSDKGetPlatformName());
         postData.AddField("ServerId", Singleton<GameSystem>.Instance.mClient.mLoginMgr.strSid);
         WWW wwwFeedback = new WWW(TagDef.UrlFeedback, postData);

@@ -219,6 +219,7 @@ public class UIRemarks : UIForm {
 				}
 
 				AddItemLetter(FriendMgr.A_Z[i]);
+				mFriendList.Sort(CompareTo);
 				foreach (FrendRemarks mfrend in mFriendList) {
 					AddItem(mfrend);
 				}
