@@ -141,7 +141,7 @@ public class LobbyTests
         string shown = game.Show();
         Assert.Contains("UILobby/Find/FindItem/BtnTask/Num  \"1\"", shown);
         Assert.Contains("UILobby/Tabs/Find/News/Num  \"1\"", shown);
-        Assert.Contains("UILobby/Tabs/Mine/News/Num  \"1\"", shown);
+        Assert.Contains("UILobby/Tabs/Mine/News/Num  \"4\"", shown);   // the messages that come with the login
         Assert.Contains("UILobby/Tabs/Club/News/Num  \"3\"", shown);   // the news of the stand-in's clubs
         Assert.Contains(RowOf(shown, "老王的私局") + "/News/Num  \"1\"", shown);
 

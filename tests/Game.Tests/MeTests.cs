@@ -485,7 +485,7 @@ public class MeTests
         // 组内按拼音排序（阿杰 AJ 在阿强 AQ 前），数字开头的归 # 组
         string[] rows = Regex.Matches(shown, @"Table/(\d{4})\S+?/(?:Letter|Remark)  ""(.*)""").Cast<Match>()
             .OrderBy(m => m.Groups[1].Value).Select(m => m.Groups[2].Value).ToArray();
-        Assert.Equal(new[] { "#", "备注：8号位大刘", "A", "备注：阿杰", "备注：阿强", "L", "备注：李老师", "Y", "备注：夜猫子" }, rows);
+        Assert.Equal(new[] { "#", "备注：8号位老赵", "A", "备注：阿杰", "备注：阿强", "L", "备注：李老师", "Y", "备注：夜猫子" }, rows);
         Assert.Contains("UIRemarks/Mail/Index/Z/Letter  \"Z\"", shown);
 
         game.Type(R + "SearchInput", "阿");
