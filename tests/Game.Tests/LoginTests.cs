@@ -22,6 +22,7 @@ public class LoginTests
         Assert.Contains("\"token\":\"" + token + "\"", login);
         Assert.Contains("\"userID\":\"10001\"", login);
         game.WaitForRequest("GetClubList_Req");
+        game.Wait(0.1f);   // the lobby's Start, which opens the Find tab, runs in the next frame
 
         game.Click(Lobby + "Tabs/Mine");
         string shown = game.WaitFor("UISubMe/Nick  \"德州老王\"");

@@ -44,9 +44,10 @@ public class MeRuleTests
     }
 
     // The analysis page of a player with these exploits, as GetOtherInfo_Res brings it, once its
-    // figures have counted up.
+    // figures have counted up (those shown before first end their count).
     private static string Analysis(GameSession game, object form, string exploits)
     {
+        game.Wait(1.2f);
         Call(form, "ClearData");
         Call(form, "SetAnalysisData", Proto(game, "RoleInfo", "{\"roleid\": 10011, \"rolebaseinfo\": {\"name\": \"小李\", \"city\": 101}, \"roleexploits\": " + exploits + "}"));
         game.Wait(1.2f);   // 入池率与胜率用 1 秒走到位

@@ -101,6 +101,7 @@ public class MeTests
         game.WaitFor("UIMe/FindClub/BtnFinish");
         game.Click(Me + "FindClub/BtnFinish");
         game.WaitFor("UILobby/Tabs/Find/Select");
+        game.Wait(0.1f);
         game.Click(Lobby + "Tabs/Mine");
         shown = game.WaitFor("UISubMe/Nick  \"新来的\"");
         Assert.Contains("UISubMe/Area  \"中国-广东\"", shown);
