@@ -12,7 +12,8 @@
 //   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
 //   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
 //   {"drop": true}                                      closes every connection
-// and any of them may say "wait": seconds, before it goes. In a body, a string value "$req.a.b"
+// and any of them may say "wait": seconds, before it goes (a message still waiting when the stand-ins
+// are reset, for the next test's session, is not sent). In a body, a string value "$req.a.b"
 // copies the request's field a.b, and "$now", "$now+N" or "$now-N" give the stand-in's clock in
 // seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
@@ -67,6 +68,7 @@ public sealed class GameServer
     private readonly Dictionary<TcpClient, int> m_Roles = new Dictionary<TcpClient, int>();
     private readonly Dictionary<int, int> m_Since = new Dictionary<int, int>();
     private readonly Dictionary<(int, int), int> m_Paged = new Dictionary<(int, int), int>();
+    private int m_Session;
 
     // Every request received, in order of arrival.
     public readonly List<Message> Received = new List<Message>();
@@ -90,6 +92,7 @@ public sealed class GameServer
         {
             Received.Clear();
             m_Counts.Clear();
+            m_Session++;
             m_Script = JsonNode.Parse(File.ReadAllText(m_ScriptFile)).AsObject();
             KeepChat();
         }
@@ -186,6 +189,7 @@ public sealed class GameServer
     private void Answer(TcpClient client, string name, int roomid, JsonNode request)
     {
         JsonArray entry;
+        int session = m_Session;
         lock (Received)
         {
             string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, k.Substring(name.Length + 4)));
@@ -208,6 +212,10 @@ public sealed class GameServer
                 if (wait > 0)
                 {
                     await Task.Delay(TimeSpan.FromSeconds(wait));
+                }
+                if (session != m_Session)
+                {
+                    return;
                 }
                 if (m["drop"] != null)
                 {

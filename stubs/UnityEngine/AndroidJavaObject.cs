@@ -1,8 +1,10 @@
 // Stands in for UnityEngine.AndroidJavaObject and AndroidJavaClass, the bridge to Java on
 // Android (the platform SDK, the IME plugin, display metrics). There is no Java VM here: every
-// call does nothing and returns the type's default. The native plugin's clipboard
-// (com.unity3d.player.NativeTools CopyTextToClipboard) is the device's: it keeps the text and prints it.
+// call does nothing and returns the type's default, except the native plugin's (com.unity3d.player.
+// NativeTools) clipboard, which is the device's: CopyTextToClipboard keeps the text and prints it;
+// and its picture pick, GetPicture, which gives the device folder's stubs/device/picture.png.
 using System;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -38,6 +40,11 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
+            if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "GetPicture")
+            {
+                string picture = Path.GetFullPath(Path.Combine(Resources.RootFolder, "..", "..", "..", "stubs", "device", "picture.png"));
+                return File.Exists(picture) ? (T)(object)picture : default(T);
+            }
             return default(T);
         }
 

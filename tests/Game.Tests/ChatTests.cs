@@ -124,8 +124,8 @@ public class ChatTests
         game.Type(Chat + "Input", "周五几点开局？");
         game.Click(Chat + "BtnSend");
         game.Click(Chat + "BtnBack");
-        // 小李随后回复（ChatInClub 推送）：大厅里这一行的最后一句与未读数（另有两个申请），提示音，聊天文件
-        string shown = game.WaitFor("/LastTalk  \"小李：八点，老地方见\"");
+        // 小李（备注“李老师”）随后回复（ChatInClub 推送）：大厅里这一行的最后一句与未读数（另有两个申请），提示音，聊天文件
+        string shown = game.WaitFor("/LastTalk  \"李老师：八点，老地方见\"");
         string row = Row(game, "德州俱乐部");
         Assert.Contains(row + "/News/Num  \"3\"", shown);
         Assert.Contains("message 0", Played(game));
@@ -133,7 +133,7 @@ public class ChatTests
         game.Wait(1.2f);
         game.Click(row);
         shown = game.WaitFor("Text/Label  \"八点，老地方见\"");
-        Assert.Contains(Line(shown, "八点，老地方见") + "/Name  \"小李\"", shown);
+        Assert.Contains(Line(shown, "八点，老地方见") + "/Name  \"李老师\"", shown);
         string[] lines = Lines(shown);
         Assert.Equal(Array.IndexOf(lines, "周五几点开局？") + 1, Array.IndexOf(lines, "八点，老地方见"));
     }
@@ -168,7 +168,7 @@ public class ChatTests
         lines = Lines(shown);
         Assert.Equal(35, lines.Distinct().Count());
         Assert.Equal(new[] { "周五的局几点开？", "八点，老地方" }, lines.Take(2));
-        Assert.Contains(Line(shown, "周五的局几点开？") + "/Name  \"小李\"", shown);
+        Assert.Contains(Line(shown, "周五的局几点开？") + "/Name  \"李老师\"", shown);
         Assert.Equal(2, StandIns.Game.Requests("GetHistoryChatInClub_Req").Count);
     }
 
