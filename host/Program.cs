@@ -82,7 +82,7 @@ public static class Host
     }
 
     // A finger moved DX, DY pixels on the object, as NGUI sends it: on a pressed object only the
-    // move, otherwise pressed, moved and lifted.
+    // move, otherwise pressed, moved and lifted. The pointer (Input.mousePosition) moves with it.
     public static bool Drag(string path, float dx, float dy)
     {
         GameObject go = Find(path);
@@ -95,6 +95,7 @@ public static class Host
         {
             UICamera.Notify(go, "OnPress", true);
         }
+        Input.mousePosition += new Vector3(dx, dy, 0f);
         UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
         if (!held)
         {

@@ -434,7 +434,7 @@ public class RoomMgr : Singleton<RoomMgr>
 					iInitMaxNum = GetRoomBigBlind() * (int)Mathf.Pow(2,iStraddleNum);
 					if(iInitMaxNum == m_HeightBlind)
 					{
-						m_LasetRaiseNum = (m_HeightBlind / 2);
+						m_LasetRaiseNum = Mathf.Max(m_HeightBlind / 2, GetRoomBigBlind());
 						m_ValidBetNum = m_HeightBlind;
 					}
 				}
@@ -1233,7 +1233,7 @@ public class RoomMgr : Singleton<RoomMgr>
                     //根据顺序依次填补边池数据
                     if (tempLstPosBet[j].m_iPosBet <= tempPotList[i])
                     {
-                        if(tempPosList != null && tempLstPosBet[j].m_iPosBet > 0)
+                        if(tempPosList != null && tempLstPosBet[j].m_iPosBet > 0 && GetPosInfoByPosID(tempLstPosBet[j].m_iPosID, mGameRoomInfo.roomid).roleStatus != RoleStatus.FOLD)
                         {
                             tempPosList.Add(tempLstPosBet[j].m_iPosID);
                         }
@@ -1242,7 +1242,7 @@ public class RoomMgr : Singleton<RoomMgr>
                     }
                     else
                     {
-                        if(tempPosList != null && tempLstPosBet[j].m_iPosBet > 0)
+                        if(tempPosList != null && tempLstPosBet[j].m_iPosBet > 0 && GetPosInfoByPosID(tempLstPosBet[j].m_iPosID, mGameRoomInfo.roomid).roleStatus != RoleStatus.FOLD)
                         {
                             tempPosList.Add(tempLstPosBet[j].m_iPosID);
                         }
@@ -1271,7 +1271,7 @@ public class RoomMgr : Singleton<RoomMgr>
             //剩余下的侧池底注做为总池
             for (int i = 0; i < tempLstPosBet.Count; i++)
             {
-                if(tempIdxPosList != null && tempLstPosBet[i].m_iPosBet > 0)
+                if(tempIdxPosList != null && tempLstPosBet[i].m_iPosBet > 0 && GetPosInfoByPosID(tempLstPosBet[i].m_iPosID, mGameRoomInfo.roomid).roleStatus != RoleStatus.FOLD)
                 {
                     tempIdxPosList.Add(tempLstPosBet[i].m_iPosID);
                 }

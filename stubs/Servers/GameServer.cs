@@ -8,7 +8,8 @@
 // request's fields, "Login_Req if userID=10004" (several joined by " and "); a request that meets
 // them takes that key's entries instead of the plain key's. A condition "after NAME" or
 // "after NAME:field=value,field=value" holds once such a request has arrived ("GetClubList_Req if
-// after ExitClub_Req:club_id=1002"). An entry is a list of messages, sent in order:
+// after ExitClub_Req:club_id=1002"). A condition "room=N" holds for a request sent to room N (its
+// header roomid), so that each room's hand keeps its own sequence. An entry is a list of messages, sent in order:
 //   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
 //   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
 //   {"drop": true}                                      closes every connection
@@ -166,7 +167,7 @@ public sealed class GameServer
         JsonArray entry;
         lock (Received)
         {
-            string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, k.Substring(name.Length + 4)));
+            string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, roomid, k.Substring(name.Length + 4)));
             key = key ?? (m_Script.ContainsKey(name) ? name : null);
             if (key == null)
             {
@@ -204,20 +205,28 @@ public sealed class GameServer
         });
     }
 
-    private bool Meets(JsonNode request, string conditions)
+    private bool Meets(JsonNode request, int roomid, string conditions)
     {
         foreach (string c in conditions.Split(" and "))
         {
             if (c.StartsWith("after "))
             {
                 string[] nf = c.Substring(6).Split(':', 2);
-                if (!Received.Any(m => m.Name == nf[0].Trim() && (nf.Length == 1 || Meets(JsonNode.Parse(m.Json), nf[1].Replace(",", " and ")))))
+                if (!Received.Any(m => m.Name == nf[0].Trim() && (nf.Length == 1 || Meets(JsonNode.Parse(m.Json), m.RoomId, nf[1].Replace(",", " and ")))))
                 {
                     return false;
                 }
                 continue;
             }
             string[] kv = c.Split('=', 2);
+            if (kv[0].Trim() == "room")
+            {
+                if (roomid.ToString() != kv[1].Trim())
+                {
+                    return false;
+                }
+                continue;
+            }
             JsonNode value = Field(request, kv[0].Trim());
             if (value == null || value.ToString() != kv[1].Trim())
             {

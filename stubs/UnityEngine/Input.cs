@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Input: there is no keyboard, mouse or touch screen here, so no key is
-// down and no touch is on the screen. The location service answers from the device folder's
+// down and no touch is on the screen; the pointer stays where the host's drag last moved it. The location service answers from the device folder's
 // location file, stubs/device/location.json ({"latitude": .., "longitude": .., "altitude": ..}).
 using System;
 using System.IO;
@@ -21,10 +21,7 @@ namespace UnityEngine
             return false;
         }
 
-        public static Vector3 mousePosition
-        {
-            get { return Vector3.zero; }
-        }
+        public static Vector3 mousePosition { get; set; }
 
         public static int touchCount
         {

@@ -86,6 +86,13 @@ internal sealed class GameSession
         return s;
     }
 
+    // From now on frames run at the host's pace, so that the game's clock (game time since the
+    // login's SyncTime_Res) keeps to the stand-ins' clock, which times the table's pushes.
+    public void AtHostPace()
+    {
+        m_Host.GetField("FrameSleep").SetValue(null, 20);
+    }
+
     public void Login(string phone, string password)
     {
         Type("Camera/Anchor_Center/UILogin/Login/UserName", phone);

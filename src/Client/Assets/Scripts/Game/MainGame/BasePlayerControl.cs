@@ -715,10 +715,10 @@ public class BasePlayerControl : MonoBehaviour
         if (bScreenV) nStep--;
 
         // 加注数量对应
-        int nCurStep = nStep / 10;
+        int nCurStep = Math.Min(nStep / 10, SCALE_START_NUM.Length - 1);
         int nCurStart = SCALE_START_NUM[nCurStep] * smallBlind;
         int nCurAdd = (nStep % 10) * SCALE_TIMES[nCurStep] * smallBlind;
-        if (nCurStep >= 6) nCurAdd = (nStep % 10) * nScale * smallBlind;
+        if (nCurStep >= 6) nCurAdd = (nStep - 60) * nScale * smallBlind;
         mAddRaiseNum = minRaise + nCurStart + nCurAdd;
 
         int hightmd = mAddRaiseNum; //统计最高加注数量（实际加注到的金额）

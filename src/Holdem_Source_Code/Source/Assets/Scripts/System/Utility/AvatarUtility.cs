@@ -183,7 +183,7 @@ public class AvatarUtility
     //加注最小 判断换桌浮动
     public static int GetPlayerMinRaiseNum(int roomid)
     {
-        int minbet = RoomMgr.Instance.m_ValidBetNum + RoomMgr.Instance.m_LasetRaiseNum;
+        int minbet = RoomMgr.Instance.m_HeightBlind + RoomMgr.Instance.m_LasetRaiseNum;
         int  bigblind = RoomMgr.Instance.GetRoomBigBlind();
         if (minbet < bigblind)
         {
@@ -200,7 +200,7 @@ public class AvatarUtility
         }
         else
         {
-            return RoomMgr.Instance.m_ValidBetNum + RoomMgr.Instance.m_LasetRaiseNum - GetCurrentAddRaiseNum(RoomMgr.Instance.CurrentRoomid);
+            return RoomMgr.Instance.m_HeightBlind + RoomMgr.Instance.m_LasetRaiseNum - GetCurrentAddRaiseNum(RoomMgr.Instance.CurrentRoomid);
         }
     }
     //看牌需要的筹码数  看牌不能为0 特殊情况第一次操作为过牌 这时需要专门修改成小盲注 不修改看牌才可用
