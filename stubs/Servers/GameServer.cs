@@ -53,6 +53,9 @@ public sealed class GameServer
     private readonly Dictionary<string, int> m_Counts = new Dictionary<string, int>();
     private readonly Dictionary<string, Type> m_Types = new Dictionary<string, Type>();
     private JsonObject m_Script;
+    // Counts the resets: the messages a request still has to send after a wait go only within the
+    // session that sent it.
+    private volatile int m_Session;
 
     // Every request received, in order of arrival.
     public readonly List<Message> Received = new List<Message>();
@@ -75,6 +78,7 @@ public sealed class GameServer
         {
             Received.Clear();
             m_Counts.Clear();
+            m_Session++;
             m_Script = JsonNode.Parse(File.ReadAllText(m_ScriptFile)).AsObject();
         }
     }
@@ -165,8 +169,10 @@ public sealed class GameServer
     private void Answer(TcpClient client, string name, int roomid, JsonNode request)
     {
         JsonArray entry;
+        int session;
         lock (Received)
         {
+            session = m_Session;
             string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, roomid, k.Substring(name.Length + 4)));
             key = key ?? (m_Script.ContainsKey(name) ? name : null);
             if (key == null)
@@ -187,6 +193,10 @@ public sealed class GameServer
                 if (wait > 0)
                 {
                     await Task.Delay(TimeSpan.FromSeconds(wait));
+                }
+                if (session != m_Session)
+                {
+                    return;
                 }
                 if (m["drop"] != null)
                 {

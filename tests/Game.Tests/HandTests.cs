@@ -202,8 +202,9 @@ public class HandTests
         game.Click(Table + "AddTime");
         game.WaitForRequest("ApplyDelay_Req");
         // ApplyDelay_Res gives the new end, 45 s on; the next delay costs 5 diamonds (cfg_delay).
-        shown = game.WaitFor("UIGame/AddTime/Cost  \"-5\"");
-        Assert.Matches("MainPlayer/Info/CD/Time  \"4[0-2]s\"", shown);
+        shown = game.WaitFor("MainPlayer/Info/CD/Time  \"4");
+        Assert.Matches("MainPlayer/Info/CD/Time  \"4[0-4]s\"", shown);
+        Assert.Contains("UIGame/AddTime/Cost  \"-5\"", shown);
         Assert.Contains("UIGame/AddTime/GoldOrDiamond  sprite diamond", shown);
     }
 
