@@ -12,6 +12,7 @@
 // header roomid), so that each room's hand keeps its own sequence. An entry is a list of messages, sent in order:
 //   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
 //   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
+//   {"push": "Present_Notice", "role": 10011, ...}      only to the connections logged in as that role
 //   {"drop": true}                                      closes every connection
 // and any of them may say "wait": seconds, before it goes (a message still waiting when the stand-ins
 // are reset, for the next test's session, is not sent). In a body, a string value "$req.a.b"
@@ -229,6 +230,18 @@ public sealed class GameServer
                 else if (m["reply"] != null)
                 {
                     Send(client, m["reply"].GetValue<string>(), roomid, Fill(m["body"], request));
+                }
+                else if (m["role"] != null)
+                {
+                    List<TcpClient> to;
+                    lock (m_Chat)
+                    {
+                        to = m_Roles.Where(p => p.Value == m["role"].GetValue<int>()).Select(p => p.Key).ToList();
+                    }
+                    foreach (TcpClient c in to)
+                    {
+                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request));
+                    }
                 }
                 else
                 {

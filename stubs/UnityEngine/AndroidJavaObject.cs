@@ -2,7 +2,9 @@
 // Android (the platform SDK, the IME plugin, display metrics). There is no Java VM here: every
 // call does nothing and returns the type's default, except the native plugin's (com.unity3d.player.
 // NativeTools) clipboard, which is the device's: CopyTextToClipboard keeps the text and prints it;
-// and its picture pick, GetPicture, which gives the device folder's stubs/device/picture.png.
+// its picture pick, GetPicture, which gives the device folder's stubs/device/picture.png; its
+// address book, GetAddressList, the text of stubs/device/addressbook.json; and sendSMS, which keeps
+// each message (number and text) in Sms, prints it and reports it sent.
 using System;
 using System.IO;
 
@@ -13,6 +15,8 @@ namespace UnityEngine
         private readonly string m_ClassName;
 
         public static string Clipboard { get; private set; }
+
+        public static readonly System.Collections.Generic.List<string> Sms = new System.Collections.Generic.List<string>();
 
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -44,6 +48,16 @@ namespace UnityEngine
             {
                 string picture = Path.GetFullPath(Path.Combine(Resources.RootFolder, "..", "..", "..", "stubs", "device", "picture.png"));
                 return File.Exists(picture) ? (T)(object)picture : default(T);
+            }
+            if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "GetAddressList")
+            {
+                return File.Exists(Device.File("addressbook.json")) ? (T)(object)File.ReadAllText(Device.File("addressbook.json")) : default(T);
+            }
+            if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "sendSMS")
+            {
+                Sms.Add(args[0] + " " + args[1]);
+                Debug.Log("sms to " + args[0] + ": " + args[1]);
+                return (T)(object)true;
             }
             return default(T);
         }

@@ -54,6 +54,8 @@ public class UIAnalysis : UIForm, FriendMgr.Listener
     private int m_id;
     private int m_icon;
     private RoleExploits m_roleinfo;
+    // 请求查看的玩家ID（只显示这位玩家的 GetOtherInfo_Res）
+    public int iTempRoleID = 0;
 
     public GameObject goBackBtn;
 
@@ -95,7 +97,10 @@ public class UIAnalysis : UIForm, FriendMgr.Listener
 
     public void OnShowOtherRoleInfo(RoleInfo mrole)
     {
-        SetAnalysisData(mrole);
+        if (mrole.roleid == iTempRoleID)
+        {
+            SetAnalysisData(mrole);
+        }
     }
 
     public void ClearData()

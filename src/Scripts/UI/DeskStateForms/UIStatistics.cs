@@ -773,6 +773,7 @@ public class UIStatistics : UIForm
         if(form!=null)  
         {
             form.ClearData();
+            form.iTempRoleID = shark.roleid;
             UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8.0f, true, false, true);
             NetUtility.Send<GetOtherInfo_Req>(new GetOtherInfo_Req() { roleid = shark.roleid }, -1, 2, string.Empty);
         }
@@ -788,6 +789,7 @@ public class UIStatistics : UIForm
         if (form != null)
         {
             form.ClearData();
+            form.iTempRoleID = bigfish.roleid;
             UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8.0f, true, false, true);
             NetUtility.Send<GetOtherInfo_Req>(new GetOtherInfo_Req() { roleid = bigfish.roleid }, -1, 2, string.Empty);
         }
@@ -809,6 +811,7 @@ public class UIStatistics : UIForm
         if (form != null)
         {
             form.ClearData();
+            form.iTempRoleID = tyrant.roleid;
             UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8.0f, true, false, true);
             NetUtility.Send<GetOtherInfo_Req>(new GetOtherInfo_Req() { roleid = tyrant.roleid }, -1, 2, string.Empty);
         }
@@ -830,6 +833,7 @@ public class UIStatistics : UIForm
         if (form != null)
         {
             form.ClearData();
+            form.iTempRoleID = worker.roleid;
             UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8.0f, true, false, true);
             NetUtility.Send<GetOtherInfo_Req>(new GetOtherInfo_Req() { roleid = worker.roleid }, -1, 2, string.Empty);
         }

@@ -115,7 +115,7 @@ public class UIPresent : UIForm
     {
         if(ClubUtility.SelectClubRoleInfo != null && res.role_id == ClubUtility.SelectClubRoleInfo.role_id)
         {
-            ClubUtility.SelectClubRoleInfo.gold += res.gold;
+            ClubUtility.SelectClubRoleInfo.gold += res.gold * 10000;
             UIMember_info uim = GameObject.FindObjectOfType<UIMember_info>();
             if(uim)
             {
@@ -126,11 +126,11 @@ public class UIPresent : UIForm
         RoleInfoInClub roleClubData = ClubManager.Instance.GetClubMember(ClubUtility.SelectClubID, Singleton<PlayerMain>.Instance.MainRole.roleid);
         if (roleClubData != null)
         {
-            roleClubData.gold -= (int)(res.gold * 1.05f);
+            roleClubData.gold -= (int)(res.gold * 10000 * 1.05f);
             ClubManager.Instance.UpdateMemberDataInClub(ClubUtility.SelectClubID, roleClubData);
         }
 
-        string str = string.Format(StringUtility.Localize(50010011, "成功赠送给：{0}({1})，{2}金币！"), res.role_name, res.role_id, res.gold);
+        string str = string.Format(StringUtility.Localize(50010011, "成功赠送给：{0}({1})，{2}金币！"), res.role_name, res.role_id, res.gold * 10000);
         UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), str);
     }
 

@@ -77,6 +77,7 @@ public class UIRemarks_Item : MonoBehaviour, FriendMgr.Listener
         if (tForm)
         {
             tForm._Show(2);
+            tForm.iTempRoleID = mFrend.mRole_Id;
         }
 
         UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8,true,true,true);

@@ -62,6 +62,7 @@ public class UIClub_ApplyInfo : MonoBehaviour
         if (tUI)
         {
             tUI._Show(2);
+            tUI.iTempRoleID = m_ApplyInfo.applyer_id;
         }
 
         //发送请求

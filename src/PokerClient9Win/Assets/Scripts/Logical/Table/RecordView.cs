@@ -826,6 +826,7 @@ public class ResultRoleItem : MonoBehaviour
             if (uIAnalysis != null)
             {
                 uIAnalysis.ClearData();
+                uIAnalysis.iTempRoleID = m_iRoleID;
                 UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8f, true, false, true);
                 GetOtherInfo_Req getOtherInfo_Req = new GetOtherInfo_Req();
                 getOtherInfo_Req.roleid = m_iRoleID;

@@ -58,6 +58,9 @@ public class UIMember_info : UIForm, FriendMgr.Listener
 
     public UIPortraitComponent Portrait;
 
+    // 请求查看的玩家ID（只显示这位玩家的 GetOtherInfo_Res）
+    public int iTempRoleID = 0;
+
     void Start()
     {
         Singleton<FriendMgr>.Instance.AddListener(this);
@@ -444,6 +447,10 @@ public class UIMember_info : UIForm, FriendMgr.Listener
 
     public void OnShowOtherRoleInfo(RoleInfo mrole)
     {
+        if (mrole != null && mrole.roleid != iTempRoleID)
+        {
+            return;
+        }
         if (mrole != null)
         {
             m_Member = new RoleInfoInClub();
@@ -635,6 +642,7 @@ public class UIMember_info : UIForm, FriendMgr.Listener
         if(ui != null)
         {
             ui.ClearData();
+            ui.iTempRoleID = m_Member.role_id;
             UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8f, true, false, true);
             GameProtocol.GetOtherInfo_Req roleInfoMsg = new GameProtocol.GetOtherInfo_Req();
             roleInfoMsg.roleid = m_Member.role_id;

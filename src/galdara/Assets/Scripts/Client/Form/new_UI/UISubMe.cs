@@ -292,6 +292,7 @@ public class UISubMe : MonoBehaviour
         if (uiAnalysis != null)
         {
             uiAnalysis.ClearData();
+            uiAnalysis.iTempRoleID = AvatarUtility.GetPlayerID();
             UIWaitBlock.ShowUI(StringUtility.Localize(20000125, "获取信息中..."), 8, true, false, true);
 
             GetOtherInfo_Req msg = new GetOtherInfo_Req();
