@@ -177,14 +177,7 @@ public class ChatTests
     {
         GameSession game = Page(ClubTab(GameSession.LoggedIn()));
         // 小李（10011）的手机也开着这一页
-        string folder = Path.Combine(Path.GetTempPath(), "PokerClientTest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(folder, "Persistent"));
-        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":1}}");
-        GameSession li = GameSession.Start(folder);
-        li.WaitFor("UILogin/Login/BtnLogin");
-        li.Login("13800000011", "123456");
-        li.WaitFor("Anchor_Center/UILobby");
-        li.Wait(0.1f);
+        GameSession li = GameSession.Another("13800000011");
         li.Click(Lobby + "Tabs/Club");
         li.Click(Row(li, "德州俱乐部"));
         li.WaitFor("UIClub/Chat/Title  \"德州俱乐部\"");

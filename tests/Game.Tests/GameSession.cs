@@ -86,6 +86,21 @@ internal sealed class GameSession
         return s;
     }
 
+    // A second device beside the session in progress, logged in with another account: the
+    // stand-ins' session goes on; a new install whose language is Chinese.
+    public static GameSession Another(string phone)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "PokerClientTest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(folder, "Persistent"));
+        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":1}}");
+        GameSession s = Start(folder);
+        s.WaitFor("UILogin/Login/BtnLogin");
+        s.Login(phone, "123456");
+        s.WaitFor("Anchor_Center/UILobby");
+        s.Wait(0.1f);
+        return s;
+    }
+
     // From now on frames run at the host's pace, so that the game's clock (game time since the
     // login's SyncTime_Res) keeps to the stand-ins' clock, which times the table's pushes.
     public void AtHostPace()
