@@ -78,6 +78,7 @@ public static class Host
             return false;
         }
         UICamera.Notify(go, "OnPress", pressed);
+        Input.finger = pressed ? go : null;
         return true;
     }
 

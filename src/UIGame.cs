@@ -14,6 +14,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener, PlayerMain.Listener, Ro
         if (arrPlayerItem != null && arrPlayerItem.Length >= 1)
         {
             arrPlayerItem[0].mPlayerInfo.mIdx = mposition;
+            arrPlayerItem[0].mPlayerInfo.mPos = mPosInfo;
             arrPlayerItem[0].isOmahaGame = isOmaha;
             arrPlayerItem[0].HideGameObject();
             mMainRoleItem.gameObject.SetActive(true);

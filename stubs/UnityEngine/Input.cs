@@ -1,5 +1,7 @@
-// Stands in for UnityEngine.Input: there is no keyboard, mouse or touch screen here, so no key is
-// down and no touch is on the screen; the pointer stays where the host's drag last moved it. The location service answers from the device folder's
+// Stands in for UnityEngine.Input: there is no keyboard or mouse here, so no key is down; the
+// pointer stays where the host's drag last moved it. The touch screen has the host's finger: while
+// it is on an object (finger, set by the host's press until its release) the screen holds one touch
+// at the pointer, moved once the pointer moved. The location service answers from the device folder's
 // location file, stubs/device/location.json ({"latitude": .., "longitude": .., "altitude": ..}).
 using System;
 using System.IO;
@@ -21,18 +23,36 @@ namespace UnityEngine
             return false;
         }
 
+        private static GameObject s_Finger;
+        private static Vector3 s_FingerDown;
+
         public static Vector3 mousePosition { get; set; }
+
+        // The object the host's finger is on, or null.
+        public static GameObject finger
+        {
+            get { return s_Finger; }
+            set
+            {
+                s_Finger = value;
+                s_FingerDown = mousePosition;
+            }
+        }
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return s_Finger != null ? 1 : 0; }
         }
 
         public static bool multiTouchEnabled { get; set; }
 
         public static Touch GetTouch(int index)
         {
-            throw new ArgumentException("Index out of bounds.");
+            if (index >= touchCount)
+            {
+                throw new ArgumentException("Index out of bounds.");
+            }
+            return new Touch(mousePosition, mousePosition == s_FingerDown ? TouchPhase.Stationary : TouchPhase.Moved);
         }
 
         public static LocationService location
@@ -48,6 +68,12 @@ namespace UnityEngine
 
     public struct Touch
     {
+        internal Touch(Vector2 position, TouchPhase phase)
+        {
+            this.position = position;
+            this.phase = phase;
+        }
+
         public Vector2 position { get; }
 
         public TouchPhase phase { get; }
@@ -55,7 +81,8 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Moved = 1
+        Moved = 1,
+        Stationary = 2
     }
 
     public class LocationService

@@ -1,6 +1,6 @@
 // Stands in for Unity's physics as the game uses it: colliders that mark touch areas (their
-// centre and size are held) and ray casts from the camera. There is no physics engine here, so a
-// ray hits nothing.
+// centre and size are held) and ray casts from the camera. There is no physics engine here: a ray
+// hits the enabled collider of the object the host's finger is on (Input.finger), and nothing else.
 namespace UnityEngine
 {
     public class Collider : Component
@@ -30,6 +30,11 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
+        internal RaycastHit(Collider collider)
+        {
+            this.collider = collider;
+        }
+
         public Collider collider { get; }
     }
 
@@ -37,13 +42,15 @@ namespace UnityEngine
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            RaycastHit[] hits = RaycastAll(ray, maxDistance);
+            hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
+            return hits.Length > 0;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
         {
-            return new RaycastHit[0];
+            Collider collider = Input.finger != null ? Input.finger.GetComponent<Collider>() : null;
+            return collider != null && collider.enabled ? new[] { new RaycastHit(collider) } : new RaycastHit[0];
         }
     }
 }

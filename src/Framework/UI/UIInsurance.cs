@@ -299,6 +299,7 @@ public class UIInsurance : UIForm
         m_bRefreshing = false;
 
         goOperate.SetActive(IsBuyer());
+        btnClose.SetActive(!IsBuyer());
         btnRub.SetActive(s_bCanRub && !s_bChooseRub);
     }
 

@@ -134,6 +134,7 @@ public partial class UIGame : UIForm,FriendMgr.Listener,PlayerMain.Listener,Room
             bool othercheck = true;
             int rub_roleid = -1;
             mISInfo = null;
+            bChooseRubPoker = false;
             foreach(GameProtocol.InsuranceHands info2 in info.player_hands)
             {
                 if(info2.type == 1)

@@ -595,7 +595,7 @@ public class OtherRoleInfo : MonoBehaviour
                 if (conf.m_Num > AvatarUtility.GetPlayerJewel())
                 {
                     yes = false;
-                    strcost = StringUtility.Localize(20000118, "金币");
+                    strcost = StringUtility.Localize(20000119, "钻石");
                 }
             }
             else if (conf.m_Cost == 100001)
@@ -603,7 +603,7 @@ public class OtherRoleInfo : MonoBehaviour
                 if (conf.m_Num > AvatarUtility.GetPlayerGold())
                 {
                     yes = false;
-                    strcost = StringUtility.Localize(20000119, "钻石");
+                    strcost = StringUtility.Localize(20000118, "金币");
                 }
             }
 
