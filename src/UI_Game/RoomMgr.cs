@@ -421,7 +421,7 @@ public class RoomMgr : Singleton<RoomMgr>
 						}
 						else
 						{
-							iMaxSraddleIdx += mRoomInfo.pos.Count;
+							iMaxSraddleIdx = istraddleid + mRoomInfo.pos.Count;
 						}
 						for(int j = iBBID + 1;j <= iMaxSraddleIdx;j++)
 						{

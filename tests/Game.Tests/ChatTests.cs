@@ -62,7 +62,7 @@ public class ChatTests
     }
 
     // Runs frames until the test holds (at most 10 s of real time).
-    private static void Until(GameSession game, Func<bool> test)
+    internal static void Until(GameSession game, Func<bool> test)
     {
         for (System.Diagnostics.Stopwatch t = System.Diagnostics.Stopwatch.StartNew(); !test() && t.Elapsed.TotalSeconds < 10;)
         {
@@ -72,12 +72,12 @@ public class ChatTests
     }
 
     // The device stand-ins of the session: what the audio sources played, the clipboard.
-    private static Type Engine(GameSession game, string type)
+    internal static Type Engine(GameSession game, string type)
     {
         return AssemblyLoadContext.GetLoadContext(game.Game).Assemblies.First(a => a.GetName().Name == "UnityEngine").GetType("UnityEngine." + type);
     }
 
-    private static string[] Played(GameSession game)
+    internal static string[] Played(GameSession game)
     {
         IEnumerable played = (IEnumerable)Engine(game, "AudioSource").GetField("Played").GetValue(null);
         return played.Cast<object>().Select(c => (string)c.GetType().GetProperty("name").GetValue(c) + " " + c.GetType().GetProperty("samples").GetValue(c)).ToArray();

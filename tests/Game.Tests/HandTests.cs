@@ -14,7 +14,7 @@ public class HandTests
     private const string Bar = Table + "ActionBarV/";
 
     // Logged in and at the table of the room with the code.
-    private static GameSession Joined(string code)
+    internal static GameSession Joined(string code)
     {
         GameSession game = GameSession.Start();
         game.AtHostPace();
@@ -36,13 +36,13 @@ public class HandTests
     }
 
     // Waits for the player's turn: the bar's check or call button with its label.
-    private static string MyTurn(GameSession game, string checkOrCall)
+    internal static string MyTurn(GameSession game, string checkOrCall)
     {
         return game.WaitFor("ActionBarV/BtnCheckOrCall/Label  \"" + checkOrCall + "\"");
     }
 
     // The player's n-th OperGame_Req as "TYPE num".
-    private static string Act(GameSession game, int n)
+    internal static string Act(GameSession game, int n)
     {
         string json = game.WaitForRequest("OperGame_Req", n);
         return Regex.Match(json, "\"type\":\"(\\w+)\"").Groups[1].Value + " " + Regex.Match(json, "\"num\":(\\d+)").Groups[1].Value;
