@@ -11,12 +11,12 @@ using Xunit;
 [Collection("Statics")]
 public class HandRuleTests : IDisposable
 {
-    private const int RoomId = 7005;
-    private readonly RoomMgr m_Mgr = new RoomMgr();
+    internal const int RoomId = 7005;
+    internal readonly RoomMgr m_Mgr = new RoomMgr();
     private readonly RoomMgr m_OldMgr;
     private readonly ConfBlindSet m_OldBlinds;
     private readonly BaseDataMgr m_OldTexts;
-    private readonly RoomInfo m_Room = new RoomInfo { roomid = RoomId, potinfo = new PotInfo() };
+    internal readonly RoomInfo m_Room = new RoomInfo { roomid = RoomId, potinfo = new PotInfo() };
 
     public HandRuleTests()
     {
@@ -46,7 +46,7 @@ public class HandRuleTests : IDisposable
     }
 
     // A player at the seat with a stack, having put in bet chips (num of them in this round).
-    private void Sit(int seat, int jetton, int bet = 0, int num = 0, RoleStatus status = RoleStatus.ACTIVE, bool allin = false)
+    internal void Sit(int seat, int jetton, int bet = 0, int num = 0, RoleStatus status = RoleStatus.ACTIVE, bool allin = false)
     {
         PosInfo pos = m_Room.pos[seat];
         pos.roleid_cur = 10001 + seat;
@@ -58,13 +58,13 @@ public class HandRuleTests : IDisposable
         m_Room.roleinfo.Add(new RoleInfoInRoom { id = 10001 + seat, position = seat, jetton = jetton, total = jetton + bet });
     }
 
-    private void Game(GameStatus status, int dealer, int sb, int bb)
+    internal void Game(GameStatus status, int dealer, int sb, int bb)
     {
         m_Room.game = new GameInfo { status = status, deler_pos = dealer, sb_pos = sb, bb_pos = bb, straddle_pos = -1, position = -1 };
     }
 
     // The player whose bar is shown.
-    private void Me(int seat)
+    internal void Me(int seat)
     {
         m_Mgr.mMainRoleInfoInRoom = m_Room.roleinfo.Find(r => r.position == seat);
     }

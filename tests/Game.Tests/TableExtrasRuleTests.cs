@@ -8,65 +8,47 @@ using Xunit;
 
 // The rules the table's extras rest on: who is offered the straddle (RoomMgr.isShowStarddle), the
 // insurance window's buy cap and payout from cfg_odds (UIInsurance) and its settlement, and the
-// voice codec (ChatAudioRecordCompress, ChatAudioRecord). A table here is six seats at 5/10 held by
-// RoomMgr as the current room; the player is 10001.
+// voice codec (ChatAudioRecordCompress, ChatAudioRecord). The table is the hand rules' one: six
+// seats at 5/10 held by RoomMgr as the current room, a player at seat s being 10001 + s.
 [Collection("Statics")]
 public class TableExtrasRuleTests : IDisposable
 {
-    private const int RoomId = 7141;
-    private readonly RoomMgr m_Mgr = new RoomMgr();
-    private readonly RoomMgr m_OldMgr;
+    private const int RoomId = HandRuleTests.RoomId;
+    private readonly HandRuleTests m_Table = new HandRuleTests();
     private readonly PlayerMain m_OldMain;
     private readonly ConfOdds m_OldOdds;
-    private readonly RoomInfo m_Room = new RoomInfo { roomid = RoomId, potinfo = new PotInfo() };
 
     public TableExtrasRuleTests()
     {
         ConfOdds odds = new ConfOdds();
         ConfigMgr.LoadCSV("cfg_odds", odds);
-        m_OldMgr = SingletonSlot<RoomMgr>.Swap(m_Mgr);
         m_OldMain = SingletonSlot<PlayerMain>.Swap(new PlayerMain { MainRole = new RoleInfo { roleid = 10001 } });
         m_OldOdds = SingletonSlot<ConfOdds>.Swap(odds);
-        m_Room.baseinfo = new RoomBaseInfo { status = RoomStatus.RUNNING };
-        m_Room.option = new RoomOptions { para_id = 3, num = 6 };
-        m_Room.game = new GameInfo { status = GameStatus.PREFLOP, straddle_pos = -1, position = -1 };
-        for (int i = 0; i < 6; i++)
-        {
-            m_Room.pos.Add(new PosInfo { posid = i });
-        }
-        Dictionary<int, RoomInfo> rooms = (Dictionary<int, RoomInfo>)typeof(RoomMgr).GetField("mAllRoomInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_Mgr);
-        rooms[RoomId] = m_Room;
-        m_Mgr.CurrentRoomid = RoomId;
     }
 
     public void Dispose()
     {
-        SingletonSlot<RoomMgr>.Swap(m_OldMgr);
+        m_Table.Dispose();
         SingletonSlot<PlayerMain>.Swap(m_OldMain);
         SingletonSlot<ConfOdds>.Swap(m_OldOdds);
     }
 
-    // Players at the seats (the player 10001 at the first), dealer and blinds as given.
+    // The player at the first seat, the others at the rest, with the dealer and blinds, before the flop.
     private void Seat(int dealer, int sb, int bb, params int[] seats)
     {
         foreach (int seat in seats)
         {
-            int id = seat == seats[0] ? 10001 : 10002 + seat;
-            m_Room.pos[seat].roleid_cur = id;
-            m_Room.pos[seat].status = PosStatus.OCCUPIED;
-            m_Room.pos[seat].roleStatus = RoleStatus.ACTIVE;
-            m_Room.roleinfo.Add(new RoleInfoInRoom { id = id, position = seat, jetton = 1000, total = 1000 });
+            m_Table.Sit(seat, 1000);
         }
-        m_Mgr.mMainRoleInfoInRoom = m_Room.roleinfo[0];
-        m_Room.game.deler_pos = dealer;
-        m_Room.game.sb_pos = sb;
-        m_Room.game.bb_pos = bb;
+        m_Table.Game(GameStatus.PREFLOP, dealer, sb, bb);
+        m_Table.Me(seats[0]);
+        PlayerMain.Instance.MainRole.roleid = 10001 + seats[0];
     }
 
     // 1 not offered, 2 taken (shown disabled), 3 offered; with the straddle's multiple.
     private (int, int) Straddle()
     {
-        int result = m_Mgr.isShowStarddle(out int multiple);
+        int result = m_Table.m_Mgr.isShowStarddle(out int multiple);
         return (result, multiple);
     }
 
@@ -75,28 +57,29 @@ public class TableExtrasRuleTests : IDisposable
     {
         // Dealer 0 (the player), blinds 2 and 3: next hand the big blind is 4 and the player is first after it.
         Seat(0, 2, 3, 0, 2, 3, 4);
+        RoomInfo room = m_Table.m_Room;
         Assert.Equal((3, 1), Straddle());
-        m_Mgr.OnStraddle(RoomId, -1);
+        m_Table.m_Mgr.OnStraddle(RoomId, -1);
         Assert.Equal((2, 1), Straddle());
 
         // Before the hand's cards are dealt nothing is offered.
-        m_Room.pos[0].isstraddle = false;
-        m_Room.game.status = GameStatus.SHUFFLE;
+        room.pos[0].isstraddle = false;
+        room.game.status = GameStatus.SHUFFLE;
         Assert.Equal(1, Straddle().Item1);
-        m_Room.game.status = GameStatus.PREFLOP;
+        room.game.status = GameStatus.PREFLOP;
 
         // A forced straddle is taken at that seat without asking.
-        m_Room.option.straddle = true;
+        room.option.straddle = true;
         Assert.Equal(2, Straddle().Item1);
-        m_Room.option.straddle = false;
+        room.option.straddle = false;
 
         // Three players: no straddle, nor at a table of fewer than four seats.
-        m_Room.pos[4].roleid_cur = 0;
-        m_Room.pos[4].status = PosStatus.IDLE;
+        room.pos[4].roleid_cur = 0;
+        room.pos[4].status = PosStatus.IDLE;
         Assert.Equal(1, Straddle().Item1);
-        m_Room.pos[4].roleid_cur = 10006;
-        m_Room.pos[4].status = PosStatus.OCCUPIED;
-        m_Room.option.num = 3;
+        room.pos[4].roleid_cur = 10005;
+        room.pos[4].status = PosStatus.OCCUPIED;
+        room.option.num = 3;
         Assert.Equal(1, Straddle().Item1);
     }
 
@@ -106,7 +89,7 @@ public class TableExtrasRuleTests : IDisposable
         // Five players, dealer 1, blinds 2 and 3: next hand 0 straddles first, then the player at 1.
         Seat(1, 2, 3, 1, 0, 2, 3, 4);
         Assert.Equal(1, Straddle().Item1);
-        m_Mgr.OnStraddle(RoomId, 0);
+        m_Table.m_Mgr.OnStraddle(RoomId, 0);
         Assert.Equal((3, 2), Straddle());
     }
 
@@ -114,7 +97,7 @@ public class TableExtrasRuleTests : IDisposable
     // the amount asked; its odds, buy and payout as shown.
     private string[] Insurance(int pot, bool omaha, List<int> chosen, int buy)
     {
-        m_Room.potinfo.pot = new List<int> { pot };
+        m_Table.m_Room.potinfo.pot = new List<int> { pot };
         InsuranceBegin info = new InsuranceBegin();
         info.player_hands.Add(new InsuranceHands { player_id = 10001, type = 1, card1 = 140, card2 = 141, card3 = omaha ? 122 : 0, card4 = omaha ? 72 : 0 });
         info.player_hands.Add(new InsuranceHands { player_id = 10002, type = 0, card1 = 130, card2 = 131, outs = new List<int>(chosen) });
@@ -153,11 +136,11 @@ public class TableExtrasRuleTests : IDisposable
     [Fact]
     public void TheInsuranceSettlementPaysIntoTheBuyersStack()
     {
-        Seat(0, 2, 3, 0, 2, 3);
-        m_Room.roleinfo[0].jetton = 0;
-        m_Mgr.NoteInsuranceSettle(RoomId, 10001, 2000, 0);
-        Assert.Equal(2000, m_Room.roleinfo[0].jetton);
-        Assert.Equal(1000, m_Room.roleinfo[1].jetton);
+        m_Table.Sit(0, 0, 1000, allin: true);
+        m_Table.Sit(2, 0, 1000, allin: true);
+        m_Table.m_Mgr.NoteInsuranceSettle(RoomId, 10001, 2000, 0);
+        Assert.Equal(2000, m_Table.m_Room.roleinfo[0].jetton);
+        Assert.Equal(0, m_Table.m_Room.roleinfo[1].jetton);
     }
 
     [Fact]
