@@ -78,7 +78,39 @@ public class ZKUnityLibary
         {
             SExitClubVaildNum(data, "exitClubVaildNums", "sExitClubVaildNumsCall");
         }
+        else if (uri == "sPay")
+        {
+            SPay(data);
+        }
+        else if (uri == "sendWXText" || uri == "sendWXImage" || uri == "sendWXWebpage" || uri == "sendBitmapAndWordsToFriends" || uri == "sendBitmapAndWordsToQzone")
+        {
+            SShare(data);
+        }
         return string.Empty;
+    }
+
+    //充值下单（商品 id、角色 id），平台的结果 rs 由 sPayCall 回给 ZSDK
+    private void SPay(Dictionary<string, object> data)
+    {
+        Dictionary<string, object> test = new Dictionary<string, object>();
+        test["fnName"] = "pay";
+        test["id"] = data["id"];
+        test["roleid"] = data["roleid"];
+        if (data.ContainsKey("sid"))
+        {
+            test["sid"] = data["sid"];
+        }
+
+        Dictionary<string, object> answer = new ZSDKHttp().Post(url + "plat", test) ?? new Dictionary<string, object> { { "rs", -3 } };
+        answer["uri"] = "sPayCall";
+        InvokeCall(answer);
+    }
+
+    //分享到微信好友、朋友圈、QQ好友、QQ空间：把分享的内容交给平台，没有回调
+    private void SShare(Dictionary<string, object> data)
+    {
+        data["fnName"] = data["uri"];
+        new ZSDKHttp().Post(url + "plat", data);
     }
 
     //解散俱乐部的短信验证码：获取（sendExitClubVaildNum）与验证（exitClubVaildNums，成功时带 exit_code）
