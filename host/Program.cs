@@ -116,7 +116,7 @@ public static class Host
         return true;
     }
 
-    // Each active label's path and text, sprite names, input values and toggle states.
+    // Each active label's path and text, sprite names, texture sizes, input values and toggle states.
     public static string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -134,6 +134,7 @@ public static class Host
         UILabel label = t.GetComponent<UILabel>();
         UISprite sprite = t.GetComponent<UISprite>();
         UIToggle toggle = t.GetComponent<UIToggle>();
+        UITexture texture = t.GetComponent<UITexture>();
         if (input != null)
         {
             sb.AppendLine(path + "  input \"" + input.value + "\"");
@@ -145,6 +146,10 @@ public static class Host
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
         {
             sb.AppendLine(path + "  sprite " + sprite.spriteName);
+        }
+        if (texture != null && texture.mainTexture != null)
+        {
+            sb.AppendLine(path + "  texture " + texture.mainTexture.width + "x" + texture.mainTexture.height);
         }
         if (toggle != null)
         {

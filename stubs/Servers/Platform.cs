@@ -7,7 +7,7 @@
 // sVisAccount binds the guest whom the posted token logged in to a phone number and password; a
 // club's dissolve code, once checked, gives the exit_code that ExitClub_Req carries to the game server.
 // pay is a billing stand-in with no store behind it: an order stays unpaid (rs "-8", which the game
-// shows as a failed order) unless a test sets Paid ("1": paid, the goods to come from the game server).
+// shows as a failed order) unless a test sets PayRs (e.g. "1": paid, the goods to come from the game server).
 // The share requests (sendWXText, sendWXImage, sendWXWebpage, sendBitmapAndWordsToFriends,
 // sendBitmapAndWordsToQzone) are recorded in Received and printed, as the app they go to would show them.
 using System;
@@ -45,8 +45,8 @@ public sealed class Platform
     public readonly Dictionary<string, string> Tokens = new Dictionary<string, string>();   // token -> uid
     // Every request received: its json with fnName.
     public readonly List<JsonObject> Received = new List<JsonObject>();
-    // Set by a test only: the billing stand-in answers an order as paid.
-    public bool Paid;
+    // Set by a test only: the rs the billing stand-in answers an order with, instead of unpaid.
+    public string PayRs;
 
     public Platform(string url, string accountsFile, string gameIP, int gamePort)
     {
@@ -65,7 +65,7 @@ public sealed class Platform
         lock (Received)
         {
             Received.Clear();
-            Paid = false;
+            PayRs = null;
             Accounts.Clear();
             Guests.Clear();
             Codes.Clear();
@@ -232,8 +232,8 @@ public sealed class Platform
                 exit["exit_code"] = m_Random.Next(1, 1000000);
                 return exit;
             case "pay":
-                StandIns.Print("platform: order for goods " + q["id"] + " of role " + q["roleid"] + (Paid ? ": paid" : ": unpaid"));
-                return Rs(Paid ? "1" : "-8");
+                StandIns.Print("platform: order for goods " + q["id"] + " of role " + q["roleid"] + (PayRs == null ? ": unpaid" : ": rs " + PayRs));
+                return Rs(PayRs ?? "-8");
             case "sendWXText":
             case "sendWXImage":
             case "sendWXWebpage":

@@ -35,7 +35,7 @@ public class ClubTests
     }
 
     // The club's page (its chat page, then the admin page from there).
-    private static GameSession Admin(string name)
+    internal static GameSession Admin(string name)
     {
         GameSession game = ClubTab();
         game.Click(Row(game, name));

@@ -19,7 +19,7 @@ public class MeTests
     private const string Ok = "Camera/Anchor_Center_Up/UIMessageBox/BtnOk";
 
     // Logged in, on the Me tab.
-    private static GameSession MeTab()
+    internal static GameSession MeTab()
     {
         GameSession game = GameSession.LoggedIn();
         game.Click(Lobby + "Tabs/Mine");
@@ -205,7 +205,7 @@ public class MeTests
     }
 
     // The records page from the Me tab, once its rows have come.
-    private static GameSession History()
+    internal static GameSession History()
     {
         GameSession game = MeTab();
         game.Click(Sub + "Buttons/BtnHistory");
@@ -221,7 +221,7 @@ public class MeTests
     }
 
     // The path of the 7-day row that shows the room.
-    private static string Row(GameSession game, string room)
+    internal static string Row(GameSession game, string room)
     {
         return Me + Regex.Match(game.Show(), @"UIMe/(History/Day/Grid/\d+)/RoomName  """ + room + "\"").Groups[1].Value;
     }

@@ -13,7 +13,7 @@ public class RoomTests
     private const string Table = "Camera/Anchor_Center/UIGame/";
 
     // Logged in and at the table of the room with the code.
-    private static GameSession Joined(string code)
+    internal static GameSession Joined(string code)
     {
         GameSession game = GameSession.LoggedIn();
         game.WaitFor("UILobby/Find/FindItem/Near/Player");

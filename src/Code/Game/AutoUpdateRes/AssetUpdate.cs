@@ -835,7 +835,7 @@ namespace Assets.Code.AutoUpdateRes
             {
                 //计算文件SHA1值
                 string sha1code1 = Utilities.SHA1File(fileName);
-                if (sha1code1.CompareTo(res.m_Crc) == 0)
+                if (string.Compare(sha1code1, res.m_Crc, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     return true;
                 }

@@ -130,7 +130,7 @@ public class UrlShareItem : MonoBehaviour
 
     void GetPic()
     {
-        ScreenShotUtility.ScreenShotToBytes1(goHands, GetBytesCallBack,bg.height,bg.transform.localPosition.y,bg.width);
+        ScreenShotUtility.ScreenShotToBytes1(gameObject, GetBytesCallBack,bg.height,bg.transform.localPosition.y,bg.width);
     }
     
     
