@@ -1,6 +1,6 @@
 // The host example: does Unity's part and no more. It makes the first scene's objects that the
 // code finds by name, runs frames, and reads typed commands as the player's finger and eyes:
-//   show | click PATH | type PATH TEXT | press PATH | release PATH | drag PATH DX DY | wait SECONDS | quit
+//   show | click PATH | type PATH TEXT | press PATH | release PATH | drag PATH DX DY | screen W H | wait SECONDS | quit
 using System;
 using System.IO;
 using System.Text;
@@ -28,6 +28,7 @@ public static class Host
         camera.transform.parent = UIRootObject.transform;
         camera.AddComponent<Camera>();
         camera.AddComponent<UICamera>();
+        camera.AddComponent<ListenCamer>();
         foreach (string anchor in new[] { "Anchor_Center", "Anchor_Center_Up", "Anchor_Center_Out" })
         {
             GameObject go = new GameObject(anchor);
@@ -105,6 +106,13 @@ public static class Host
         return true;
     }
 
+    // The device turned: the screen's new size in pixels.
+    public static void Turn(int width, int height)
+    {
+        Screen.width = width;
+        Screen.height = height;
+    }
+
     public static bool Type(string path, string text)
     {
         GameObject go = Find(path);
@@ -167,7 +175,7 @@ public static class Host
     {
         StartScene(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "PokerClient"));
         Wait(1f);
-        Console.WriteLine("commands: show | click PATH | type PATH TEXT | press PATH | release PATH | drag PATH DX DY | wait SECONDS | quit");
+        Console.WriteLine("commands: show | click PATH | type PATH TEXT | press PATH | release PATH | drag PATH DX DY | screen W H | wait SECONDS | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -197,6 +205,12 @@ public static class Host
                 case "drag":
                     string[] d = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
                     Console.WriteLine(d.Length > 3 && Drag(d[1], float.Parse(d[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[3], System.Globalization.CultureInfo.InvariantCulture)) ? "dragged" : "no such active object");
+                    Wait(0.1f);
+                    break;
+                case "screen":
+                    // the device turned: the screen's new width and height in pixels
+                    string[] wh = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Turn(int.Parse(wh[1]), int.Parse(wh[2]));
                     Wait(0.1f);
                     break;
                 case "wait":

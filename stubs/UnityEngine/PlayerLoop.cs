@@ -1,6 +1,6 @@
 // Stands in for Unity's player loop, the engine part that owns the scene and calls the scripts:
 // the host calls Step once per frame (Awake/OnEnable as objects come alive, Start before the first
-// Update, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, then destroys
+// Update, Update, Invoke timers, coroutines, LateUpdate, the cameras' render end, end-of-frame coroutines, then destroys
 // with OnDisable/OnDestroy); Reset clears the scene and the engine statics for tests.
 using System;
 using System.Collections;
@@ -64,6 +64,7 @@ namespace UnityEngine
                     Call(b, "LateUpdate");
                 }
             }
+            Camera.Render(s_Behaviours.FindAll(b => Runs(b)));
             RunCoroutines(true);
             foreach (DestroyEntry d in s_Destroys.ToArray())
             {
@@ -298,7 +299,7 @@ namespace UnityEngine
         }
 
         // Calls a lifecycle or Invoke method without arguments; returns what it returned.
-        private static object Call(Component target, string name)
+        internal static object Call(Component target, string name)
         {
             MethodInfo m;
             Type type = target.GetType();

@@ -1,6 +1,6 @@
 // Stands in for Unity's rendering parts the game's effects and touch code use: Camera, Mesh,
 // MeshFilter, Renderer/MeshRenderer, Material and ShadowCastingMode. There is no renderer: they
-// hold what is set on them and draw nothing.
+// hold what is set on them and draw nothing; a camera's scripts hear OnPostRender each frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,6 +18,20 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 position)
         {
             return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)), transform.rotation * new Vector3(0f, 0f, 1f));
+        }
+
+        // Each frame after LateUpdate, as Unity does once a camera has rendered: OnPostRender on the
+        // scripts that sit on an enabled camera's object.
+        internal static void Render(List<MonoBehaviour> running)
+        {
+            foreach (MonoBehaviour b in running)
+            {
+                Camera camera = b.GetComponent<Camera>();
+                if (camera != null && camera.enabled)
+                {
+                    PlayerLoop.Call(b, "OnPostRender");
+                }
+            }
         }
     }
 

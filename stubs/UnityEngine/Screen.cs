@@ -1,18 +1,13 @@
-// Stands in for UnityEngine.Screen: a fixed portrait phone screen; the orientation and sleep
+// Stands in for UnityEngine.Screen: a portrait phone screen that the host may turn; the orientation and sleep
 // settings the game makes are held and change nothing.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width
-        {
-            get { return 640; }
-        }
+        // The host sets them when the device turns (its "screen W H" command).
+        public static int width { get; set; } = 640;
 
-        public static int height
-        {
-            get { return 1136; }
-        }
+        public static int height { get; set; } = 1136;
 
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 

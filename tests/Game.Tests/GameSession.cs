@@ -148,6 +148,13 @@ internal sealed class GameSession
         Wait(0.1f);
     }
 
+    // The device turned, as the host's "screen W H".
+    public void Turn(int width, int height)
+    {
+        Call("Turn", width, height);
+        Wait(0.1f);
+    }
+
     public void Type(string path, string text)
     {
         Assert.True((bool)Call("Type", path, text), "no input at " + path);
