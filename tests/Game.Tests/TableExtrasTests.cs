@@ -22,7 +22,7 @@ public class TableExtrasTests
     private const string Info = Table + "OtherRoleInfo/";
 
     // An object of the session's scene by its path, as the host finds it, or a component on it.
-    private static dynamic Find(GameSession game, string path, string component = null)
+    internal static dynamic Find(GameSession game, string path, string component = null)
     {
         Assembly[] own = AssemblyLoadContext.GetLoadContext(game.Game).Assemblies.ToArray();
         dynamic go = own.First(a => a.GetName().Name == "Host").GetType("Host").GetMethod("Find").Invoke(null, new object[] { path });

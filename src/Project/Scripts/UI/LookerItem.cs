@@ -71,7 +71,7 @@ public class LookerItem : MonoBehaviour {
                 spHead1.color = Color.white;
                 lbName1.color = RecordView.colorMe;
             }
-            else if (lstrole[0].role_where != RoleWhere.RoleWhere_OutSide)
+            else if (lstrole[0].role_where == RoleWhere.RoleWhere_OutSide)
             {
                 spHead1.color = Color.gray;
                 lbName1.color = Color.gray;
@@ -123,7 +123,7 @@ public class LookerItem : MonoBehaviour {
                 spHead1.color = Color.white;
                 lbName1.color = RecordView.colorMe;
             }
-            else if (lstrole[0].role_where != RoleWhere.RoleWhere_OutSide)
+            else if (lstrole[0].role_where == RoleWhere.RoleWhere_OutSide)
             {
                 spHead1.color = Color.gray;
                 lbName1.color = Color.gray;
@@ -139,7 +139,7 @@ public class LookerItem : MonoBehaviour {
                 spHead2.color = Color.white;
                 lbName2.color = RecordView.colorMe;
             }
-            else if (lstrole[1].role_where != RoleWhere.RoleWhere_OutSide)
+            else if (lstrole[1].role_where == RoleWhere.RoleWhere_OutSide)
             {
                 spHead2.color = Color.gray;
                 lbName2.color = Color.gray;
@@ -203,7 +203,7 @@ public class LookerItem : MonoBehaviour {
                 spHead1.color = Color.white;
                 lbName1.color = RecordView.colorMe;
             }
-            else if (lstrole[0].role_where != RoleWhere.RoleWhere_OutSide)
+            else if (lstrole[0].role_where == RoleWhere.RoleWhere_OutSide)
             {
                 spHead1.color = Color.gray;
                 lbName1.color = Color.gray;
@@ -219,7 +219,7 @@ public class LookerItem : MonoBehaviour {
                 spHead2.color = Color.white;
                 lbName2.color = RecordView.colorMe;
             }
-            else if (lstrole[1].role_where != RoleWhere.RoleWhere_OutSide)
+            else if (lstrole[1].role_where == RoleWhere.RoleWhere_OutSide)
             {
                 spHead2.color = Color.gray;
                 lbName2.color = Color.gray;
@@ -235,7 +235,7 @@ public class LookerItem : MonoBehaviour {
                 spHead3.color = Color.white;
                 lbName3.color = RecordView.colorMe;
             }
-            else if (lstrole[2].role_where != RoleWhere.RoleWhere_OutSide)
+            else if (lstrole[2].role_where == RoleWhere.RoleWhere_OutSide)
             {
                 spHead3.color = Color.gray;
                 lbName3.color = Color.gray;
