@@ -30,6 +30,7 @@ public class TableViewTests
         GameSession game = AfterTheHands("152001");
         game.Click(Table + "Review");
         string shown = game.WaitFor("ReView/CurrOrTotal  \"2/2\"");
+        Assert.Contains("ReView/Scroll/Grid/ReItem01/CardType  \"三条\"", shown);
         Assert.Contains("ReView/Scroll/Grid/ReItem01/WinBet  \"+210\"", shown);
         Assert.Contains("ReView/Scroll/Grid/ReItem02/Name  \"小钱(弃牌)\"", shown);
         game.Click(Table + "ReView/BtnLeft");
