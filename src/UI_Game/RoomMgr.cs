@@ -1359,6 +1359,9 @@ public class RoomMgr : Singleton<RoomMgr>
             case OperTypeByHouseOwner.STOP:
                 mRoomInfo.baseinfo.status = RoomStatus.CLOSED;
                 break;
+            case OperTypeByHouseOwner.RESUME:
+                mRoomInfo.baseinfo.status = RoomStatus.RUNNING;
+                break;
             case OperTypeByHouseOwner.DISBAND://房主解散房间直接把房间信息删掉
                 //1 任务室内清除 2 房间邀请列表清除 退出当前界面 
                 Singleton<PlayerMain>.Instance.RemoveRoomTask(OperRoomID);
