@@ -79,4 +79,80 @@ public class RoomOwnerTests
         string shown = game.WaitFor(Msg + "\"房主已经解散牌局\"");
         Assert.DoesNotContain("Anchor_Center/UIGame", shown);
     }
+
+    [Fact]
+    public void MutingTheRoomFlipsTheChatSwitchAndMutingAPlayerPutsHimOnTheChatBlacklist()
+    {
+        GameSession game = InfoOpen("151002");
+        Assert.Contains(Owner + "BtnNotChat/Label  \"禁止聊天\"", game.Show());
+        game.Click(Owner + "BtnNotChat");
+        Assert.Contains("\"oper\":\"VOICE_OFF\"", game.WaitForRequest("HouseOwnerOper_Req"));
+        game.WaitFor(Owner + "BtnNotChat/Label  \"恢复聊天\"");
+        game.Click(Owner + "BtnNotChat");
+        Assert.Contains("\"oper\":\"VOICE_ON\"", game.WaitForRequest("HouseOwnerOper_Req", 2));
+        game.WaitFor(Owner + "BtnNotChat/Label  \"禁止聊天\"");
+        game.Click(Table + "RoomInfo/BtnClose");
+
+        // 阿强's card: the owner's buttons; chat banned, he stays seated.
+        game.Click(Table + "Panel/Player03/PlayerInfo03");
+        game.WaitFor(Table + "OtherRoleInfo/Btns/BtnLimitChat/Label  \"禁止聊天\"");
+        game.Click(Table + "OtherRoleInfo/Btns/BtnLimitChat");
+        Assert.Contains("\"ban\":4,\"roleid\":10002", game.WaitForRequest("InsertBlackList_Req"));
+        game.WaitFor(Msg + "\"操作成功\"");
+        game.Click(Table + "RoomInfoBG");
+        game.Click(Owner + "BtnBlackList");
+        string shown = game.WaitFor("Grid/2btnTalk/Type  \"禁止聊天(1)\"");
+        Assert.Contains("Grid/1btnSitDown/Type  \"禁止入座(0)\"", shown);
+        Assert.Contains("Player03/PlayerInfo03/Name  \"阿强\"", shown);
+    }
+
+    [Fact]
+    public void LockingTheRoomShowsTheLockAndAStrangersRequestIsAgreedFromThePokerNews()
+    {
+        GameSession game = InfoOpen("151002");
+        game.Click(Owner + "BtnStrangerLimit");
+        Assert.Contains(Box + "Content  \"是否锁定房间？\"", game.Show());
+        game.Click(Box + "BtnOk");
+        Assert.Contains("\"oper\":\"STRANGER_OFF\"", game.WaitForRequest("HouseOwnerOper_Req"));
+        string shown = game.WaitFor(Owner + "BtnStrangerLimit/Label  \"关闭陌生人限制\"");
+        Assert.Contains("UIGame/RoomNum/Lock  sprite room_lock", shown);
+        game.Click(Table + "RoomInfo/BtnClose");
+
+        // 路人乙 asks to enter: the task button counts him besides 小周's request from the login.
+        game.WaitFor("UIGame/BtnTask/Num  \"2\"");
+        game.Click(Table + "BtnTask");
+        shown = game.WaitFor("路人乙");
+        string row = System.Text.RegularExpressions.Regex.Match(shown, "UIPokerNews/List/Grid/(\\w+)/Info  \"[^\"]*路人乙").Groups[1].Value;
+        game.Click("Camera/Anchor_Center/UIPokerNews/List/Grid/" + row + "/Buttons/BtnAgree");
+        Assert.Contains("\"code\":0,\"applyer_id\":10007,\"room_id\":71511", game.WaitForRequest("ApplyEnterRoom_Res"));
+        Assert.DoesNotContain("Grid/" + row + "/Buttons", game.Show());
+    }
+
+    [Fact]
+    public void KickingAPlayerClearsHisSeatAndLiftingHisBanFromTheBlacklistSendsTheBanWithoutItsBit()
+    {
+        GameSession game = HandTests.Joined("151002");
+        game.Click(Table + "Panel/Player03/PlayerInfo03");
+        game.WaitFor(Table + "OtherRoleInfo/Btns/BtnKickOut/Label  \"禁止进入\"");
+        game.Click(Table + "OtherRoleInfo/Btns/BtnKickOut");
+        Assert.Contains("\"ban\":1,\"roleid\":10002", game.WaitForRequest("InsertBlackList_Req"));
+        game.WaitFor("Player03/PlayerInfo03/SitNull  sprite sit_null");
+        game.Click(Table + "Panel/Player05/PlayerInfo05");
+        game.WaitFor(Table + "OtherRoleInfo/ID  \"ID:10005\"");
+        game.Click(Table + "OtherRoleInfo/Btns/BtnLimitSitDown");
+        Assert.Contains("\"ban\":2,\"roleid\":10005", game.WaitForRequest("InsertBlackList_Req", 2));
+        game.WaitFor("Player05/PlayerInfo05/SitNull  sprite sit_null");
+
+        game.Click(Table + "RoomInfoBG");
+        game.Click(Owner + "BtnBlackList");
+        string shown = game.WaitFor("Grid/0btnEnter/Type  \"禁止进入(1)\"");
+        Assert.Contains("Grid/1btnSitDown/Type  \"禁止入座(1)\"", shown);
+        Assert.DoesNotContain("Grid/0enterItem00", shown);
+        game.Click(Table + "RoomInfo/BlackList/Scroll/Grid/0btnEnter");
+        Assert.Contains("Grid/0enterItem00/Name  \"阿强\"", game.Show());
+        game.Click(Table + "RoomInfo/BlackList/Scroll/Grid/0enterItem00/BtnLift");
+        Assert.Contains("\"ban\":0,\"roleid\":10002", game.WaitForRequest("InsertBlackList_Req", 3));
+        shown = game.WaitFor("Grid/0btnEnter/Type  \"禁止进入(0)\"");
+        Assert.Contains("Grid/1btnSitDown/Type  \"禁止入座(1)\"", shown);
+    }
 }
