@@ -155,4 +155,35 @@ public class RoomOwnerTests
         shown = game.WaitFor("Grid/0btnEnter/Type  \"禁止进入(0)\"");
         Assert.Contains("Grid/1btnSitDown/Type  \"禁止入座(1)\"", shown);
     }
+
+    [Fact]
+    public void AMaxBuyRequestIsRaisedFromThePokerNewsAndTheOwnerSetsThePlayersMaxFromHisCard()
+    {
+        const string Slider = "Camera/Anchor_Center_Up/UIMessageSlider/";
+        GameSession game = HandTests.Joined("151006");
+        game.WaitFor("UIGame/BtnTask/Num  \"2\"");
+        game.Click(Table + "BtnTask");
+        string shown = game.WaitFor("申请再次带入[00ccff]2,000[-]记分牌，总带入提升为:[00ccff]6,000");
+        string row = System.Text.RegularExpressions.Regex.Match(shown, "UIPokerNews/List/Grid/(\\w+)/Info  \"[^\"]*阿强").Groups[1].Value;
+        // Modified: the slider starts at his 6,000 and goes up by the room's minimum buy-in, 1,000.
+        game.Click("Camera/Anchor_Center/UIPokerNews/List/Grid/" + row + "/Buttons/BtnModify");
+        shown = game.WaitFor(Slider + "Value  \"6,000\"");
+        Assert.Contains(Slider + "CurMax  \"4,000\"", shown);
+        game.Drag(Slider + "Slider", 22, 0);
+        game.WaitFor(Slider + "Value  \"7,000\"");
+        game.Click(Slider + "BtnOk");
+        Assert.Contains("\"code\":0,\"applyerid\":10002,\"newMax\":7000", game.WaitForRequest("ApplyMaxBuyToHouseOwner_Res"));
+        Assert.DoesNotContain("Grid/" + row + "/Buttons", game.Show());
+        game.Click("Camera/Anchor_Center/UIPokerNews/BtnBack");
+
+        // His card: his max is now 7,000; the owner sets it to 8,000.
+        game.Click(Table + "Panel/Player03/PlayerInfo03");
+        game.WaitFor(Table + "OtherRoleInfo/ID  \"ID:10002\"");
+        game.Click(Table + "OtherRoleInfo/Btns/BtnMaxBuy");
+        shown = game.WaitFor(Slider + "Value  \"8,000\"");
+        Assert.Contains(Slider + "CurMax  \"7,000\"", shown);
+        game.Click(Slider + "BtnOk");
+        Assert.Contains("\"new_maxbuy\":8000,\"role_id\":10002", game.WaitForRequest("HOSetRoleMaxBuy_Req"));
+        game.WaitFor(Msg + "\"操作成功\"");
+    }
 }

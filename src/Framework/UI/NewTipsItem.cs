@@ -196,6 +196,8 @@ public class NewTipsItem : MonoBehaviour
         res.applyerid = m_Task.m_iRoleID;
         res.newMax = iNewMax;
         NetUtility.Send<GameProtocol.ApplyMaxBuyToHouseOwner_Res>(res, m_Task.m_iRoomID, -1, "ApplyMaxBuyToHouseOwner_Res");
+        // 房主这边的玩家总带入同步为回复的上限
+        Singleton<RoomMgr>.Instance.SetRoleBuyMax(m_Task.m_iRoomID, m_Task.m_iRoleID, iNewMax);
     }
 
     private void _SendEnterRoomAnswer(int iCode)
