@@ -3841,10 +3841,10 @@ public class RoomMgr : Singleton<RoomMgr>
         }
     }
 
-    public void OnHODelayGame(int iDelayGameNum,int new_timeout)
+    public void OnHODelayGame(int iOperRoomid, int iDelayGameNum,int new_timeout)
     {
-        RoomInfo mRoomInfo = GetRoomInfoByRoomID(CurrentRoomid);
-        if (mRoomInfo == null){return;}
+        RoomInfo mRoomInfo = GetRoomInfoByRoomID(iOperRoomid);
+        if (mRoomInfo == null || iOperRoomid != CurrentRoomid){return;}
         if(iDelayGameNum > 0)
         {
             string strMsg = StringUtility.Localize(20000161, "房主已延长牌局时间：") + iDelayGameNum.ToString() + StringUtility.Localize(20000082, "分钟");

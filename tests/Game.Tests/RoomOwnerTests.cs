@@ -186,4 +186,45 @@ public class RoomOwnerTests
         Assert.Contains("\"new_maxbuy\":8000,\"role_id\":10002", game.WaitForRequest("HOSetRoleMaxBuy_Req"));
         game.WaitFor(Msg + "\"操作成功\"");
     }
+
+    [Fact]
+    public void SetupSwitchesAndTheMaxBuySliderChangeTheRoomsOptions()
+    {
+        const string Setup = Table + "RoomInfo/Setup/";
+        GameSession game = InfoOpen("151002");
+        game.Click(Info + "Straddle");
+        Assert.Contains("\"node\":[{\"type\":\"STRADDLE\",\"value\":1}]", game.WaitForRequest("ChangeRoomSetup_Req"));
+        Assert.Contains(Info + "Straddle  toggle on", game.WaitFor(Msg + "\"房主已开启强制Straddle\""));
+        game.Click(Info + "AutoMuck");
+        Assert.Contains("\"node\":[{\"type\":\"AUTO_MUCK\",\"value\":1}]", game.WaitForRequest("ChangeRoomSetup_Req", 2));
+        game.WaitFor(Msg + "\"房主已开启自动埋牌\"");
+
+        // The room's max buy is 2 x 100 big blinds: the slider's second step of cfg_times.
+        game.Click(Owner + "BtnSetup");
+        game.WaitFor(Setup + "TotalBuy/Num  \"4000\"");
+        game.Drag(Setup + "TotalBuy", 100, 0);
+        game.WaitFor(Setup + "TotalBuy/Num  \"6000\"");
+        game.Click(Setup + "BtnSubmit");
+        Assert.Contains("\"node\":[{\"type\":\"MAX_BUY\",\"value\":3}]", game.WaitForRequest("ChangeRoomSetup_Req", 3));
+        Assert.Contains(Info + "MaxBuy  \"单人总带入记分牌上限: 6,000\"", game.WaitFor(Msg + "\"房主已修改总带入为：6,000\""));
+    }
+
+    [Fact]
+    public void ExtendingTheGameSendsOnlyTheDelayForItsDiamondsAndTheTimeGrows()
+    {
+        const string Setup = Table + "RoomInfo/Setup/";
+        GameSession game = InfoOpen("151002");
+        game.Click(Owner + "BtnSetup");
+        game.Drag(Setup + "Delay", 50, 0);
+        string shown = game.WaitFor(Setup + "Delay/Num  \"30分钟\"");
+        Assert.Contains(Setup + "Delay/Cost  \"-10\"", shown);
+        game.Click(Setup + "BtnSubmit");
+        Assert.Contains("\"minute\":30", game.WaitForRequest("HODelayGame_Req"));
+        shown = game.WaitFor(Msg + "\"房主已延长牌局时间：30分钟\"");
+        Assert.Contains(Info + "AllTime  \"牌局时间: 150分钟\"", shown);
+        // Another room's extension (the script's push for 7004) leaves this room's time.
+        game.Wait(2f);
+        Assert.Contains(Info + "AllTime  \"牌局时间: 150分钟\"", game.Show());
+        Assert.Empty(StandIns.Game.Requests("ChangeRoomSetup_Req"));
+    }
 }

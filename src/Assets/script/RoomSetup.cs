@@ -71,7 +71,7 @@ public class RoomSetup : MonoBehaviour {
         }
         else
         {
-            iTotelBuyIndex = (float)val / (float)mListMaxBuy.Count;
+            iTotelBuyIndex = (float)mListMaxBuy.FindIndex(item => item.m_SetNum == val) / (float)mListMaxBuy.Count;
         }
 
         CfgDef.CFG_BetSet pconf = Singleton<ConfBlindSet>.Instance.GetConfByIDX(options.para_id);
@@ -218,7 +218,6 @@ public class RoomSetup : MonoBehaviour {
         {
             NetUtility.Send<GameProtocol.HODelayGame_Req>(new GameProtocol.HODelayGame_Req { minute = this.m_iNowGameDelay },
                 Singleton<RoomMgr>.Instance.CurrentRoomid, 1, string.Empty);
-            sureSend = true;
         }
         GameProtocol.ChangeRoomSetup_Req pk = new GameProtocol.ChangeRoomSetup_Req();
 

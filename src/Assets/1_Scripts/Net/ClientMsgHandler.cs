@@ -1287,7 +1287,7 @@ public class ClientMsgHandler
         GameProtocol.HODelayGame_Res nHODelayGame = pack.GetMessage<GameProtocol.HODelayGame_Res>();
         if (nHODelayGame.code == 0)
         {
-            Singleton<RoomMgr>.Instance.OnHODelayGame(nHODelayGame.minute, nHODelayGame.new_timeout);
+            Singleton<RoomMgr>.Instance.OnHODelayGame(pack.RoomIdx, nHODelayGame.minute, nHODelayGame.new_timeout);
         }
         else
         {
@@ -1300,7 +1300,7 @@ public class ClientMsgHandler
     {
         GameProtocol.HODelayGame nGetRSTime = pack.GetMessage<GameProtocol.HODelayGame>();
 
-        Singleton<RoomMgr>.Instance.OnHODelayGame(nGetRSTime.minute, nGetRSTime.new_timeout);
+        Singleton<RoomMgr>.Instance.OnHODelayGame(pack.RoomIdx, nGetRSTime.minute, nGetRSTime.new_timeout);
     }
     //广播通知
     public void OnBoardcastNotice(Pack pack)
