@@ -227,4 +227,82 @@ public class RoomOwnerTests
         Assert.Contains(Info + "AllTime  \"牌局时间: 150分钟\"", game.Show());
         Assert.Empty(StandIns.Game.Requests("ChangeRoomSetup_Req"));
     }
+
+    [Fact]
+    public void TheRoomInfoPanelShowsTheRoomsSettingsTheRunningTimeAndTheOwnersButtons()
+    {
+        GameSession game = InfoOpen("151002");
+        string shown = game.Show();
+        Assert.Contains(Info + "Name  \"老王的房间\"", shown);
+        Assert.Contains(Info + "CreateName  \"房主: 德州老王\"", shown);
+        Assert.Matches("Info/StartTime  \"开局时间: [0-9]{2}月[0-9]{2}日 [0-9]{2}:[0-9]{2}\"", shown);
+        Assert.Matches("Info/CountDown  \"进行时间:00:1[45]:[0-9]{2}\"", shown);
+        Assert.Contains(Info + "Blinds  \"盲    注: 10/20\"", shown);
+        Assert.Contains(Info + "MinCarry  \"单手最小带入记分牌数量: 1,000\"", shown);
+        Assert.Contains(Info + "MaxCarry  \"单手最大带入记分牌数量: 8,000\"", shown);
+        Assert.Contains(Info + "MaxBuy  \"单人总带入记分牌上限: 4,000\"", shown);
+        Assert.Contains(Info + "AllTime  \"牌局时间: 120分钟\"", shown);
+        Assert.Contains(Info + "Straddle  toggle off", shown);
+        Assert.Contains(Info + "Voice  toggle on", shown);
+        Assert.Contains(Owner + "BtnStrangerLimit/Label  \"开启陌生人限制\"", shown);
+        game.Click(Table + "RoomInfo/BtnClose");
+        Assert.DoesNotContain("UIGame/RoomInfo", game.Show());
+    }
+
+    // RoleInfoInRoom.ban's bits (1 enter, 2 sit, 4 chat): the change between the old and the new
+    // mask names the Enum_BlackListOper that the player whose ban it is sees.
+    [Fact]
+    public void TheChangedBanBitNamesTheBlacklistOperation()
+    {
+        GameSession game = HandTests.Joined("151005");
+        game.WaitFor(Msg + "\"你已经被房主禁止聊天\"");          // 0 -> 4: JZLT
+        game.WaitFor(Msg + "\"你已经可以聊天了\"");              // 4 -> 0: HFLT
+        game.WaitFor("Player01/PlayerInfo01/SitNull  sprite sit_null");   // 0 -> 2: JZRZ, the seat cleared
+        game.WaitFor(Msg + "\"你已经可以入座了\"");              // 2 -> 0: HFRZ
+        string shown = game.WaitFor(Msg + "\"您已经被房主请离房间\"");    // 0 -> 1: JZJR, out of the room
+        Assert.DoesNotContain("Anchor_Center/UIGame", shown);
+    }
+
+    // The setup's sliders step through cfg_times: max buy (type 2, x 100 big blinds, -1 no limit)
+    // and ante (type 3, in 1/10000 big blinds).
+    [Fact]
+    public void TheSetupSlidersStepThroughCfgTimes()
+    {
+        const string Setup = Table + "RoomInfo/Setup/";
+        GameSession game = InfoOpen("151002");
+        game.Click(Owner + "BtnSetup");
+        game.WaitFor(Setup + "TotalBuy/Num  \"4000\"");
+        Assert.Contains(Setup + "Ante/Num  \"0\"", game.Show());
+        foreach ((int dx, string num) in new[] { (-100, "2000"), (200, "6000"), (100, "10000"), (100, "无上限") })
+        {
+            game.Drag(Setup + "TotalBuy", dx, 0);
+            game.WaitFor(Setup + "TotalBuy/Num  \"" + num + "\"");
+        }
+        foreach ((int dx, string num) in new[] { (100, "2"), (100, "4"), (100, "10"), (100, "20") })
+        {
+            game.Drag(Setup + "Ante", dx, 0);
+            game.WaitFor(Setup + "Ante/Num  \"" + num + "\"");
+        }
+        game.Click(Setup + "BtnSubmit");
+        Assert.Contains("\"node\":[{\"type\":\"MAX_BUY\",\"value\":-1},{\"type\":\"ANTE\",\"value\":10000}]", game.WaitForRequest("ChangeRoomSetup_Req"));
+    }
+
+    // The delay's diamonds by the room's small blind and the minutes, from cfg_delaygame (10/20:
+    // 10 a half hour); the player holds 360.
+    [Fact]
+    public void TheDelayCostsCfgDelaygamesDiamondsForTheMinutes()
+    {
+        const string Setup = Table + "RoomInfo/Setup/";
+        GameSession game = InfoOpen("151002");
+        game.Click(Owner + "BtnSetup");
+        game.WaitFor(Setup + "Delay/Num  \"0分钟\"");
+        Assert.DoesNotContain(Setup + "Delay/Cost", game.Show());
+        foreach ((int dx, string min, string cost) in new[] { (50, "30", "-10"), (150, "120", "-40"), (200, "240", "-80") })
+        {
+            game.Drag(Setup + "Delay", dx, 0);
+            string shown = game.WaitFor(Setup + "Delay/Num  \"" + min + "分钟\"");
+            Assert.Contains(Setup + "Delay/Cost  \"" + cost + "\"", shown);
+            Assert.Contains(Setup + "Delay/Mine  \"360\"", shown);
+        }
+    }
 }
