@@ -194,7 +194,9 @@ public class RoomOwnerTests
         GameSession game = InfoOpen("151002");
         game.Click(Info + "Straddle");
         Assert.Contains("\"node\":[{\"type\":\"STRADDLE\",\"value\":1}]", game.WaitForRequest("ChangeRoomSetup_Req"));
-        Assert.Contains(Info + "Straddle  toggle on", game.WaitFor(Msg + "\"房主已开启强制Straddle\""));
+        string shown = game.WaitFor(Msg + "\"房主已开启强制Straddle\"");
+        Assert.Contains(Info + "Straddle  toggle on", shown);
+        Assert.Contains("UIGame/RoomSet  \"盲注：10/20/40\"", shown);
         game.Click(Info + "AutoMuck");
         Assert.Contains("\"node\":[{\"type\":\"AUTO_MUCK\",\"value\":1}]", game.WaitForRequest("ChangeRoomSetup_Req", 2));
         game.WaitFor(Msg + "\"房主已开启自动埋牌\"");
