@@ -1,11 +1,12 @@
-using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The room owner's controls, through the program as the host starts it, with the stand-ins in
 // process. The script's rooms (Hold'em 10/20, 阿强 at seat 3 and 小钱 at seat 5): the player's own
-// 151001 (not started: started or dissolved), 151002 (running, max buy 4,000: the owner's buttons, the blacklist, the
+// 151001 (not started), 151002 (running, max buy 4,000: the owner's buttons, the blacklist, the
 // setup) and 151006 (running: 阿强 asks for a higher max buy); 阿强's 151003 (left unstarted for
-// half an hour), 151004 (he dissolves it) and 151005 (he bans and lifts the player's bans in turn).
+// half an hour), 151004 (he dissolves it) and 151005 (he bans and lifts the player's bans in turn,
+// the player seated at seat 1).
 [Collection("Start")]
 public class RoomOwnerTests
 {
@@ -122,7 +123,7 @@ public class RoomOwnerTests
         game.WaitFor("UIGame/BtnTask/Num  \"2\"");
         game.Click(Table + "BtnTask");
         shown = game.WaitFor("路人乙");
-        string row = System.Text.RegularExpressions.Regex.Match(shown, "UIPokerNews/List/Grid/(\\w+)/Info  \"[^\"]*路人乙").Groups[1].Value;
+        string row = Regex.Match(shown, "UIPokerNews/List/Grid/(\\w+)/Info  \"[^\"]*路人乙").Groups[1].Value;
         game.Click("Camera/Anchor_Center/UIPokerNews/List/Grid/" + row + "/Buttons/BtnAgree");
         Assert.Contains("\"code\":0,\"applyer_id\":10007,\"room_id\":71511", game.WaitForRequest("ApplyEnterRoom_Res"));
         Assert.DoesNotContain("Grid/" + row + "/Buttons", game.Show());
@@ -164,7 +165,7 @@ public class RoomOwnerTests
         game.WaitFor("UIGame/BtnTask/Num  \"2\"");
         game.Click(Table + "BtnTask");
         string shown = game.WaitFor("申请再次带入[00ccff]2,000[-]记分牌，总带入提升为:[00ccff]6,000");
-        string row = System.Text.RegularExpressions.Regex.Match(shown, "UIPokerNews/List/Grid/(\\w+)/Info  \"[^\"]*阿强").Groups[1].Value;
+        string row = Regex.Match(shown, "UIPokerNews/List/Grid/(\\w+)/Info  \"[^\"]*阿强").Groups[1].Value;
         // Modified: the slider starts at his 6,000 and goes up by the room's minimum buy-in, 1,000.
         game.Click("Camera/Anchor_Center/UIPokerNews/List/Grid/" + row + "/Buttons/BtnModify");
         shown = game.WaitFor(Slider + "Value  \"6,000\"");
