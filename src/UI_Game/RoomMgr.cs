@@ -1359,6 +1359,9 @@ public class RoomMgr : Singleton<RoomMgr>
             case OperTypeByHouseOwner.STOP:
                 mRoomInfo.baseinfo.status = RoomStatus.CLOSED;
                 break;
+            case OperTypeByHouseOwner.RESUME:
+                mRoomInfo.baseinfo.status = RoomStatus.RUNNING;
+                break;
             case OperTypeByHouseOwner.DISBAND://房主解散房间直接把房间信息删掉
                 //1 任务室内清除 2 房间邀请列表清除 退出当前界面 
                 Singleton<PlayerMain>.Instance.RemoveRoomTask(OperRoomID);
@@ -3838,10 +3841,10 @@ public class RoomMgr : Singleton<RoomMgr>
         }
     }
 
-    public void OnHODelayGame(int iDelayGameNum,int new_timeout)
+    public void OnHODelayGame(int iOperRoomid, int iDelayGameNum,int new_timeout)
     {
-        RoomInfo mRoomInfo = GetRoomInfoByRoomID(CurrentRoomid);
-        if (mRoomInfo == null){return;}
+        RoomInfo mRoomInfo = GetRoomInfoByRoomID(iOperRoomid);
+        if (mRoomInfo == null || iOperRoomid != CurrentRoomid){return;}
         if(iDelayGameNum > 0)
         {
             string strMsg = StringUtility.Localize(20000161, "房主已延长牌局时间：") + iDelayGameNum.ToString() + StringUtility.Localize(20000082, "分钟");
