@@ -106,9 +106,17 @@ public static class Host
         return true;
     }
 
-    // The device turned: the screen's new size in pixels.
+    // The device turned: the screen takes its new size in pixels unless the game holds the
+    // orientation (Unity's Screen.orientation and autorotate settings).
     public static void Turn(int width, int height)
     {
+        bool landscape = width > height;
+        if (Screen.orientation == ScreenOrientation.AutoRotation
+            ? !(landscape ? Screen.autorotateToLandscapeLeft || Screen.autorotateToLandscapeRight : Screen.autorotateToPortrait)
+            : landscape != (Screen.orientation == ScreenOrientation.LandscapeLeft))
+        {
+            return;
+        }
         Screen.width = width;
         Screen.height = height;
     }

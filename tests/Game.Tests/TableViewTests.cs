@@ -134,6 +134,13 @@ public class TableViewTests
         game.Turn(640, 1136);
         shown = game.WaitFor("UIGame/BottomPanV");
         Assert.DoesNotContain("UIGame/Table  ", shown);
+        game.Click(Table + "RoomInfoBG");
+        game.Click(Table + "RoomInfo/Info/ScreenRotate");
+        game.WaitFor("RoomInfo/Info/ScreenRotate  toggle off");
+        game.Click(Table + "RoomInfo/BtnClose");
+        game.Turn(1136, 640);
+        game.Wait(1);
+        Assert.Contains("UIGame/BottomPanV", game.Show());
     }
 
     [Fact]
