@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "GetPicture")
             {
-                string picture = Path.GetFullPath(Path.Combine(Resources.RootFolder, "..", "..", "..", "stubs", "device", "picture.png"));
+                string picture = Path.GetFullPath(Device.File("picture.png"));
                 return File.Exists(picture) ? (T)(object)picture : default(T);
             }
             if (m_ClassName == "com.unity3d.player.NativeTools" && methodName == "GetAddressList")

@@ -47,9 +47,7 @@ internal sealed class GameSession
         {
             // A new install: the stand-ins' session begins, and the language is Chinese.
             StandIns.Start(www == null ? new string[0] : new[] { Path.Combine(StandIns.Root, www) });
-            folder = Path.Combine(Path.GetTempPath(), "PokerClientTest-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "Persistent"));
-            File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":1}}");
+            folder = NewInstall();
         }
         GameContext context = new GameContext();
         m_Host = context.LoadFromAssemblyName(new AssemblyName("Host")).GetType("Host");
@@ -79,26 +77,33 @@ internal sealed class GameSession
     // Started and logged in with a phone account the platform holds, up to the lobby.
     public static GameSession LoggedIn(string phone = "13800000001")
     {
-        GameSession s = Start();
-        s.Login(phone, "123456");
-        s.WaitFor("Anchor_Center/UILobby");
-        s.Wait(0.1f);   // the lobby's Start, which opens the Find tab, runs in the next frame
-        return s;
+        return ToTheLobby(Start(), phone);
     }
 
     // A second device beside the session in progress, logged in with another account: the
     // stand-ins' session goes on; a new install whose language is Chinese.
     public static GameSession Another(string phone)
     {
+        GameSession s = Start(NewInstall());
+        s.WaitFor("UILogin/Login/BtnLogin");
+        return ToTheLobby(s, phone);
+    }
+
+    private static GameSession ToTheLobby(GameSession s, string phone)
+    {
+        s.Login(phone, "123456");
+        s.WaitFor("Anchor_Center/UILobby");
+        s.Wait(0.1f);   // the lobby's Start, which opens the Find tab, runs in the next frame
+        return s;
+    }
+
+    // A new install's saved-data folder: its language is Chinese.
+    internal static string NewInstall()
+    {
         string folder = Path.Combine(Path.GetTempPath(), "PokerClientTest-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(folder, "Persistent"));
         File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":1}}");
-        GameSession s = Start(folder);
-        s.WaitFor("UILogin/Login/BtnLogin");
-        s.Login(phone, "123456");
-        s.WaitFor("Anchor_Center/UILobby");
-        s.Wait(0.1f);
-        return s;
+        return folder;
     }
 
     // From now on frames run at the host's pace, so that the game's clock (game time since the

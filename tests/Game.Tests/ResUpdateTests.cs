@@ -20,9 +20,7 @@ public class ResUpdateTests
     {
         // A new install (Chinese), started against the newer list.
         StandIns.Start(Path.Combine(StandIns.Root, NewerList));
-        string folder = Path.Combine(Path.GetTempPath(), "PokerClientTest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(folder, "Persistent"));
-        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":1}}");
+        string folder = GameSession.NewInstall();
 
         GameSession game = GameSession.Start(folder);
         game.WaitFor("UIMessageBox/Content  \"亲爱的玩家，游戏有更新，\\n需要下载10.69K 更新文件，是否继续?");
