@@ -309,14 +309,20 @@ public class HandTests
     }
 
     // Room 777888: the player comes back to his seat during the betting before the flop (blinds
-    // posted, 小钱 to act). RoomMgr takes the last raise as one big blind, as the hand's broadcast
+    // posted, 小钱 to act): the table shows his cards, the blinds' pot, 小钱's countdown and the
+    // one dealer button. RoomMgr takes the last raise as one big blind, as the hand's broadcast
     // does, so a raise is to 20 at least.
     [Fact]
-    public void ReEnteringAHandBeforeTheFlopKeepsTheMinimumRaiseAtTwoBigBlinds()
+    public void ReEnteringAHandBeforeTheFlopShowsTheHandAndKeepsTheMinimumRaiseAtTwoBigBlinds()
     {
         GameSession game = Joined("777888");
         string shown = game.WaitFor("MainPlayer/Raise/Num  \"5\"");
         Assert.Contains("MainPlayer/Info/Chips  \"1,995\"", shown);
+        Assert.Contains("MainPlayer/Pocker/Texas/Poker1  sprite ui_poker_c_001", shown);
+        Assert.Contains("MainPlayer/Pocker/Texas/Poker2  sprite ui_poker_c_013", shown);
+        Assert.Contains("UIGame/BasePot  \"底池：15\"", shown);
+        Assert.Matches("Player05/PlayerInfo05/CD/Time  \"[1-9]s\"", shown);
+        Assert.Equal("Player05/Dealer05", Assert.Single(Regex.Matches(shown, @"\w+/\w+(?=  sprite dealer)")).Value);
         object minRaise = game.Game.GetType("AvatarUtility").GetMethod("GetPlayerMinRaiseNum").Invoke(null, new object[] { 7007 });
         Assert.Equal(20, minRaise);
     }

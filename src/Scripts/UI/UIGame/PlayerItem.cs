@@ -184,6 +184,7 @@ public class PlayerItem : MonoBehaviour {
     {
         if (isRush)
         {
+            goDealer.SetActive(idx == Singleton<RoomMgr>.Instance.GetDelerPosID());
             mPlayerPocker.gameObject.SetActive(false);
             mPlayerInfo.mPos = mpos ?? mPlayerInfo.mPos;
             mPlayerInfo.Init(idx);

@@ -579,10 +579,6 @@ public partial class UIGame : UIForm, FriendMgr.Listener, PlayerMain.Listener, R
         {
             ShowAllRoleInfo(true);
         }
-        else if (Singleton<RoomMgr>.Instance.GetCurrentGameStatus() == GameProtocol.GameStatus.gamepreflop || Singleton<RoomMgr>.Instance.GetCurrentGameStatus() == GameProtocol.GameStatus.gameflop)
-        {
-            ShowAllRoleInfo(true);
-        }
         else
         {
             ShowAllRoleInfo(false);
