@@ -100,6 +100,7 @@ public class RoomTests
         Assert.DoesNotContain("UIGame/Panel/Player07", shown);
         Assert.Contains("UIGame/Panel/Player04/PlayerInfo04/Name  \"阿强\"", shown);
         Assert.Contains("UIGame/WaitBegin/Label  \"等待房主开始\"", shown);
+        Assert.DoesNotContain("sprite dealer", shown);
         // cfg_coordinates_v, 6 seats, seat 2: the player's information at (-234, -230).
         Assert.Equal(new[] { -234f, -230f }, LocalPosition(game, Table + "Panel/Player02/PlayerInfo02"));
     }
@@ -144,9 +145,10 @@ public class RoomTests
         string shown = game.WaitFor("UIGame/Panel/Player01/PlayerInfo01/SitNull  sprite sit_null");
         Assert.DoesNotContain("UIGame/MainPlayer", shown);
 
-        // The chips bought are still there: a seat click sits down without buying.
-        game.Click(Table + "Panel/Player01/PlayerInfo01");
-        Assert.Contains("\"pos\":2", game.WaitForRequest("SitDown_Req"));
+        // Every empty seat is there again, and the chips bought: another seat's click sits down
+        // there without buying.
+        game.Click(Table + "Panel/Player04/PlayerInfo04");
+        Assert.Contains("\"pos\":5", game.WaitForRequest("SitDown_Req"));
         game.WaitFor("UIGame/MainPlayer/Info/Name  \"德州老王\"");
 
         game.Click(Table + "BtnMeua");

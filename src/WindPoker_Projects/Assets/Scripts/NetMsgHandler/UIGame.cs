@@ -308,7 +308,11 @@ public partial class UIGame : UIForm, FriendMgr.Listener, PlayerMain.Listener, R
 
                     mMainRoleItem.gameObject.SetActive(false);
                     this.CancelInvoke("ShowRaiseInfo");
-                    arrPlayerItem[0].RushZreoState(mPosID);
+                    foreach (PlayerItem item in arrPlayerItem) {
+                        if (item.mSeatState == CfgDef.SeatInRoomState.nopeople) {
+                            item.RushZreoState(item.mPlayerInfo.mIdx);
+                        }
+                    }
                     goExpression.SetActive(false);
                     HiedeRaiseInfo();
                     UpdateStraddleInfo();
