@@ -205,11 +205,20 @@ public class RoomOwnerTests
         // The room's max buy is 2 x 100 big blinds: the slider's second step of cfg_times.
         game.Click(Owner + "BtnSetup");
         game.WaitFor(Setup + "TotalBuy/Num  \"4000\"");
-        game.Drag(Setup + "TotalBuy", 100, 0);
-        game.WaitFor(Setup + "TotalBuy/Num  \"6000\"");
+        game.Drag(Setup + "TotalBuy", 200, 0);
+        game.Drag(Setup + "Ante", 300, 0);
+        game.WaitFor(Setup + "TotalBuy/Num  \"10000\"");
         game.Click(Setup + "BtnSubmit");
-        Assert.Contains("\"node\":[{\"type\":\"MAX_BUY\",\"value\":3}]", game.WaitForRequest("ChangeRoomSetup_Req", 3));
-        Assert.Contains(Info + "MaxBuy  \"单人总带入记分牌上限: 6,000\"", game.WaitFor(Msg + "\"房主已修改总带入为：6,000\""));
+        Assert.Contains("\"node\":[{\"type\":\"MAX_BUY\",\"value\":5},{\"type\":\"ANTE\",\"value\":5000}]", game.WaitForRequest("ChangeRoomSetup_Req", 3));
+        Assert.Contains(Info + "MaxBuy  \"单人总带入记分牌上限: 10,000\"", game.WaitFor(Msg + "\"房主已修改总带入为：10,000\""));
+
+        // Reopened, the setup stands at what was set: a delay alone changes nothing else.
+        game.Click(Owner + "BtnSetup");
+        Assert.Contains(Setup + "Ante/Num  \"10\"", game.WaitFor(Setup + "TotalBuy/Num  \"10000\""));
+        game.Drag(Setup + "Delay", 50, 0);
+        game.Click(Setup + "BtnSubmit");
+        game.WaitFor(Msg + "\"房主已延长牌局时间：30分钟\"");
+        Assert.Equal(3, StandIns.Game.Requests("ChangeRoomSetup_Req").Count);
     }
 
     [Fact]

@@ -71,7 +71,7 @@ public class RoomSetup : MonoBehaviour {
         }
         else
         {
-            iTotelBuyIndex = (float)mListMaxBuy.FindIndex(item => item.m_SetNum == val) / (float)mListMaxBuy.Count;
+            iTotelBuyIndex = (float)mListMaxBuy.FindIndex(item => item.m_SetNum == val) / (float)(mListMaxBuy.Count - 1);
         }
 
         CfgDef.CFG_BetSet pconf = Singleton<ConfBlindSet>.Instance.GetConfByIDX(options.para_id);
@@ -94,7 +94,7 @@ public class RoomSetup : MonoBehaviour {
         }
         else
         {
-            fAnteIndex = i * 1f / mListAnte.Count;
+            fAnteIndex = i * 1f / (mListAnte.Count - 1);
         }
 
         m_iStartTotelBuyIndex = val;
