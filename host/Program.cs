@@ -133,7 +133,7 @@ public static class Host
         return true;
     }
 
-    // Each active label's path and text, sprite names, texture sizes, input values and toggle states.
+    // Each active label's path and text, sprite names (and atlases), texture sizes, input values and toggle states.
     public static string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -162,7 +162,7 @@ public static class Host
         }
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
         {
-            sb.AppendLine(path + "  sprite " + sprite.spriteName);
+            sb.AppendLine(path + "  sprite " + sprite.spriteName + (sprite.atlas != null ? " (" + sprite.atlas.name + ")" : ""));
         }
         if (texture != null && texture.mainTexture != null)
         {

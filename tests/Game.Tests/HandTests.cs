@@ -13,12 +13,16 @@ public class HandTests
     private const string Table = "Camera/Anchor_Center/UIGame/";
     private const string Bar = Table + "ActionBarV/";
 
-    // Logged in and at the table of the room with the code.
-    internal static GameSession Joined(string code)
+    // Logged in and at the table of the room with the code; or started again in an earlier
+    // session's folder, whose saved login logs in.
+    internal static GameSession Joined(string code, string folder = null)
     {
-        GameSession game = GameSession.Start();
+        GameSession game = GameSession.Start(folder);
         game.AtHostPace();
-        game.Login("13800000001", "123456");
+        if (folder == null)
+        {
+            game.Login("13800000001", "123456");
+        }
         game.WaitFor("UILobby/Find/FindItem/Near/Player");
         game.Click(Lobby + "Tabs/Fast");
         game.Type(Lobby + "Fast/RoomID", code);

@@ -113,10 +113,16 @@ public class TableViewTests
         shown = game.WaitFor("UIGame/BGV  texture 1x3");
         Assert.Contains("UIGame/Logo  sprite logo_table_green", shown);
         Assert.Contains("UIGame/BottomPanV  sprite table_side_v_green", shown);
-        Assert.Contains("ReItem02/Hand1  sprite poker_none_Color", shown);
+        Assert.Contains("ReItem01/Hand1  sprite ui_poker_d_012 (PokersLargePrint)", shown);
+        Assert.Contains("ReItem02/Hand1  sprite poker_none_Color (PokersLargePrint)", shown);
         string prefs = File.ReadAllText(Path.Combine(game.Folder, "Persistent", "PlayerPrefs.json"));
         Assert.Contains("\"NorleVio_TableStyle\":1", prefs);
         Assert.Contains("\"NorleVio_PokerStyle\":2", prefs);
+
+        // A new start keeps the cards' style.
+        game = HandTests.Joined("152001", game.Folder);
+        game.Click(Table + "Review");
+        game.WaitFor("ReItem01/Hand1  sprite ui_poker_d_012 (PokersLargePrint)");
     }
 
     [Fact]
