@@ -16,8 +16,10 @@
 //   {"drop": true}                                      closes every connection
 // and any of them may say "wait": seconds, before it goes (a message still waiting when the stand-ins
 // are reset, for the next test's session, is not sent). In a body, a string value "$req.a.b"
-// copies the request's field a.b, and "$now", "$now+N" or "$now-N" give the stand-in's clock in
-// seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
+// copies the request's field a.b, "$role" the role of the connection's own Login_Req (its userID's
+// number, after the review build's "GM"), the one value the request itself cannot name (the creator
+// of a room, the first login of a new guest), and "$now", "$now+N" or "$now-N" give the stand-in's
+// clock in seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
 //
 // Club chat, besides the script: the server keeps the clubs' chat, the script's "ClubChat" rows
@@ -194,6 +196,11 @@ public sealed class GameServer
     {
         JsonArray entry;
         int session;
+        int role;
+        lock (m_Chat)
+        {
+            role = m_Roles.GetValueOrDefault(client);
+        }
         lock (Received)
         {
             session = m_Session;
@@ -229,7 +236,7 @@ public sealed class GameServer
                 }
                 else if (m["reply"] != null)
                 {
-                    Send(client, m["reply"].GetValue<string>(), roomid, Fill(m["body"], request));
+                    Send(client, m["reply"].GetValue<string>(), roomid, Fill(m["body"], request, role));
                 }
                 else if (m["role"] != null)
                 {
@@ -240,12 +247,12 @@ public sealed class GameServer
                     }
                     foreach (TcpClient c in to)
                     {
-                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request));
+                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role));
                     }
                 }
                 else
                 {
-                    Send(null, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request));
+                    Send(null, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role));
                 }
             }
         });
@@ -298,21 +305,21 @@ public sealed class GameServer
         return node;
     }
 
-    // A copy of the body with "$req.x" and "$now" values filled in.
-    private static JsonNode Fill(JsonNode body, JsonNode request)
+    // A copy of the body with "$req.x", "$role" and "$now" values filled in.
+    private static JsonNode Fill(JsonNode body, JsonNode request, int role)
     {
         if (body is JsonObject obj)
         {
             JsonObject copy = new JsonObject();
             foreach (KeyValuePair<string, JsonNode> p in obj)
             {
-                copy[p.Key] = Fill(p.Value, request);
+                copy[p.Key] = Fill(p.Value, request, role);
             }
             return copy;
         }
         if (body is JsonArray array)
         {
-            return new JsonArray(array.Select(v => Fill(v, request)).ToArray());
+            return new JsonArray(array.Select(v => Fill(v, request, role)).ToArray());
         }
         if (body is JsonValue value && value.TryGetValue(out string s) && s.StartsWith("$"))
         {
@@ -320,6 +327,10 @@ public sealed class GameServer
             {
                 JsonNode field = Field(request, s.Substring(5));
                 return field != null ? field.DeepClone() : null;
+            }
+            if (s == "$role")
+            {
+                return JsonValue.Create(role);
             }
             if (s.StartsWith("$now"))
             {
@@ -378,7 +389,7 @@ public sealed class GameServer
             m_Paged.Clear();
             if (m_Script["ClubChat"] != null)
             {
-                m_Chat.AddRange(m_Script["ClubChat"].AsArray().Select(row => Fill(row, null).AsObject()));
+                m_Chat.AddRange(m_Script["ClubChat"].AsArray().Select(row => Fill(row, null, 0).AsObject()));
             }
         }
     }
@@ -390,7 +401,7 @@ public sealed class GameServer
             int club = request["club_id"] != null ? request["club_id"].GetValue<int>() : 0;
             if (name == "Login_Req")
             {
-                int.TryParse(request["userID"].GetValue<string>(), out int role);
+                int.TryParse(request["userID"].GetValue<string>().Replace("GM", string.Empty), out int role);
                 m_Roles[client] = role;
                 m_Since.TryAdd(role, m_Chat.Count);
             }

@@ -174,11 +174,11 @@ public class ContactsTests
     [Fact]
     public void GivingGoldChangesTheMoneyOnBothSidesAndTheReceiverGetsANoteAndAMessage()
     {
-        // 小李（10011）的手机开着 Me 页
+        // 小李（10011）的手机开着 Me 页，是他自己的名字和金币
         GameSession game = LiCard();
         GameSession li = GameSession.Another("13800000011");
         li.Click(Lobby + "Tabs/Mine");
-        li.WaitFor("UISubMe/Money  \"128000\"");
+        Assert.Contains("UISubMe/Nick  \"小李\"", li.WaitFor("UISubMe/Money  \"52000\""));
 
         game.Click(Card + "BtnPresent");
         string shown = Give(game, "2");
@@ -190,7 +190,7 @@ public class ContactsTests
         Assert.Contains("UIMember_info/Money  \"72000\"", shown);
 
         shown = li.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"德州老王(10001)赠送给您20000金币！\"");
-        Assert.Contains("UISubMe/Money  \"148000\"", shown);
+        Assert.Contains("UISubMe/Money  \"72000\"", shown);
         li.Click(Sub + "BtnNews");
         li.WaitFor("System/Content  \"“德州俱乐部”俱乐部的德州老王，赠送给您20000金币。\"");
 
@@ -198,6 +198,20 @@ public class ContactsTests
         game.Click(Ok);
         game.Click(Card + "BtnPresent");
         game.WaitFor("UIPresent/MyMoney  \"您的财富为：107000\"");
+
+        // 自己的成员资料：俱乐部里的金币少了 20000 加服务费；送阿强（10012）3 份也有回应
+        game.Click("Camera/Anchor_Center/UIPresent/BtnBack");
+        game.Click(Card + "BtnBack");
+        game.Click(Club + "Member/Scroll/Grid/0000");
+        game.WaitFor("UIMember_info/Money  \"107000\"");
+        game.Click(Card + "BtnBack");
+        game.Click(Club + "Member/Scroll/Grid/0002");
+        game.Click(Card + "BtnPresent");
+        Give(game, "3");
+        game.Click("Camera/Anchor_Center/UIPresent/BtnConfirm");
+        Assert.Equal("{\"club_id\":1001,\"gold\":3,\"role_id\":10012}", game.WaitForRequest("Present_Req", 2));
+        shown = game.WaitFor("UIMessageBox/Content  \"成功赠送给：阿强(10012)，30000金币！\"");
+        Assert.Contains("UIMember_info/Money  \"38800\"", shown);
     }
 
     [Fact]

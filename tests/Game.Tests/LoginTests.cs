@@ -57,6 +57,15 @@ public class LoginTests
         game.WaitFor("UILobby/Tabs/Find/Select");
         Assert.Contains(StandIns.Plat.Received, r => (string)r["fnName"] == "visitorLogin");
         Assert.Contains("\"userID\":\"GM20001\"", game.WaitForRequest("Login_Req"));
+
+        // A second device's guest is a new player of its own.
+        GameSession second = GameSession.Start(GameSession.NewInstall());
+        second.WaitFor("UILogin/Login/BtnGuest");
+        second.Click(Login + "BtnGuest");
+        Assert.Contains("\"userID\":\"GM20002\"", second.WaitForRequest("Login_Req", 2));
+        second.WaitFor("UILobby/Tabs/Find/Select");
+        second.Click(Lobby + "Tabs/Mine");
+        second.WaitFor("UISubMe/ID  \"ID:20002\"");
     }
 
     [Fact]

@@ -473,6 +473,13 @@ public class MeTests
         Assert.Equal("{\"gift_code\":\"VIP2026\"}", game.WaitForRequest("GetGiftBagByCode_Req"));
         string shown = game.WaitFor("UIMessageBox/Content  \"领取成功\\n金币 +2000，钻石 +20\"");
         Assert.Contains("UIMe/Exchange/Code  input \"\"", shown);
+
+        // 别的码：服务器的回码没有对应的错误信息，显示客户端自己的“无效的礼包码”
+        game.Click(Ok);
+        game.Type(Me + "Exchange/Code", "ABC123");
+        game.Click(Me + "Exchange/BtnExchange");
+        Assert.Equal("{\"gift_code\":\"ABC123\"}", game.WaitForRequest("GetGiftBagByCode_Req", 2));
+        game.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"无效的礼包码:404001\"");
     }
 
     [Fact]

@@ -179,7 +179,7 @@ public class RegisterTests
         game.WaitFor("UILogin/Login/UserName  input \"13900000004\"");
         game.Login("13900000004", "246810");
         Assert.Contains("\"userID\":\"GM20001\"", game.WaitForRequest("Login_Req", 2));
-        game.WaitFor("UISubMe/Nick  \"游客20001\"");
+        game.WaitFor("UISubMe/ID  \"ID:20001\"");
     }
 
     // Picks a language on the login form, whose list ticks the current one; returns what shows once

@@ -8,7 +8,8 @@ using Xunit;
 
 // The resource update (AssetUpdate), through the program as the host starts it: stubs/www keeps the
 // shipped list (ResMainVer:1); stubs/www-update holds a newer list (ResMainVer:2) whose Config_Txt
-// bundle (Config/Config_Txt.7z, LZMA over a zip) changes the login button's label (50070006).
+// bundle (Config/Config_Txt.7z, LZMA over a zip) holds the shipped tables with the login button's
+// label (50070006) changed.
 [Collection("Start")]
 public class ResUpdateTests
 {
@@ -18,26 +19,37 @@ public class ResUpdateTests
     [Fact]
     public void AStartAgainstTheNewerListDownloadsChecksAndUnpacksTheBundleAndASecondStartDoesNothing()
     {
-        // A new install (Chinese), started against the newer list.
+        // A new install (English), started against the newer list.
         StandIns.Start(Path.Combine(StandIns.Root, NewerList));
         string folder = GameSession.NewInstall();
+        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":2}}");
 
         GameSession game = GameSession.Start(folder);
-        game.WaitFor("UIMessageBox/Content  \"亲爱的玩家，游戏有更新，\\n需要下载10.69K 更新文件，是否继续?");
+        game.WaitFor("UIMessageBox/Content  \"Dear player, an update is available.\\nDownload 12.92K of update files?");
         game.Click(Ok);
-        game.WaitFor("UILogin/Login/BtnLogin/Label  \"登录游戏\"");
+        game.WaitFor("UILogin/Login/BtnLogin/Label  \"Log in to play\"");
         string bundle = Path.Combine(folder, "Persistent", "ResUpdate", "Config", "Config_Txt.unity3d");
         Assert.True(File.Exists(bundle));
         Assert.False(File.Exists(Path.ChangeExtension(bundle, ".7z")));
         string[] list = File.ReadAllLines(Path.Combine(folder, "Persistent", "LocalResList.txt"));
-        Assert.Contains("Config/Config_Txt\t2\t10944\tb65bea7954ff14351273f936133f0a28dc2e9751", list);
+        Assert.Contains("Config/Config_Txt\t2\t13235\te5ee0830e24dc1f71d75077289465fecf9a1e44e", list);
         Assert.Equal("2", list[list.Length - 1]);
 
         DateTime unpacked = File.GetLastWriteTimeUtc(bundle);
         GameSession again = GameSession.Start(folder);
-        string shown = again.WaitFor("UILogin/Login/BtnLogin/Label  \"登录游戏\"");
+        string shown = again.WaitFor("UILogin/Login/BtnLogin/Label  \"Log in to play\"");
         Assert.DoesNotContain("UIMessageBox", shown);
         Assert.Equal(unpacked, File.GetLastWriteTimeUtc(bundle));
+
+        // The bundle's table is the shipped one: a recent row, the room info's blinds, in English.
+        again.Login("13800000001", "123456");
+        again.WaitFor("UILobby/Find/FindItem/Near/Player");
+        again.Click("Camera/Anchor_Center/UILobby/Tabs/Fast");
+        again.Type("Camera/Anchor_Center/UILobby/Fast/RoomID", "123456");
+        again.Click("Camera/Anchor_Center/UILobby/Fast/BtnJoin");
+        again.WaitFor("UIGame/RoomNum");
+        again.Click("Camera/Anchor_Center/UIGame/RoomInfoBG");
+        again.WaitFor("UIGame/RoomInfo/Info/Blinds  \"Blinds: 5/10\"");
     }
 
     [Fact]
