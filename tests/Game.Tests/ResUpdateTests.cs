@@ -18,9 +18,14 @@ public class ResUpdateTests
     [Fact]
     public void AStartAgainstTheNewerListDownloadsChecksAndUnpacksTheBundleAndASecondStartDoesNothing()
     {
-        // A new install (Chinese), started against the newer list.
-        StandIns.Start(Path.Combine(StandIns.Root, NewerList));
+        // A new install (Chinese), started against the newer list, its paths written with
+        // backslashes (as DownLoadRes.GetResDir reads them).
         string folder = GameSession.NewInstall();
+        string www = Path.Combine(folder, "www", "res");
+        Directory.CreateDirectory(Path.Combine(www, "Config"));
+        File.Copy(Path.Combine(StandIns.Root, NewerList, "res", "Config", "Config_Txt.7z"), Path.Combine(www, "Config", "Config_Txt.7z"));
+        File.WriteAllText(Path.Combine(www, "ServerFileList.txt"), File.ReadAllText(Path.Combine(StandIns.Root, NewerList, "res", "ServerFileList.txt")).Replace('/', '\\'));
+        StandIns.Start(Path.Combine(folder, "www"));
 
         GameSession game = GameSession.Start(folder);
         game.WaitFor("UIMessageBox/Content  \"亲爱的玩家，游戏有更新，\\n需要下载10.69K 更新文件，是否继续?");
@@ -30,7 +35,7 @@ public class ResUpdateTests
         Assert.True(File.Exists(bundle));
         Assert.False(File.Exists(Path.ChangeExtension(bundle, ".7z")));
         string[] list = File.ReadAllLines(Path.Combine(folder, "Persistent", "LocalResList.txt"));
-        Assert.Contains("Config/Config_Txt\t2\t10944\tb65bea7954ff14351273f936133f0a28dc2e9751", list);
+        Assert.Contains("Config\\Config_Txt\t2\t10944\tb65bea7954ff14351273f936133f0a28dc2e9751", list);
         Assert.Equal("2", list[list.Length - 1]);
 
         DateTime unpacked = File.GetLastWriteTimeUtc(bundle);

@@ -901,7 +901,7 @@ namespace AutoUpdateRes {
         }
 
         public void AddItem(DownLoadRes res) {
-            m_MapLocalDownLoadList.Add(res.m_PathFile, res);
+            m_MapLocalDownLoadList.Add(res.GetResDir(), res);
         }
 
         public DownLoadRes GetItem(string key) {

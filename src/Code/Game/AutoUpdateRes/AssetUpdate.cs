@@ -65,8 +65,8 @@ namespace Assets.Code.AutoUpdateRes
 
         private IEnumerator DeCompressUnity3dFile(DownLoadRes res)
         {
-            string inPath = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.m_PathFile + ".7z";
-            string outPath = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.m_PathFile + ".unity3d";
+            string inPath = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.GetResDir() + ".7z";
+            string outPath = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.GetResDir() + ".unity3d";
 
             UnityResCompression.DecompressFile(inPath,outPath);
 
@@ -257,7 +257,7 @@ namespace Assets.Code.AutoUpdateRes
                     DownLoadRes res = new DownLoadRes();
                     res.SetProperties(textline);
 
-                    if (!IsInResUpdateDir(res.GetResDir()) || !IsInResUpdateDir(res.m_PathFile))
+                    if (!IsInResUpdateDir(res.GetResDir()))
                     {
                         Utilities.DebugLogError("Invalid resource path: " + res.GetResDir());
                         continue;
@@ -389,7 +389,7 @@ namespace Assets.Code.AutoUpdateRes
                 {
                     File.Delete(strPath);
                     Utilities.DebugLogWarning("Delete Local File " + strPath);
-                    ResLoaderMgr.Instance.GetLocalResMap().Remove(var.m_PathFile);
+                    ResLoaderMgr.Instance.GetLocalResMap().Remove(var.GetResDir());
                 }
             }
             m_MapDeleteFileList.Clear();
@@ -416,7 +416,7 @@ namespace Assets.Code.AutoUpdateRes
             {
                 foreach (DownLoadRes var in m_MapFailDownLoadList.Values)
                 {
-                    m_MapDownLoadList.Add(var.m_PathFile, var);
+                    m_MapDownLoadList.Add(var.GetResDir(), var);
                 }
                 m_MapFailDownLoadList.Clear();
             }
@@ -792,12 +792,12 @@ namespace Assets.Code.AutoUpdateRes
         //下载并更新文件信息
         bool UpdateFileInfo(WWW data, DownLoadRes res)
         {
-            if (!IsInResUpdateDir(res.GetResDir()) || !IsInResUpdateDir(res.m_PathFile))
+            if (!IsInResUpdateDir(res.GetResDir()))
             {
                 return false;
             }
             string UnCompress = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.GetResDir() + ".unity3d";
-            string GetDirectory = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.m_PathFile;
+            string GetDirectory = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.GetResDir();
             string uncps = ".7z";
             string fileName = UnityPlatformUtils.GetPersistPath() + "ResUpdate/" + res.GetResDir() + uncps;
             if (File.Exists(UnCompress))
@@ -876,9 +876,9 @@ namespace Assets.Code.AutoUpdateRes
         //将下载失败的资源先存储库
         void PushFailMapDownload(DownLoadRes res)
         {
-            if (!m_MapFailDownLoadList.ContainsKey(res.m_PathFile))
+            if (!m_MapFailDownLoadList.ContainsKey(res.GetResDir()))
             {
-                m_MapFailDownLoadList.Add(res.m_PathFile, res);
+                m_MapFailDownLoadList.Add(res.GetResDir(), res);
             }
         }
 
