@@ -15,7 +15,7 @@ public class ShareTests
     private const string Share = "Camera/Anchor_Center/UIShare/";
 
     // Runs frames until the platform has recorded a request with the fnName, and returns it.
-    private static JsonObject Shared(GameSession game, string fnName)
+    internal static JsonObject Shared(GameSession game, string fnName)
     {
         for (int i = 0; i < 50; i++)
         {

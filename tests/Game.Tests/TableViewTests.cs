@@ -94,6 +94,10 @@ public class TableViewTests
         Assert.Contains("UIReviewDetail/Scroll/Grid/ReItem01/WinBet  \"+210\"", shown);
         game.Click("Camera/Anchor_Center/UIReviewDetail/BtnLeft");
         game.WaitFor("UIReviewDetail/Scroll/Grid/ReItem00/CardType  \"同花\"");
+        game.Click("Camera/Anchor_Center/UIReviewDetail/BtnShare");
+        game.WaitFor("UIShare/BtnWeixin/Label");
+        game.Click("Camera/Anchor_Center/UIShare/BtnWeixin");
+        Assert.NotEmpty(Convert.FromBase64String((string)ShareTests.Shared(game, "sendWXImage")["bmp"]));
     }
 
     [Fact]
