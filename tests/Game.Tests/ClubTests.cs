@@ -443,7 +443,7 @@ public class ClubTests
         game.Click(Club + "Admin/BtnMember");
         Assert.DoesNotContain("\"小王\"", game.WaitFor("UIClub/Member/Num  \"5/100\""));
         // 服务器推来新成员（NEW），随后到的成员表刷新成员页
-        game.WaitFor("UIClub/Member/Scroll/Grid/0002/Name  \"小王\"");
+        Assert.Contains("UIClub/Member/Num  \"6/100\"", game.WaitFor("UIClub/Member/Scroll/Grid/0002/Name  \"小王\""));
 
         Back(game, Club + "Member/BtnBack", "UIClub/Admin/Title");
         Back(game, Club + "Admin/BtnBack", "UIClub/Chat/Title");

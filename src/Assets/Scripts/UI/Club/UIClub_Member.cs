@@ -136,13 +136,6 @@ public class UIClub_Member : NGUIDynamicScrollBase
 			ul_Name.text = ClubUtility.GetClubName();
 		}
 		
-		CfgDef.CFG_Shop conf = Singleton<ConfStore>.Instance.GetClubLevelItem(ClubUtility.GetClubLvl());
-		if (conf != null)
-		{
-			if (ul_Num)
-                ul_Num.text = string.Format("{0}/{1}", ClubManager.Instance.GetClubMemberNum(ClubUtility.SelectClubID), conf.m_C1_A);
-		}
-		
 		//重设scrollview//
 		ClearList();
 		if (m_cellList == null)
@@ -172,6 +165,13 @@ public class UIClub_Member : NGUIDynamicScrollBase
 	{
 		Club_ID = Club_id;
 		isAdmin = false;
+		CfgDef.CFG_Shop conf = Singleton<ConfStore>.Instance.GetClubLevelItem(ClubUtility.GetClubLvl());
+		if (conf != null)
+		{
+			if (ul_Num)
+                ul_Num.text = string.Format("{0}/{1}", ClubManager.Instance.GetClubMemberNum(ClubUtility.SelectClubID), conf.m_C1_A);
+		}
+		
 		UILabel btlabel = goAdmin.GetComponent<UILabel>();
 		if (btlabel)
 		{
