@@ -82,12 +82,20 @@ public class ShopTests
         Assert.Contains("UIShopInGame/Shop/List", game.Show());
     }
 
+    // Short of a quick room's fee (200 for 10/20), the player takes "Recharge now?" to the packs.
     [Fact]
-    public void ARechargeOrderStaysUnpaidAtThePlatformAndTheDiamondsStay()
+    public void ShortOfAQuickRoomsFeeThePlayerRechargesAndTheOrderStaysUnpaidAtThePlatform()
     {
-        GameSession game = InShop();
-        game.Click(Shop + "BtnRecharge");
+        GameSession game = GameSession.LoggedIn();
+        StandIns.Game.Push("PropsChange", -1, "{\"type\": \"GOLD\", \"newnum\": 100}");
+        game.Click("Camera/Anchor_Center/UILobby/Tabs/Fast");
+        game.Click("Camera/Anchor_Center/UILobby/Fast/BtnCreate");
+        game.Type("Camera/Anchor_Center/UIFastPoker/Create/RoomName", "老王的局");
+        game.Click("Camera/Anchor_Center/UIFastPoker/Create/BtnStart");
+        game.WaitFor("UIMessageBox/Content  \"个人财富不足,是否前往充值？\"");
+        game.Click(Ok);
         game.WaitFor("UICharge/List/Grid/0001Item(Clone)/Num  \"￥ 30\"");
+        Assert.Empty(StandIns.Game.Requests("CreateRoom_Req"));
         game.Click("Camera/Anchor_Center/UICharge/List/Grid/0001Item(Clone)");
         string shown = game.WaitFor("UIMessageBox/Content  \"创建订单失败！\"");
         Assert.Contains("UICharge/Diamond  \"360\"", shown);

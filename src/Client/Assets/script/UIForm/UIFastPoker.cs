@@ -1066,7 +1066,12 @@ public class UIFastPoker : UIForm
     {
         if (msg.result == UIMessageBox.eResult.ok)
         {
-
+            if (!ClientSwitchUtility.GetSwitch(GameProtocol.ClientSwitchType.recharge))
+            {
+                UIMessageBox.ShowMessageOk(string.Empty, StringUtility.Localize(20000279, "充值正在维护中，请稍后..."));
+                return;
+            }
+            UIFormManager.OpenForm<UICharge>(UILayerType.LATER_UP, UIForm.ShowHideDirection.right_in, UIForm.ShowHideDirection.none);
         }
     }
 
