@@ -699,7 +699,7 @@ public class ZSDK : MonoBehaviour
         }
         else if (strResult == SDKConstValue.z_vaildnum_over_time)
         {
-            string notice = StringUtility.Localize(20000295, "验证码已失效，请重新申请");
+            string notice = StringUtility.Localize(20000341, "验证码已失效，请重新申请");
             UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), notice);
         }
         else
@@ -873,7 +873,7 @@ public class ZSDK : MonoBehaviour
         }
         else if (strResult == SDKConstValue.z_vaildnum_over_time)
         {
-            string notice = StringUtility.Localize(20000295, "验证码已失效，请重新申请");
+            string notice = StringUtility.Localize(20000341, "验证码已失效，请重新申请");
             UIMessageBox.ShowMessageOk(StringUtility.Localize(20000020, "提示"), notice);
         }
         else

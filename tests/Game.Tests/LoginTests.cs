@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Xunit;
@@ -140,10 +141,15 @@ public class LoginTests
     [Fact]
     public void PlatformBanShowsItsEndDate()
     {
-        GameSession game = GameSession.Start();
+        // A new install whose language is English.
+        StandIns.Start();
+        string folder = GameSession.NewInstall();
+        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":2}}");
+        GameSession game = GameSession.Start(folder);
+        game.WaitFor("UILogin/Login/BtnLogin");
         game.Login("13800000006", "123456");
         DateTime until = DateTime.Now.AddDays(1);
-        game.WaitFor("UIMessageBox/Content  \"你的账号被封禁至:" + until.ToString("yyyy/MM/dd"));
+        game.WaitFor("UIMessageBox/Content  \"Your account is banned until: " + until.ToString("yyyy/MM/dd"));
         Assert.Empty(StandIns.Game.Requests("Login_Req"));
     }
 
