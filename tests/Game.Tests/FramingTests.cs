@@ -79,4 +79,18 @@ public class FramingTests
 
         Assert.Null(MsgMapping.GetNameByid(99999));
     }
+
+    // The platform's posts and answers (ZSDKHttp): c = Encrypt(json, ek), with ek made from the
+    // clock as HttpPost makes it; the same call with the same key gives the json back.
+    [Fact]
+    public void ThePlatformCipherRoundTripsWithItsKey()
+    {
+        ZSDKHttp http = new ZSDKHttp();
+        string json = "{\"fnName\":\"loginByMobileNums\",\"mobileNum\":\"13800000001\",\"name\":\"德州老王\"}";
+        int ek = int.Parse(DateTime.Now.ToFileTimeUtc().ToString().Substring(0, 7)) + 1;
+        string c = http.Encrypt(json, ek);
+        Assert.Equal(json.Length, c.Length);
+        Assert.NotEqual(json, c);
+        Assert.Equal(json, http.Encrypt(c, ek));
+    }
 }
