@@ -19,20 +19,25 @@ public class ResUpdateTests
     [Fact]
     public void AStartAgainstTheNewerListDownloadsChecksAndUnpacksTheBundleAndASecondStartDoesNothing()
     {
-        // A new install (English), started against the newer list.
-        StandIns.Start(Path.Combine(StandIns.Root, NewerList));
+        // A new install (English), started against the newer list, its paths written with
+        // backslashes (as DownLoadRes.GetResDir reads them).
         string folder = GameSession.NewInstall();
         File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":2}}");
+        string www = Path.Combine(folder, "www", "res");
+        Directory.CreateDirectory(Path.Combine(www, "Config"));
+        File.Copy(Path.Combine(StandIns.Root, NewerList, "res", "Config", "Config_Txt.7z"), Path.Combine(www, "Config", "Config_Txt.7z"));
+        File.WriteAllText(Path.Combine(www, "ServerFileList.txt"), File.ReadAllText(Path.Combine(StandIns.Root, NewerList, "res", "ServerFileList.txt")).Replace('/', '\\'));
+        StandIns.Start(Path.Combine(folder, "www"));
 
         GameSession game = GameSession.Start(folder);
-        game.WaitFor("UIMessageBox/Content  \"Dear player, an update is available.\\nDownload 12.92K of update files?");
+        game.WaitFor("UIMessageBox/Content  \"Dear player, an update is available.\\nDownload 13.87K of update files?");
         game.Click(Ok);
         game.WaitFor("UILogin/Login/BtnLogin/Label  \"Log in to play\"");
         string bundle = Path.Combine(folder, "Persistent", "ResUpdate", "Config", "Config_Txt.unity3d");
         Assert.True(File.Exists(bundle));
         Assert.False(File.Exists(Path.ChangeExtension(bundle, ".7z")));
         string[] list = File.ReadAllLines(Path.Combine(folder, "Persistent", "LocalResList.txt"));
-        Assert.Contains("Config/Config_Txt\t2\t13235\te5ee0830e24dc1f71d75077289465fecf9a1e44e", list);
+        Assert.Contains("Config\\Config_Txt\t2\t14200\t3bbc9922f338d2251d7d8994078f6631f6df02a9", list);
         Assert.Equal("2", list[list.Length - 1]);
 
         DateTime unpacked = File.GetLastWriteTimeUtc(bundle);
