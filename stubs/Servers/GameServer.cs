@@ -13,12 +13,14 @@
 //   {"reply": "Login_Res", "body": {...}}               to the requester, with the request's roomid
 //   {"push": "SyncTime_Res", "room": 7, "body": {...}}  to every connection, with that roomid (-1)
 //   {"push": "Present_Notice", "role": 10011, ...}      only to the connections logged in as that role
+//                                                       (which may be "$req.role_id")
 //   {"drop": true}                                      closes every connection
 // and any of them may say "wait": seconds, before it goes (a message still waiting when the stand-ins
 // are reset, for the next test's session, is not sent). In a body, a string value "$req.a.b"
-// copies the request's field a.b, "$role" the role of the connection's own Login_Req (its userID's
-// number, after the review build's "GM"), the one value the request itself cannot name (the creator
-// of a room, the first login of a new guest), and "$now", "$now+N" or "$now-N" give the stand-in's
+// copies the request's field a.b ("$req.gold*10000" times a unit), "$role" the role of the
+// connection's own Login_Req (its userID's number, after the review build's "GM") and "$name" the
+// name in the Login_Res the script sent that role, the values the request itself cannot name (the
+// creator of a room, the first login of a new guest, the giver of a gift), and "$now", "$now+N" or "$now-N" give the stand-in's
 // clock in seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
 //
@@ -70,6 +72,8 @@ public sealed class GameServer
     // The role of each logged-in connection; per role, the chat's row count at its first login;
     // per role and club, the chat rows before this index are still to page back through.
     private readonly Dictionary<TcpClient, int> m_Roles = new Dictionary<TcpClient, int>();
+    // Per role, the name in the Login_Res the script last sent it.
+    private readonly Dictionary<int, string> m_Names = new Dictionary<int, string>();
     private readonly Dictionary<int, int> m_Since = new Dictionary<int, int>();
     private readonly Dictionary<(int, int), int> m_Paged = new Dictionary<(int, int), int>();
     // Counts the resets: the messages a request still has to send after a wait go only within the
@@ -197,9 +201,11 @@ public sealed class GameServer
         JsonArray entry;
         int session;
         int role;
+        string roleName;
         lock (m_Chat)
         {
             role = m_Roles.GetValueOrDefault(client);
+            roleName = m_Names.GetValueOrDefault(role);
         }
         lock (Received)
         {
@@ -236,23 +242,31 @@ public sealed class GameServer
                 }
                 else if (m["reply"] != null)
                 {
-                    Send(client, m["reply"].GetValue<string>(), roomid, Fill(m["body"], request, role));
+                    JsonNode body = Fill(m["body"], request, role, roleName);
+                    if (m["reply"].GetValue<string>() == "Login_Res")
+                    {
+                        lock (m_Chat)
+                        {
+                            m_Names[role] = (string)body["roleinfo"]?["rolebaseinfo"]?["name"];
+                        }
+                    }
+                    Send(client, m["reply"].GetValue<string>(), roomid, body);
                 }
                 else if (m["role"] != null)
                 {
                     List<TcpClient> to;
                     lock (m_Chat)
                     {
-                        to = m_Roles.Where(p => p.Value == m["role"].GetValue<int>()).Select(p => p.Key).ToList();
+                        to = m_Roles.Where(p => p.Value == Fill(m["role"], request, role, roleName).GetValue<int>()).Select(p => p.Key).ToList();
                     }
                     foreach (TcpClient c in to)
                     {
-                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role));
+                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role, roleName));
                     }
                 }
                 else
                 {
-                    Send(null, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role));
+                    Send(null, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role, roleName));
                 }
             }
         });
@@ -305,32 +319,41 @@ public sealed class GameServer
         return node;
     }
 
-    // A copy of the body with "$req.x", "$role" and "$now" values filled in.
-    private static JsonNode Fill(JsonNode body, JsonNode request, int role)
+    // A copy of the body with "$req.x", "$role", "$name" and "$now" values filled in.
+    private static JsonNode Fill(JsonNode body, JsonNode request, int role, string roleName)
     {
         if (body is JsonObject obj)
         {
             JsonObject copy = new JsonObject();
             foreach (KeyValuePair<string, JsonNode> p in obj)
             {
-                copy[p.Key] = Fill(p.Value, request, role);
+                copy[p.Key] = Fill(p.Value, request, role, roleName);
             }
             return copy;
         }
         if (body is JsonArray array)
         {
-            return new JsonArray(array.Select(v => Fill(v, request, role)).ToArray());
+            return new JsonArray(array.Select(v => Fill(v, request, role, roleName)).ToArray());
         }
         if (body is JsonValue value && value.TryGetValue(out string s) && s.StartsWith("$"))
         {
             if (s.StartsWith("$req."))
             {
-                JsonNode field = Field(request, s.Substring(5));
+                string[] parts = s.Substring(5).Split('*');
+                JsonNode field = Field(request, parts[0]);
+                if (field != null && parts.Length > 1)
+                {
+                    return JsonValue.Create(field.GetValue<long>() * long.Parse(parts[1]));
+                }
                 return field != null ? field.DeepClone() : null;
             }
             if (s == "$role")
             {
                 return JsonValue.Create(role);
+            }
+            if (s == "$name")
+            {
+                return JsonValue.Create(roleName);
             }
             if (s.StartsWith("$now"))
             {
@@ -385,11 +408,12 @@ public sealed class GameServer
         {
             m_Chat.Clear();
             m_Roles.Clear();
+            m_Names.Clear();
             m_Since.Clear();
             m_Paged.Clear();
             if (m_Script["ClubChat"] != null)
             {
-                m_Chat.AddRange(m_Script["ClubChat"].AsArray().Select(row => Fill(row, null, 0).AsObject()));
+                m_Chat.AddRange(m_Script["ClubChat"].AsArray().Select(row => Fill(row, null, 0, null).AsObject()));
             }
         }
     }

@@ -172,7 +172,7 @@ public class ContactsTests
     }
 
     [Fact]
-    public void GivingGoldChangesTheMoneyOnBothSidesAndTheReceiverGetsANoteAndAMessage()
+    public void GivingGoldChangesTheMoneyOnBothSidesAndTheReceiverGetsANoteAndAMessageFromTheGiver()
     {
         // 小李（10011）的手机开着 Me 页，是他自己的名字和金币
         GameSession game = LiCard();
@@ -212,6 +212,16 @@ public class ContactsTests
         Assert.Equal("{\"club_id\":1001,\"gold\":3,\"role_id\":10012}", game.WaitForRequest("Present_Req", 2));
         shown = game.WaitFor("UIMessageBox/Content  \"成功赠送给：阿强(10012)，30000金币！\"");
         Assert.Contains("UIMember_info/Money  \"38800\"", shown);
+
+        // 小李回送德州老王 1 份：老王的手机收到小李的通知
+        li.Click("Camera/Anchor_Center/UIMe/News/BtnBack");
+        Members(li);
+        li.Click(Club + "Member/Scroll/Grid/0000");
+        li.Click(Card + "BtnPresent");
+        Give(li, "1");
+        li.Click("Camera/Anchor_Center/UIPresent/BtnConfirm");
+        li.WaitFor("UIMessageBox/Content  \"成功赠送给：德州老王(10001)，10000金币！\"");
+        game.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"小李(10011)赠送给您10000金币！\"");
     }
 
     [Fact]
