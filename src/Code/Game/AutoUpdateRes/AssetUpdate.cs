@@ -257,7 +257,7 @@ namespace Assets.Code.AutoUpdateRes
                     DownLoadRes res = new DownLoadRes();
                     res.SetProperties(textline);
 
-                    if (!IsInResUpdateDir(res.GetResDir()))
+                    if (!IsInResUpdateDir(res.GetResDir()) || !IsInResUpdateDir(res.m_PathFile))
                     {
                         Utilities.DebugLogError("Invalid resource path: " + res.GetResDir());
                         continue;
@@ -792,7 +792,7 @@ namespace Assets.Code.AutoUpdateRes
         //下载并更新文件信息
         bool UpdateFileInfo(WWW data, DownLoadRes res)
         {
-            if (!IsInResUpdateDir(res.GetResDir()))
+            if (!IsInResUpdateDir(res.GetResDir()) || !IsInResUpdateDir(res.m_PathFile))
             {
                 return false;
             }
