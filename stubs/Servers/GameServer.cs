@@ -255,9 +255,10 @@ public sealed class GameServer
                 else if (m["role"] != null)
                 {
                     List<TcpClient> to;
+                    int target = Fill(m["role"], request, role, roleName).GetValue<int>();
                     lock (m_Chat)
                     {
-                        to = m_Roles.Where(p => p.Value == Fill(m["role"], request, role, roleName).GetValue<int>()).Select(p => p.Key).ToList();
+                        to = m_Roles.Where(p => p.Value == target).Select(p => p.Key).ToList();
                     }
                     foreach (TcpClient c in to)
                     {

@@ -97,12 +97,12 @@ internal sealed class GameSession
         return s;
     }
 
-    // A new install's saved-data folder: its language is Chinese.
-    internal static string NewInstall()
+    // A new install's saved-data folder: its language is Chinese (1), or English (2).
+    internal static string NewInstall(int language = 1)
     {
         string folder = Path.Combine(Path.GetTempPath(), "PokerClientTest-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(folder, "Persistent"));
-        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":1}}");
+        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":" + language + "}}");
         return folder;
     }
 

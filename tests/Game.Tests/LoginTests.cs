@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Xunit;
@@ -152,9 +151,7 @@ public class LoginTests
     {
         // A new install whose language is English.
         StandIns.Start();
-        string folder = GameSession.NewInstall();
-        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":2}}");
-        GameSession game = GameSession.Start(folder);
+        GameSession game = GameSession.Start(GameSession.NewInstall(2));
         game.WaitFor("UILogin/Login/BtnLogin");
         game.Login("13800000006", "123456");
         DateTime until = DateTime.Now.AddDays(1);

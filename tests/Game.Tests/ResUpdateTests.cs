@@ -21,8 +21,7 @@ public class ResUpdateTests
     {
         // A new install (English), started against the newer list, its paths written with
         // backslashes (as DownLoadRes.GetResDir reads them).
-        string folder = GameSession.NewInstall();
-        File.WriteAllText(Path.Combine(folder, "Persistent", "PlayerPrefs.json"), "{\"Ints\":{\"SY_LastChooseLanguage\":2}}");
+        string folder = GameSession.NewInstall(2);
         string www = Path.Combine(folder, "www", "res");
         Directory.CreateDirectory(Path.Combine(www, "Config"));
         File.Copy(Path.Combine(StandIns.Root, NewerList, "res", "Config", "Config_Txt.7z"), Path.Combine(www, "Config", "Config_Txt.7z"));
