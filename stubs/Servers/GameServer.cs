@@ -1,7 +1,8 @@
 // Stands in for the game server (TCP). It speaks the client's framing: little-endian int32 roomid,
 // int32 msg_type, int32 length (body + 4), int32 MsgCode id (MsgMapping), then the protobuf-net body.
 // It decodes each request into its GameProtocol class by name, prints it, and answers from one
-// script, stubs/Servers/game.json. It keeps no poker rules, accounts or rooms.
+// script, stubs/Servers/game.json. It keeps no poker rules, accounts or rooms; of a role it keeps
+// the name and gold of its Login_Res, the gold moved by the PropsChange messages the script sends.
 //
 // Script: an object whose keys are request names, each with a list of entries; the n-th arrival of
 // a request takes the n-th entry, and the last entry repeats. A key may add conditions on the
@@ -21,7 +22,8 @@
 // connection's own Login_Req (its userID's number, after the review build's "GM") and "$name" the
 // name in the Login_Res the script sent that role, the values the request itself cannot name (the
 // creator of a room, the first login of a new guest, the giver of a gift), and "$now", "$now+N" or "$now-N" give the stand-in's
-// clock in seconds (Unix time). A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
+// clock in seconds (Unix time). A PropsChange "newnum" of "$gold-$req.gold*10500" or "$gold+..." is the kept
+// gold of the role it goes to, moved by that much. A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
 //
 // Club chat, besides the script: the server keeps the clubs' chat, the script's "ClubChat" rows
@@ -74,6 +76,8 @@ public sealed class GameServer
     private readonly Dictionary<TcpClient, int> m_Roles = new Dictionary<TcpClient, int>();
     // Per role, the name in the Login_Res the script last sent it.
     private readonly Dictionary<int, string> m_Names = new Dictionary<int, string>();
+    // Per role, the gold of that Login_Res, moved by each PropsChange that says "$gold+..." or "$gold-...".
+    private readonly Dictionary<int, long> m_Gold = new Dictionary<int, long>();
     private readonly Dictionary<int, int> m_Since = new Dictionary<int, int>();
     private readonly Dictionary<(int, int), int> m_Paged = new Dictionary<(int, int), int>();
     // Counts the resets: the messages a request still has to send after a wait go only within the
@@ -248,9 +252,10 @@ public sealed class GameServer
                         lock (m_Chat)
                         {
                             m_Names[role] = (string)body["roleinfo"]?["rolebaseinfo"]?["name"];
+                            m_Gold[role] = (long?)body["roleinfo"]?["roletreasure"]?["gold"] ?? 0;
                         }
                     }
-                    Send(client, m["reply"].GetValue<string>(), roomid, body);
+                    Send(client, m["reply"].GetValue<string>(), roomid, KeepGold(body, request, role, role, roleName));
                 }
                 else if (m["role"] != null)
                 {
@@ -260,9 +265,10 @@ public sealed class GameServer
                     {
                         to = m_Roles.Where(p => p.Value == target).Select(p => p.Key).ToList();
                     }
+                    JsonNode body = KeepGold(Fill(m["body"], request, role, roleName), request, target, role, roleName);
                     foreach (TcpClient c in to)
                     {
-                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, Fill(m["body"], request, role, roleName));
+                        Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, body);
                     }
                 }
                 else
@@ -318,6 +324,21 @@ public sealed class GameServer
             }
         }
         return node;
+    }
+
+    // A "newnum" of "$gold+..." or "$gold-..." (a PropsChange of gold, "$gold-$req.gold*10500") moves
+    // the gold kept for the role it goes to by the rest, filled in as a body's value is.
+    private JsonNode KeepGold(JsonNode body, JsonNode request, int to, int role, string roleName)
+    {
+        if (body?["newnum"] is JsonValue v && v.TryGetValue(out string s) && s.StartsWith("$gold"))
+        {
+            long by = Fill(JsonValue.Create(s.Substring(6)), request, role, roleName).GetValue<long>();
+            lock (m_Chat)
+            {
+                body["newnum"] = m_Gold[to] = m_Gold.GetValueOrDefault(to) + (s[5] == '-' ? -by : by);
+            }
+        }
+        return body;
     }
 
     // A copy of the body with "$req.x", "$role", "$name" and "$now" values filled in.
@@ -410,6 +431,7 @@ public sealed class GameServer
             m_Chat.Clear();
             m_Roles.Clear();
             m_Names.Clear();
+            m_Gold.Clear();
             m_Since.Clear();
             m_Paged.Clear();
             if (m_Script["ClubChat"] != null)

@@ -213,7 +213,7 @@ public class ContactsTests
         shown = game.WaitFor("UIMessageBox/Content  \"成功赠送给：阿强(10012)，30000金币！\"");
         Assert.Contains("UIMember_info/Money  \"38800\"", shown);
 
-        // 小李回送德州老王 1 份：老王的手机收到小李的通知
+        // 小李回送德州老王 1 份：老王的手机收到小李的通知，小李的金币少了 10000 加服务费
         li.Click("Camera/Anchor_Center/UIMe/News/BtnBack");
         Members(li);
         li.Click(Club + "Member/Scroll/Grid/0000");
@@ -222,6 +222,9 @@ public class ContactsTests
         li.Click("Camera/Anchor_Center/UIPresent/BtnConfirm");
         li.WaitFor("UIMessageBox/Content  \"成功赠送给：德州老王(10001)，10000金币！\"");
         game.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"小李(10011)赠送给您10000金币！\"");
+        li.Click(Ok);
+        li.Click(Card + "BtnPresent");
+        li.WaitFor("UIPresent/MyMoney  \"您的财富为：61500\"");
     }
 
     [Fact]
