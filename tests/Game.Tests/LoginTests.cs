@@ -64,6 +64,7 @@ public class LoginTests
         second.Click(Login + "BtnGuest");
         Assert.Contains("\"userID\":\"GM20002\"", second.WaitForRequest("Login_Req", 2));
         second.WaitFor("UILobby/Tabs/Find/Select");
+        second.Wait(0.1f);   // the lobby's Start, which opens the Find tab, runs in the next frame
         second.Click(Lobby + "Tabs/Mine");
         second.WaitFor("UISubMe/ID  \"ID:20002\"");
     }
