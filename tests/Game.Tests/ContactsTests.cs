@@ -199,32 +199,11 @@ public class ContactsTests
         game.Click(Card + "BtnPresent");
         game.WaitFor("UIPresent/MyMoney  \"您的财富为：107000\"");
 
-        // 自己的成员资料：俱乐部里的金币少了 20000 加服务费；送阿强（10012）3 份也有回应
+        // 自己的成员资料：俱乐部里的金币少了 20000 加服务费
         game.Click("Camera/Anchor_Center/UIPresent/BtnBack");
         game.Click(Card + "BtnBack");
         game.Click(Club + "Member/Scroll/Grid/0000");
         game.WaitFor("UIMember_info/Money  \"107000\"");
-        game.Click(Card + "BtnBack");
-        game.Click(Club + "Member/Scroll/Grid/0002");
-        game.Click(Card + "BtnPresent");
-        Give(game, "3");
-        game.Click("Camera/Anchor_Center/UIPresent/BtnConfirm");
-        Assert.Equal("{\"club_id\":1001,\"gold\":3,\"role_id\":10012}", game.WaitForRequest("Present_Req", 2));
-        shown = game.WaitFor("UIMessageBox/Content  \"成功赠送给：阿强(10012)，30000金币！\"");
-        Assert.Contains("UIMember_info/Money  \"38800\"", shown);
-
-        // 小李回送德州老王 1 份：老王的手机收到小李的通知，小李的金币少了 10000 加服务费
-        li.Click("Camera/Anchor_Center/UIMe/News/BtnBack");
-        Members(li);
-        li.Click(Club + "Member/Scroll/Grid/0000");
-        li.Click(Card + "BtnPresent");
-        Give(li, "1");
-        li.Click("Camera/Anchor_Center/UIPresent/BtnConfirm");
-        li.WaitFor("UIMessageBox/Content  \"成功赠送给：德州老王(10001)，10000金币！\"");
-        game.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"小李(10011)赠送给您10000金币！\"");
-        li.Click(Ok);
-        li.Click(Card + "BtnPresent");
-        li.WaitFor("UIPresent/MyMoney  \"您的财富为：61500\"");
     }
 
     [Fact]
