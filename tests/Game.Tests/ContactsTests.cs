@@ -181,29 +181,29 @@ public class ContactsTests
         Assert.Contains("UISubMe/Nick  \"小李\"", li.WaitFor("UISubMe/Money  \"52000\""));
 
         game.Click(Card + "BtnPresent");
-        string shown = Give(game, "2");
+        string shown = Give(game, "5");
         Assert.Contains("UIPresent/MyMoney  \"您的财富为：128000\"", shown);
-        Assert.Contains("UIPresent/Cost  \"服务费:1000\"", shown);
+        Assert.Contains("UIPresent/Cost  \"服务费:2500\"", shown);
         game.Click("Camera/Anchor_Center/UIPresent/BtnConfirm");
-        Assert.Equal("{\"club_id\":1001,\"gold\":2,\"role_id\":10011}", game.WaitForRequest("Present_Req"));
-        shown = game.WaitFor("UIMessageBox/Content  \"成功赠送给：小李(10011)，20000金币！\"");
-        Assert.Contains("UIMember_info/Money  \"72000\"", shown);
+        Assert.Equal("{\"club_id\":1001,\"gold\":5,\"role_id\":10011}", game.WaitForRequest("Present_Req"));
+        shown = game.WaitFor("UIMessageBox/Content  \"成功赠送给：小李(10011)，50000金币！\"");
+        Assert.Contains("UIMember_info/Money  \"102000\"", shown);
 
-        shown = li.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"德州老王(10001)赠送给您20000金币！\"");
-        Assert.Contains("UISubMe/Money  \"72000\"", shown);
+        shown = li.WaitFor("UIInfoMsg/List/Item(Clone)/Label  \"德州老王(10001)赠送给您50000金币！\"");
+        Assert.Contains("UISubMe/Money  \"102000\"", shown);
         li.Click(Sub + "BtnNews");
-        li.WaitFor("System/Content  \"“德州俱乐部”俱乐部的德州老王，赠送给您20000金币。\"");
+        li.WaitFor("System/Content  \"“德州俱乐部”俱乐部的德州老王，赠送给您50000金币。\"");
 
         // 送出的人的金币（PropsChange）：再打开赠送页看
         game.Click(Ok);
         game.Click(Card + "BtnPresent");
-        game.WaitFor("UIPresent/MyMoney  \"您的财富为：107000\"");
+        game.WaitFor("UIPresent/MyMoney  \"您的财富为：75500\"");
 
-        // 自己的成员资料：俱乐部里的金币少了 20000 加服务费
+        // 自己的成员资料：俱乐部里的金币少了 50000 加服务费
         game.Click("Camera/Anchor_Center/UIPresent/BtnBack");
         game.Click(Card + "BtnBack");
         game.Click(Club + "Member/Scroll/Grid/0000");
-        game.WaitFor("UIMember_info/Money  \"107000\"");
+        game.WaitFor("UIMember_info/Money  \"75500\"");
     }
 
     [Fact]

@@ -126,7 +126,7 @@ public class UIPresent : UIForm
         RoleInfoInClub roleClubData = ClubManager.Instance.GetClubMember(ClubUtility.SelectClubID, Singleton<PlayerMain>.Instance.MainRole.roleid);
         if (roleClubData != null)
         {
-            roleClubData.gold -= (int)(res.gold * 10000 * 1.05f);
+            roleClubData.gold -= (int)(res.gold * 10000 * 1.05);
             ClubManager.Instance.UpdateMemberDataInClub(ClubUtility.SelectClubID, roleClubData);
         }
 
@@ -175,7 +175,7 @@ public class UIPresent : UIForm
             RoleInfoInClub roleClubData = ClubManager.Instance.GetClubMember(ClubUtility.SelectClubID, res.sender_id);
             if (roleClubData != null)
             {
-                roleClubData.gold -= (int)(res.gold * 1.05f);
+                roleClubData.gold -= (int)(res.gold * 1.05);
             }
             if (ClubUtility.SelectClubRoleInfo != null && (AvatarUtility.IsSelf(ClubUtility.SelectClubRoleInfo.role_id) || ClubUtility.SelectClubRoleInfo.role_id == res.sender_id))
             {
