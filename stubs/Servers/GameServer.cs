@@ -2,7 +2,7 @@
 // int32 msg_type, int32 length (body + 4), int32 MsgCode id (MsgMapping), then the protobuf-net body.
 // It decodes each request into its GameProtocol class by name, prints it, and answers from one
 // script, stubs/Servers/game.json. It keeps no poker rules, accounts or rooms; of a role it keeps
-// the name and gold of its Login_Res, the gold moved by the PropsChange messages the script sends.
+// the name, gold and diamonds of its Login_Res, moved by the PropsChange messages the script sends.
 //
 // Script: an object whose keys are request names, each with a list of entries; the n-th arrival of
 // a request takes the n-th entry, and the last entry repeats. A key may add conditions on the
@@ -22,8 +22,8 @@
 // connection's own Login_Req (its userID's number, after the review build's "GM") and "$name" the
 // name in the Login_Res the script sent that role, the values the request itself cannot name (the
 // creator of a room, the first login of a new guest, the giver of a gift), and "$now", "$now+N" or "$now-N" give the stand-in's
-// clock in seconds (Unix time). A PropsChange "newnum" of "$gold-$req.gold*10500" or "$gold+..." is the kept
-// gold of the role it goes to, moved by that much. A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
+// clock in seconds (Unix time). A PropsChange "newnum" of "$gold-$req.gold*10500", "$gold+..." or "$diamond-60" is
+// the kept gold or diamonds of the role it goes to, moved by that much. A message with no GameProtocol class (HearBeat_Req, CPing_Res) has an
 // empty body.
 //
 // Club chat, besides the script: the server keeps the clubs' chat, the script's "ClubChat" rows
@@ -76,8 +76,8 @@ public sealed class GameServer
     private readonly Dictionary<TcpClient, int> m_Roles = new Dictionary<TcpClient, int>();
     // Per role, the name in the Login_Res the script last sent it.
     private readonly Dictionary<int, string> m_Names = new Dictionary<int, string>();
-    // Per role, the gold of that Login_Res, moved by each PropsChange that says "$gold+..." or "$gold-...".
-    private readonly Dictionary<int, long> m_Gold = new Dictionary<int, long>();
+    // Per role and "gold" or "diamond", that Login_Res's, moved by each PropsChange that says "$gold+...", "$diamond-...".
+    private readonly Dictionary<(int, string), long> m_Treasure = new Dictionary<(int, string), long>();
     private readonly Dictionary<int, int> m_Since = new Dictionary<int, int>();
     private readonly Dictionary<(int, int), int> m_Paged = new Dictionary<(int, int), int>();
     // Counts the resets: the messages a request still has to send after a wait go only within the
@@ -252,10 +252,13 @@ public sealed class GameServer
                         lock (m_Chat)
                         {
                             m_Names[role] = (string)body["roleinfo"]?["rolebaseinfo"]?["name"];
-                            m_Gold[role] = (long?)body["roleinfo"]?["roletreasure"]?["gold"] ?? 0;
+                            foreach (string field in new[] { "gold", "diamond" })
+                            {
+                                m_Treasure[(role, field)] = (long?)body["roleinfo"]?["roletreasure"]?[field] ?? 0;
+                            }
                         }
                     }
-                    Send(client, m["reply"].GetValue<string>(), roomid, KeepGold(body, request, role, role, roleName));
+                    Send(client, m["reply"].GetValue<string>(), roomid, KeepTreasure(body, request, role, role, roleName));
                 }
                 else if (m["role"] != null)
                 {
@@ -265,7 +268,7 @@ public sealed class GameServer
                     {
                         to = m_Roles.Where(p => p.Value == target).Select(p => p.Key).ToList();
                     }
-                    JsonNode body = KeepGold(Fill(m["body"], request, role, roleName), request, target, role, roleName);
+                    JsonNode body = KeepTreasure(Fill(m["body"], request, role, roleName), request, target, role, roleName);
                     foreach (TcpClient c in to)
                     {
                         Send(c, m["push"].GetValue<string>(), m["room"] != null ? m["room"].GetValue<int>() : -1, body);
@@ -326,16 +329,20 @@ public sealed class GameServer
         return node;
     }
 
-    // A "newnum" of "$gold+..." or "$gold-..." (a PropsChange of gold, "$gold-$req.gold*10500") moves
-    // the gold kept for the role it goes to by the rest, filled in as a body's value is.
-    private JsonNode KeepGold(JsonNode body, JsonNode request, int to, int role, string roleName)
+    // A "newnum" of "$gold+...", "$gold-..." or "$diamond-..." (a PropsChange, "$gold-$req.gold*10500")
+    // moves the gold or diamonds kept for the role it goes to by the rest, a number or filled in as a
+    // body's value is.
+    private JsonNode KeepTreasure(JsonNode body, JsonNode request, int to, int role, string roleName)
     {
-        if (body?["newnum"] is JsonValue v && v.TryGetValue(out string s) && s.StartsWith("$gold"))
+        if (body?["newnum"] is JsonValue v && v.TryGetValue(out string s) && (s.StartsWith("$gold") || s.StartsWith("$diamond")))
         {
-            long by = Fill(JsonValue.Create(s.Substring(6)), request, role, roleName).GetValue<long>();
+            int at = s.IndexOfAny(new[] { '+', '-' });
+            string rest = s.Substring(at + 1);
+            long by = rest.StartsWith("$") ? Fill(JsonValue.Create(rest), request, role, roleName).GetValue<long>() : long.Parse(rest);
+            (int, string) key = (to, s.Substring(1, at - 1));
             lock (m_Chat)
             {
-                body["newnum"] = m_Gold[to] = m_Gold.GetValueOrDefault(to) + (s[5] == '-' ? -by : by);
+                body["newnum"] = m_Treasure[key] = m_Treasure.GetValueOrDefault(key) + (s[at] == '-' ? -by : by);
             }
         }
         return body;
@@ -431,7 +438,7 @@ public sealed class GameServer
             m_Chat.Clear();
             m_Roles.Clear();
             m_Names.Clear();
-            m_Gold.Clear();
+            m_Treasure.Clear();
             m_Since.Clear();
             m_Paged.Clear();
             if (m_Script["ClubChat"] != null)
