@@ -6,7 +6,7 @@
 //
 // Script: an object whose keys are request names, each with a list of entries; the n-th arrival of
 // a request takes the n-th entry, and the last entry repeats. A key may add conditions on the
-// request's fields, "Login_Req if userID=10004" (the review build's "GM10004" too; several joined by " and "); a request that meets
+// request's fields, "Login_Req if userID=10024" (the review build's "GM10024" too; several joined by " and "); a request that meets
 // them takes that key's entries instead of the plain key's. A condition "after NAME" or
 // "after NAME:field=value,field=value" holds once such a request has arrived ("GetClubList_Req if
 // after ExitClub_Req:club_id=1002"). A condition "room=N" holds for a request sent to room N (its

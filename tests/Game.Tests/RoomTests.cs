@@ -13,9 +13,9 @@ public class RoomTests
     private const string Table = "Camera/Anchor_Center/UIGame/";
 
     // Logged in and at the table of the room with the code.
-    internal static GameSession Joined(string code)
+    internal static GameSession Joined(string code, string phone = "13800000001")
     {
-        GameSession game = GameSession.LoggedIn();
+        GameSession game = GameSession.LoggedIn(phone);
         game.WaitFor("UILobby/Find/FindItem/Near/Player");
         game.Click(Lobby + "Tabs/Fast");
         game.Type(Lobby + "Fast/RoomID", code);
@@ -26,9 +26,9 @@ public class RoomTests
 
     // At the table of room 123456 (6 seats, 5/10, GPS-limited; 阿强 sits at pos 3). The table
     // starts the location service, which answers at once.
-    private static GameSession AtTable()
+    private static GameSession AtTable(string phone = "13800000001")
     {
-        GameSession game = Joined("123456");
+        GameSession game = Joined("123456", phone);
         game.Wait(1f);
         return game;
     }
@@ -108,7 +108,8 @@ public class RoomTests
     [Fact]
     public void SeatClickBuysChipsWithTheGpsPositionAndTheMenuBuysMore()
     {
-        GameSession game = AtTable();
+        // 小李, not 德州老王: the room takes the role that enters it.
+        GameSession game = AtTable("13800000011");
         game.Click(Table + "Panel/Player03/PlayerInfo03");
         string shown = game.WaitFor("UIGame/AddBet/BuyNum  \"500\"");
         Assert.Contains("UIGame/AddBet/Fee  \"服务费:25\"", shown);
@@ -118,7 +119,7 @@ public class RoomTests
         Assert.Contains("\"position\":2", buy);
         Assert.Contains("\"latitude\":22.5431", buy);
         Assert.Equal(7001, StandIns.Game.Requests("BuyJettons_Req")[0].RoomId);
-        game.WaitFor("UIGame/MainPlayer/Info/Name  \"德州老王\"");
+        game.WaitFor("UIGame/MainPlayer/Info/Name  \"小李\"");
 
         game.Click(Table + "BtnMeua");
         game.Click(Table + "Meua/Grid/BuyBet");
