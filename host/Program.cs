@@ -113,7 +113,7 @@ public static class Host
         bool landscape = width > height;
         if (Screen.orientation == ScreenOrientation.AutoRotation
             ? !(landscape ? Screen.autorotateToLandscapeLeft || Screen.autorotateToLandscapeRight : Screen.autorotateToPortrait)
-            : landscape != (Screen.orientation == ScreenOrientation.LandscapeLeft))
+            : landscape != (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight))
         {
             return;
         }

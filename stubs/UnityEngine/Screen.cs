@@ -26,6 +26,7 @@ namespace UnityEngine
     {
         Portrait = 1,
         LandscapeLeft = 3,
+        LandscapeRight = 4,
         AutoRotation = 5
     }
 
