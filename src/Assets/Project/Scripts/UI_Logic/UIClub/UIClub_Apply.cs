@@ -169,9 +169,12 @@ public class UIClub_Apply : NGUIDynamicScrollBase
             tNewMsg.Admin_num = 0;
         }
         List<ApplyerInfo> list = ClubManager.Instance.GetApplyerInfoList(ClubUtility.SelectClubID);
-        foreach (ApplyerInfo Apply in list)
+        if (list != null)
         {
-            Apply.isRemind = false;
+            foreach (ApplyerInfo Apply in list)
+            {
+                Apply.isRemind = false;
+            }
         }
         UIClub mClub = Target.GetComponent<UIClub>();
         mClub._ReShowClubUI(UITypeEnum.Club_Admin);
