@@ -59,6 +59,7 @@ public class UISpritePlay : MonoBehaviour
 			}
 			else
 			{
+				base.CancelInvoke("ChangeFrame");
 				base.InvokeRepeating("ChangeFrame", fInterval, fInterval);//定时调用
 			}
 		}
@@ -74,7 +75,7 @@ public class UISpritePlay : MonoBehaviour
 			return;
 		}
 		base.CancelInvoke("ChangeFrame");
-		if(mgoMove!=null)
+		if(mgoMove!=null && base.gameObject.activeInHierarchy)
 		{
 		    StartCoroutine(MoveGameobject());
 			return;
