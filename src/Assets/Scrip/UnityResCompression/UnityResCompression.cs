@@ -60,7 +60,13 @@ public class UnityResCompression : Singleton<UnityResCompression>
                 string fileName = Path.GetFileName(entry.Name);
                 if (fileName != String.Empty)
                 {
-                    string path = Path.Combine(outFile, entry.Name);
+                    string root = Path.GetFullPath(outFile).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    string path = Path.GetFullPath(Path.Combine(root, entry.Name));
+                    if (!path.StartsWith(root, StringComparison.Ordinal))
+                    {
+                        continue;
+                    }
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
 
                     if (Utilities.IsExistsFile(path))
                     {
