@@ -60,6 +60,11 @@ namespace UnityEngine
             PlayerLoop.StopCoroutines(this, co => co.m_Name == methodName);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            PlayerLoop.StopCoroutines(this, co => co == routine);
+        }
+
         public void StopAllCoroutines()
         {
             PlayerLoop.StopCoroutines(this, co => true);

@@ -33,6 +33,7 @@ public class UIClub_Chat : MonoBehaviour
     private int tempIndex = 0;
     private UIClub_ChatContent LastChatContent;
     private float mLastSoundVolume = 1.0f;        //静音前的声音大小
+    private Coroutine mTimeDownCoroutine = null;
 
     private bool isMoveChatList = false;
 
@@ -586,7 +587,11 @@ public class UIClub_Chat : MonoBehaviour
         {
             mAudioRecord.BeginRecord(15);
         }
-        StartCoroutine(TimeDown(15)); 
+        if (mTimeDownCoroutine != null)
+        {
+            StopCoroutine(mTimeDownCoroutine);
+        }
+        mTimeDownCoroutine = StartCoroutine(TimeDown(15)); 
     }
 
     public void btnSendChatVoiceOff()
