@@ -339,6 +339,10 @@ public class UIClub_Member : NGUIDynamicScrollBase
 					i++;
 				}	
 			}
+			else
+			{
+				i++;
+			}
 		}
 		Invoke("OnDelSearchMemUpdate", 0.05f);
 	}
