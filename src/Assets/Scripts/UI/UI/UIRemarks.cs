@@ -768,6 +768,7 @@ public class UIRemarks : UIForm {
 				goColorSearchButton2.transform.localPosition = new Vector3(goColorSearchButton2.transform.localPosition.x, 300,
 				                                                           goColorSearchButton2.transform.localPosition.z);
 			}
+			return;
 		} else if (UIFormManager.IsActive<UIMessageBox>() || UIWaitBlock.IsShowed() || UIFormManager.IsActive<UIMessageInput>()) {
 			return;
 		} else {
