@@ -146,6 +146,10 @@ public class UICreate_Have : MonoBehaviour
 				{
 					Singleton<PortraitManager>.Instance.UploadPortrait(PortraitType.Club, 0, array, c_PortraitMsg);
 				}
+				else
+				{
+					ClubProtocol.SendCreateClub(ClubName.text, 0, mID);
+				}
 			}
 			else
 			{
