@@ -44,7 +44,7 @@ public class Search_Club : MonoBehaviour
         //创建俱乐部级别图标
         GameObject tmp_uiFrameWork = GameObject.Find("GameFramework");
         UIAnim tmp_uiAnim = tmp_uiFrameWork.GetComponent<UIAnim>();
-        MoreObjStar =  tmp_uiAnim.CreateMoreObj(go_Star, go_Star.transform.parent.gameObject, ClubManager.Instance.ClubLvlChange(_club_info.club_lvl));
+        MoreObjStar = _club_info != null ? tmp_uiAnim.CreateMoreObj(go_Star, go_Star.transform.parent.gameObject, ClubManager.Instance.ClubLvlChange(_club_info.club_lvl)) : null;
     }
 
     //更新头像
