@@ -279,7 +279,7 @@ public partial class UIGame : UIForm
     //适配牌局记录界面
     public void DoAdaptationRecordView()
     {
-        if (this.mRecordView != null && this.mRecordView.spBg != null && this.mRecordView.plInfo != null && this.mReview.goReviewBtnGroup != null)
+        if (this.mRecordView != null && this.mRecordView.spBg != null && this.mRecordView.plInfo != null)
         {
             UITexture     spBg = this.mRecordView.spBg;
             UIPanel       plInfo = this.mRecordView.plInfo;
