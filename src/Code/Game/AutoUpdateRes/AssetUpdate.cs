@@ -520,7 +520,7 @@ namespace Assets.Code.AutoUpdateRes
                     compareList.Clear();
 
                     //compare readerTextLine
-                    while ((TextLine = strReader.ReadLine()) != iLocalResMainVer.ToString())
+                    while ((TextLine = strReader.ReadLine()) != null && TextLine != iLocalResMainVer.ToString())
                     {
                         DownLoadRes tmpRes = new DownLoadRes();
                         tmpRes.SetProperties(TextLine);
