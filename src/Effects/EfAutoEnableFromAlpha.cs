@@ -22,7 +22,10 @@ public class EfAutoEnableFromAlpha : MonoBehaviour
             if (mesh.material.HasProperty("_TintColor"))
             {
                 Color tintColor = mesh.material.GetColor("_TintColor");
-                mesh.gameObject.SetActive(tintColor.a > THRESHOLD_ALPHA);
+                if (mesh.gameObject == gameObject)
+                    mesh.enabled = tintColor.a > THRESHOLD_ALPHA;
+                else
+                    mesh.gameObject.SetActive(tintColor.a > THRESHOLD_ALPHA);
             }
         }
 

@@ -90,6 +90,8 @@ namespace UnityEngine
     {
         private Material m_Material;
 
+        public bool enabled { get; set; } = true;
+
         // Like Unity, each renderer gets its own material on first use.
         public Material material
         {
