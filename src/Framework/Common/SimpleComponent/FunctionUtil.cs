@@ -267,13 +267,13 @@ public static class FunctionUtility
 
         if (double_equals(points[0].Y, points[1].Y) && double_equals(points[0].X, points[1].X))
         {
-            if (points[0].Y > 0)
+            if (points[0].Y > circles[0].Center.Y)
             {
-                points[1].Y = -points[1].Y;
+                points[1].Y = 2.0 * circles[0].Center.Y - points[1].Y;
             }
             else
             {
-                points[0].Y = -points[0].Y;
+                points[0].Y = 2.0 * circles[0].Center.Y - points[0].Y;
             }
         }
 
