@@ -230,17 +230,17 @@ public class UIFormManager : Singleton<UIFormManager>
     private void ShowForm(UIForm form)
     {
         m_lstShowOrder.Remove(form);
-        int iBase = form.m_bModal ? DEPTH_MODAL : (form.m_Layer == UILayerType.LATER_DOWN ? DEPTH_LATER_DOWN : DEPTH_LATER_UP);
-        int iCount = 0;
+        int iDepth = form.m_bModal ? DEPTH_MODAL : (form.m_Layer == UILayerType.LATER_DOWN ? DEPTH_LATER_DOWN : DEPTH_LATER_UP);
         foreach (UIForm other in m_lstShowOrder)
         {
-            if (other.m_bModal == form.m_bModal && other.m_Layer == form.m_Layer)
+            if (other.m_bModal == form.m_bModal && other.m_Layer == form.m_Layer
+                && other.InsPanelDepthAdd + PANEL_DEPTH_SPAN > iDepth)
             {
-                iCount++;
+                iDepth = other.InsPanelDepthAdd + PANEL_DEPTH_SPAN;
             }
         }
         m_lstShowOrder.Add(form);
-        form.DoShow(iBase + iCount * PANEL_DEPTH_SPAN);
+        form.DoShow(iDepth);
     }
 
     private void HideForm(UIForm form, bool bDestroy)
