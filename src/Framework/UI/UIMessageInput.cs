@@ -96,6 +96,7 @@ public class UIMessageInput : UIForm
         {
             if (item != null)
             {
+                item.transform.parent = null;
                 Destroy(item.gameObject);
             }
         }
