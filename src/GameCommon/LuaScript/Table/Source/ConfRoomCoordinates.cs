@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using CfgDef;
@@ -27,31 +28,31 @@ public class ConfRoomCoordinates : Singleton<ConfRoomCoordinates>
         while ((lineOfText = reader.ReadLine()) != null)
         {
             string[] tawParams = lineOfText.Split(new char[] { '	' });
-            if (tawParams.Length >= 2)
+            if (tawParams.Length >= 13)
             {
                 CFG_PlayerLocation temp = new CFG_PlayerLocation();
                 int.TryParse(tawParams[0], out temp.m_DeskType);
                 int.TryParse(tawParams[1], out temp.m_idx);
 
                 Vector2 pos = Vector2.zero;
-                pos.x = float.Parse(tawParams[2]);
-                pos.y = float.Parse(tawParams[3]);
+                pos.x = float.Parse(tawParams[2], CultureInfo.InvariantCulture);
+                pos.y = float.Parse(tawParams[3], CultureInfo.InvariantCulture);
                 temp.m_DealerLocation = pos;
 
-                pos.x = float.Parse(tawParams[4]);
-                pos.y = float.Parse(tawParams[5]);
+                pos.x = float.Parse(tawParams[4], CultureInfo.InvariantCulture);
+                pos.y = float.Parse(tawParams[5], CultureInfo.InvariantCulture);
                 temp.m_HanderPockerLocation = pos;
 
-                pos.x = float.Parse(tawParams[6]);
-                pos.y = float.Parse(tawParams[7]);
+                pos.x = float.Parse(tawParams[6], CultureInfo.InvariantCulture);
+                pos.y = float.Parse(tawParams[7], CultureInfo.InvariantCulture);
                 temp.m_PlayerRaiseLocation = pos;
 
-                pos.x = float.Parse(tawParams[8]);
-                pos.y = float.Parse(tawParams[9]);
+                pos.x = float.Parse(tawParams[8], CultureInfo.InvariantCulture);
+                pos.y = float.Parse(tawParams[9], CultureInfo.InvariantCulture);
                 temp.m_PlayerInfo = pos;
 
-                pos.x = float.Parse(tawParams[10]);
-                pos.y = float.Parse(tawParams[11]);
+                pos.x = float.Parse(tawParams[10], CultureInfo.InvariantCulture);
+                pos.y = float.Parse(tawParams[11], CultureInfo.InvariantCulture);
                 temp.m_HanderDlind = pos;
 
                 temp.m_RaiseDir = int.Parse(tawParams[12]);
