@@ -194,7 +194,7 @@ class GPSManager : Singleton<GPSManager>
         if (Input.location.status != currentStatus)
         {
             currentStatus = Input.location.status;
-            NotifyAllListener((GPSEvent)currentStatus);
+            NotifyAllListener(ToGPSEvent(currentStatus));
             //如果定时更新，经纬度已经出来了，就暂停
             if (bTimingUpdate && currentStatus == LocationServiceStatus.Running)
             {
@@ -206,6 +206,17 @@ class GPSManager : Singleton<GPSManager>
         {
             dtTimingDate = System.DateTime.Now.AddSeconds(iTimingInterval);
             Start();
+        }
+    }
+
+    private static GPSEvent ToGPSEvent(LocationServiceStatus status)
+    {
+        switch (status)
+        {
+            case LocationServiceStatus.Initializing: return GPSEvent.eGE_Start;
+            case LocationServiceStatus.Running: return GPSEvent.eGE_Run;
+            case LocationServiceStatus.Stopped: return GPSEvent.eGE_Pause;
+            default: return GPSEvent.eGE_Stop;
         }
     }
 
