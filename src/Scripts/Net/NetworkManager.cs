@@ -27,7 +27,7 @@ public class NetworkManager : Singleton<NetworkManager> {
 
     private NetworkStatus mCurrentStatus = NetworkStatus.none;
 
-    private Queue mCheckStatus = new Queue();
+    private Queue mCheckStatus = Queue.Synchronized(new Queue());
 
     private object mLockPackQueue = new object();
     private Queue mPackQueue = new Queue();
@@ -66,6 +66,7 @@ public class NetworkManager : Singleton<NetworkManager> {
         this.PackHandler = new MsgHandler();
 
         this.mTcpClientThread = new Thread( new ParameterizedThreadStart( this.OnThreadProcess ) );
+        this.mTcpClientThread.IsBackground = true;
         this.mTcpClientThread.Start();
 
         this.mCurrentStatus = NetworkStatus.none;
@@ -310,8 +311,6 @@ public class NetworkManager : Singleton<NetworkManager> {
 
         try	{
             Debug.Log("CLIENT : calling connect");
-            lock ( this.mLockTcpClient)
-            {
 				SetCurrentStatus( NetworkStatus.connecting );
 				string IPAddr = this.mIP;
 				IPAddress[] ips = Dns.GetHostAddresses(IPAddr);
@@ -326,6 +325,8 @@ public class NetworkManager : Singleton<NetworkManager> {
 					mTcpClient.Connect( IPAddr, this.mPort );
 				}
 
+            lock ( this.mLockTcpClient)
+            {
                 this.mTcpClient.ReceiveTimeout = 5;
                 this.mTcpClient.SendTimeout = 5;
                 this.mTcpClient.NoDelay = true;
