@@ -18,6 +18,8 @@ public class UIFrends_Chat : UIForm, IMEPlugin.Listener
 
     public bool isOpen;
 
+    private float imeOffset;
+
     public GameObject goPicture;
     public UITexture testTex;
 
@@ -207,13 +209,14 @@ public class UIFrends_Chat : UIForm, IMEPlugin.Listener
 
     public void IMEHeight(string height)
     {
-        float toggleH = float.Parse(height);
+        float toggleH = Mathf.Max(0f, float.Parse(height));
 
-        if (toggleH > 0)
+        if (toggleH != imeOffset)
         {
             Vector3 inputpos = goInput.gameObject.transform.localPosition;
-            inputpos.y += toggleH;
+            inputpos.y += toggleH - imeOffset;
             goInput.gameObject.transform.localPosition = inputpos;
+            imeOffset = toggleH;
         }
     }
 
