@@ -24,6 +24,10 @@ public class ConfPromission : Singleton<ConfPromission>, IConfBase
         while ((lineOfText = reader.ReadLine()) != null)
         {
             string[] tawParams = lineOfText.Split(new char[] { '	' });
+            if (tawParams.Length < 18)
+            {
+                continue;
+            }
             int temp = 0;
             CFG_Promission promission = new CFG_Promission();
             int.TryParse(tawParams[0], out promission.m_SB);
