@@ -8,6 +8,16 @@ public class UICaptureScreenshot : MonoBehaviour
 
     private static UICaptureScreenshot Instance;
 
+    private Texture2D mCaptureTexture;
+
+    void OnDestroy()
+    {
+        if (mCaptureTexture != null)
+        {
+            Destroy(mCaptureTexture);
+        }
+    }
+
     void Start()
     {
         Invoke("DesotrySelf", 1.0f);
@@ -61,6 +71,7 @@ public class UICaptureScreenshot : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
         var texture = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
+        mCaptureTexture = texture;
         texture.ReadPixels(rect, 0, 0);
         texture.Apply();
 
