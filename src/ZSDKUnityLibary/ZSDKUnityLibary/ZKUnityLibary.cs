@@ -342,6 +342,11 @@ public class ZKUnityLibary
             data["rs"] = -3;
         }
 
+        if (data.ContainsKey("token") && data["token"] != null)
+        {
+            m_Token = data["token"];
+        }
+
         data["uri"] = "sGetNewTokenCall";
 
         InvokeCall(data);
