@@ -409,6 +409,7 @@ public class MeTests
         Assert.False(File.Exists(avatar));
 
         game.Click(System + "BtnLanguage");
+        game.WaitFor("UILanguageList/Grid/00/Label  \"√ 简体中文\"");
         game.Click("Camera/Anchor_Center_Up/UILanguageList/Grid/01");
         string shown = game.WaitFor("Grid/BtnLanguage/Label  \"English\"");
         Assert.Contains("Grid/BtnChangePassword/Label  \"Change password\"", shown);

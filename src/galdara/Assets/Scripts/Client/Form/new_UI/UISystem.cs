@@ -109,6 +109,7 @@ public class UIMe_System : MonoBehaviour
 
 		
 			
+		iCurChooseLanguage = LoginMgr.LanguageID;
 		CfgDef.CFG_Language curLanguage = Singleton<ConfLanguage>.Instance.GetCfgItemByIDX(LoginMgr.LanguageID);
 		if (curLanguage != null)
 		{
