@@ -268,11 +268,11 @@ public class UIMe_Info : MonoBehaviour
         }
 
         CfgDef.CFG_City city = Singleton<ConfCity>.Instance.GetCityItem(uiArea.text);
-        if (city != null)
+        if (role != null && city != null)
         {
             role.city = city.m_ID;
         }
-        else
+        else if (role != null)
         {
             role.city = 0;
         }
