@@ -77,6 +77,7 @@ public partial class UIGame : UIForm, FriendMgr.Listener, PlayerMain.Listener, R
         {
             lbAddTimeCost.text = StringUtility.Localize(20000133, "免费");
             lbAddTimeCost.color = Color.white;
+            btnAddTime.isEnabled = true;
         }
         else
         {
@@ -660,7 +661,7 @@ public partial class UIGame : UIForm, FriendMgr.Listener, PlayerMain.Listener, R
 
         mTempWinTips = null;
 
-        Singleton<GPSManager>.Instance.TimingUpdate = mRoomOption.gps_limit && ClientSwitchUtility.GetSwitch(ClientSwitchType.gps);
+        Singleton<GPSManager>.Instance.TimingUpdate = mRoomOption != null && mRoomOption.gps_limit && ClientSwitchUtility.GetSwitch(ClientSwitchType.gps);
     }
     public void OnDateSuccess()
     {
