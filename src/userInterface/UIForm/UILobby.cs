@@ -334,7 +334,7 @@ public class UILobby : UIForm, ClubManager.Listener, PlayerMain.Listener
             yield return new WaitForSeconds(0.4f);
         }
         Item.Panel.SetActive(false);
-        Item.Button.gameObject.SetActive(true);
+        Item.Button.gameObject.SetActive(false);
         Item.lbDis.color = Color.grey;
     }
 
