@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using CfgDef;
@@ -29,8 +30,8 @@ public class ConfAction : Singleton<ConfAction>, IConfBase
                 int.TryParse(results[4], out mCfg.m_Cost);
                 int.TryParse(results[5], out mCfg.m_Num);
                 int.TryParse(results[6], out mCfg.m_Frame);
-                float.TryParse(results[7], out mCfg.m_Scale1);
-                float.TryParse(results[8], out mCfg.m_Scale2);
+                float.TryParse(results[7], NumberStyles.Float, CultureInfo.InvariantCulture, out mCfg.m_Scale1);
+                float.TryParse(results[8], NumberStyles.Float, CultureInfo.InvariantCulture, out mCfg.m_Scale2);
                 mCfg.m_Name = results[1];
                 mCfg.m_Action = results[2];
 
