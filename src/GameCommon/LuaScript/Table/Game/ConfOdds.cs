@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using CfgDef;
@@ -28,8 +29,8 @@ public class ConfOdds : Singleton<ConfOdds>, IConfBase
             {
                 CFG_Odds temp = new CFG_Odds();
                 int.TryParse(tawParams[0], out temp.m_iNum);
-                float.TryParse(tawParams[1], out temp.m_fPay);
-                float.TryParse(tawParams[2], out temp.m_fOmhaPay);
+                float.TryParse(tawParams[1], NumberStyles.Float, CultureInfo.InvariantCulture, out temp.m_fPay);
+                float.TryParse(tawParams[2], NumberStyles.Float, CultureInfo.InvariantCulture, out temp.m_fOmhaPay);
                 lstBetSetConf.Add(temp);
             }
         }
