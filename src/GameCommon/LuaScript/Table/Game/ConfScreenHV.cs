@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using CfgDef;
@@ -25,8 +26,8 @@ class ConfScreenHV : Singleton<ConfScreenHV>, IConfBase
             if (tawParams.Length >= 3)
             {
                 Vector2 item = new Vector2();
-                float.TryParse(tawParams[1], out item.x);
-                float.TryParse(tawParams[2], out item.y);
+                float.TryParse(tawParams[1], NumberStyles.Float, CultureInfo.InvariantCulture, out item.x);
+                float.TryParse(tawParams[2], NumberStyles.Float, CultureInfo.InvariantCulture, out item.y);
                 lstScreenHV.Add(item);
             }
         }
