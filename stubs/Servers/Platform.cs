@@ -211,8 +211,7 @@ public sealed class Platform
                 {
                     return Rs("-40015");
                 }
-                JsonObject renewed = Login(Tokens[old]);
-                return renewed;
+                return Login(Tokens[old]);
             case "sendExitClubVaildNum":
                 // 解散俱乐部：验证码发给创始人已注册的手机
                 if (account == null)

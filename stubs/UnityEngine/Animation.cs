@@ -39,8 +39,7 @@ namespace UnityEngine
 
         public bool Play(string animation)
         {
-            AnimationState state = this[animation];
-            state.time = 0f;
+            this[animation].time = 0f;
             return true;
         }
 

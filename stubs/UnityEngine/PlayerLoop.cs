@@ -275,7 +275,7 @@ namespace UnityEngine
         // that takes no argument or one argument that fits value.
         internal static MethodInfo FindMethod(Type type, string name, object value)
         {
-            MethodInfo none = null;
+            MethodInfo parameterless = null;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -289,13 +289,13 @@ namespace UnityEngine
                     {
                         return m;
                     }
-                    if (ps.Length == 0 && none == null)
+                    if (ps.Length == 0 && parameterless == null)
                     {
-                        none = m;
+                        parameterless = m;
                     }
                 }
             }
-            return none;
+            return parameterless;
         }
 
         // Calls a lifecycle or Invoke method without arguments; returns what it returned.
