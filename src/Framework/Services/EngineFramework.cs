@@ -116,8 +116,7 @@ public class EngineFramework : MonoBehaviour
             return;
         }
         UISystem.fMsgTime = DateTime.Now.Ticks;
-        GameProtocol.CPing_Req req = new GameProtocol.CPing_Req();
-        NetUtility.Send<GameProtocol.CPing_Req>(req, -1, 20, string.Empty);
+        NetUtility.Send<GameProtocol.CPing_Req>(new GameProtocol.CPing_Req(), -1, 20, string.Empty);
     }
 
     #endregion

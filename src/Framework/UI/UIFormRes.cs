@@ -30,7 +30,7 @@ public class UIFormRes
         }
         else
         {
-            go = Object.Instantiate(prefab) as GameObject;
+            go = Object.Instantiate(prefab);
         }
         go.name = strName;
         return go;
