@@ -88,6 +88,11 @@ public class LoginTests
         game.WaitFor("UIWaitLogin/Message");
         game.Click("Camera/Anchor_Center_Up/UIWaitLogin/BtnCancel");
         game.WaitForRequest("LoginQueue_Req");
+        // The login form stays shown under the queue's form, so wait for the answer to close that form.
+        for (int i = 0; i < 100 && game.Show().Contains("UIWaitLogin"); i++)
+        {
+            game.Wait(0.1f);
+        }
         string shown = game.WaitFor("UILogin/Login/BtnLogin");
         Assert.DoesNotContain("UIWaitLogin", shown);
         game.Wait(7f);
