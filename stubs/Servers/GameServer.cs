@@ -157,6 +157,7 @@ public sealed class GameServer
     {
         NetworkStream stream = client.GetStream();
         byte[] header = new byte[16];
+        int session = m_Session;
         try
         {
             while (true)
@@ -179,10 +180,14 @@ public sealed class GameServer
                 StandIns.Print("game <- " + name + " room " + roomid + " " + Shorten(json));
                 lock (Received)
                 {
+                    if (session != m_Session)
+                    {
+                        continue;   // read before a reset: the last session's, which the new one neither logs nor answers
+                    }
                     Received.Add(new Message { Name = name, RoomId = roomid, Body = message, Json = json });
                 }
                 Chat(client, name, roomid, JsonNode.Parse(json));
-                Answer(client, name, roomid, JsonNode.Parse(json));
+                Answer(client, name, roomid, JsonNode.Parse(json), session);
             }
         }
         catch (Exception)
@@ -200,10 +205,9 @@ public sealed class GameServer
         }
     }
 
-    private void Answer(TcpClient client, string name, int roomid, JsonNode request)
+    private void Answer(TcpClient client, string name, int roomid, JsonNode request, int session)
     {
         JsonArray entry;
-        int session;
         int role;
         string roleName;
         lock (m_Chat)
@@ -213,7 +217,10 @@ public sealed class GameServer
         }
         lock (Received)
         {
-            session = m_Session;
+            if (session != m_Session)
+            {
+                return;
+            }
             string key = m_Script.Select(p => p.Key).FirstOrDefault(k => k.StartsWith(name + " if ") && Meets(request, roomid, k.Substring(name.Length + 4)));
             key = key ?? (m_Script.ContainsKey(name) ? name : null);
             if (key == null)

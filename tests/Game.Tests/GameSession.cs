@@ -192,7 +192,7 @@ internal sealed class GameSession
             Wait(0.1f);
         }
         string last = Show();
-        Assert.Fail("\"" + text + "\" not shown after " + seconds + " s; shown:\n" + last);
+        Assert.Fail("\"" + text + "\" not shown after " + seconds + " s; received: " + string.Join(", ", StandIns.Game.Received.Select(m => m.Name)) + "; shown:\n" + last);
         return last;
     }
 
