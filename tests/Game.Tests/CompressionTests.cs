@@ -33,6 +33,14 @@ public class CompressionTests : IDisposable
         UnityResCompression.DecompressFile(packed, unpacked);
         Assert.Equal(m_Data, File.ReadAllBytes(unpacked));
 
+        // DecompressFiles unpacks each file into the data folder, under its name less the extension.
+        string named = Path.Combine(m_Dir, Path.GetFileName(m_Dir) + ".lzma");
+        File.Copy(packed, named);
+        UnityResCompression.DecompressFiles(new[] { named });
+        string dataFile = Path.Combine(UnityEngine.Application.dataPath, Path.GetFileName(m_Dir));
+        Assert.Equal(m_Data, File.ReadAllBytes(dataFile));
+        File.Delete(dataFile);
+
         // AvatarUtility's in-memory coder writes and reads the same format.
         Assert.Equal(m_Data, AvatarUtility.DecompressFileLZMA(packedBytes));
         Assert.Equal(m_Data, AvatarUtility.DecompressFileLZMA(AvatarUtility.CompressFileLZMA(m_Data)));

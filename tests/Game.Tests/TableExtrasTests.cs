@@ -235,6 +235,14 @@ public class TableExtrasTests
         // 阿强's voice comes as a push: queued, played, his seat lit while it plays.
         game.WaitFor("PlayerInfo03/FGBlock  sprite game_talk");
         ChatTests.Until(game, () => ChatTests.Played(game).Contains("Recv 11025"));
+
+        // A tap too short to record (2 s after the last) sends nothing and gives the sound back.
+        System.Threading.Thread.Sleep(2000);
+        Type host = AssemblyLoadContext.GetLoadContext(game.Game).Assemblies.First(a => a.GetName().Name == "Host").GetType("Host");
+        host.GetMethod("Press").Invoke(null, new object[] { Table + "Speaker", true });
+        host.GetMethod("Press").Invoke(null, new object[] { Table + "Speaker", false });
+        Assert.Equal(1f, ChatTests.Engine(game, "AudioListener").GetProperty("volume").GetValue(null));
+        Assert.Single(StandIns.Game.Requests("ChatInRoom_Req"));
     }
 
     [Fact]

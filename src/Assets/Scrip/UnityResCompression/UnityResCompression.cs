@@ -104,7 +104,7 @@ public class UnityResCompression : Singleton<UnityResCompression>
     {
         for (int i = 0; i < files.Length; i++)
         {
-            DecompressFileLZMA(files[i], Application.dataPath);
+            DecompressFileLZMA(files[i], Path.Combine(Application.dataPath, Path.GetFileNameWithoutExtension(files[i])));
         }
     }
 

@@ -137,8 +137,8 @@ public class PlayerDeskInfo : MonoBehaviour {
 		if(Portrait)
 		{
 			Portrait.ttPortrait.gameObject.SetActive(false);
+			Portrait.SetPortrait("Texture/Portrait/sit_null");
 		}
-		Portrait.SetPortrait("Texture/Portrait/sit_null");
 		if(spTag)
 			spTag.gameObject.SetActive(false);
 		if(mShowPockers)

@@ -629,17 +629,17 @@ public partial class UIGame : UIForm, FriendMgr.Listener, PlayerMain.Listener, R
 
         isRecord = false;
 
-        if (mAudioRecord == null || mAudioRecord.mCurAudioLen < 0.1f)
-        {
-            Microphone.End(string.Empty);
-            return;
-        }
-
         if (bIsRecording)
         { 
             bIsRecording = false;
             AudioListener.volume = mLastSoundVolume;
             AudioListener.volume = 1.0f; 
+        }
+
+        if (mAudioRecord == null || mAudioRecord.mCurAudioLen < 0.1f)
+        {
+            Microphone.End(string.Empty);
+            return;
         }
 
         mAudioRecord.EndRecord();
